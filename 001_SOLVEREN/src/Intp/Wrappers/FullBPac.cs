@@ -1,0 +1,225 @@
+namespace Intp.Wrappers
+{
+
+	using System;
+	using System.Runtime.InteropServices;
+
+	public sealed partial class FullBPac: SOLVEREN.EXOintp1.BPac, IDisposable
+	{
+		internal uint hIntp=0;
+		internal bool autonomus=false;
+		internal FullEXOLHeader pHeader=null;
+		internal FullBPacRuler pRuler=null;
+		internal FullBPacBody pBody=null;
+
+		internal FullBPac(uint hIntp)
+		{
+			this.hIntp = hIntp;
+			autonomus = false;
+		}
+
+		public bool IsTask
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return false;
+			}
+		}
+
+		public bool IsBPac
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return true;
+			}
+		}
+    
+		public bool IsVPac
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return false;
+			}
+		}
+
+		public SOLVEREN.EXOintp1.EXOLHeader Header
+		{
+			get
+			{
+				FullEXOLHeader p = pHeader;
+
+				if (p!=null) return p;
+
+				uint hIntp=this.hIntp;
+				// The package handle must hold exactly three sub-handles, read in the order
+				// header, ruler, body; otherwise null is returned.
+				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
+				{
+					uint hHeaderIntp, hBodyIntp, hRulerIntp;
+                
+					// Rewinds the handle cursor so each GetNext call starts from the first
+					// sub-handle.
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					// All three wrappers are built together, replacing any already cached,
+					// whichever of Header, Ruler or Body asks first.
+					pHeader = new FullEXOLHeader(hHeaderIntp);
+
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pRuler=new FullBPacRuler(hRulerIntp);
+
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pBody = new FullBPacBody(hBodyIntp);
+
+					return pHeader;
+				}
+				return null;
+			}
+		}
+
+		public SOLVEREN.EXOintp1.BPacRuler Ruler
+		{
+			get
+			{
+				FullBPacRuler p = pRuler;
+
+				if (p!=null) return p;
+
+				uint hIntp=this.hIntp;
+				// Same split as in Header; keep the three getters in step.
+				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
+				{
+					uint hHeaderIntp, hBodyIntp, hRulerIntp;
+                
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pHeader = new FullEXOLHeader(hHeaderIntp);
+
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pRuler=new FullBPacRuler(hRulerIntp);
+
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pBody = new FullBPacBody(hBodyIntp);
+
+					return pRuler;
+				}
+				return null;
+			}
+		}
+
+		public SOLVEREN.EXOintp1.BPacBody Body
+		{
+			get
+			{
+				if (pBody!=null) return pBody;
+
+				uint hIntp=this.hIntp;
+				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
+				{
+					uint hHeaderIntp, hBodyIntp, hRulerIntp;
+                
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pHeader = new FullEXOLHeader(hHeaderIntp);
+
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					pRuler = new FullBPacRuler(hRulerIntp);
+
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					var b = new FullBPacBody(hBodyIntp);
+					pBody = b;
+
+					return b;
+				}
+				return null;
+			}
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool Write(ref string str)
+		{
+			uint hIntp=this.hIntp;
+
+			// str is always set, to null on every failure.
+			if (hIntp==0)
+			{
+				str=null;
+				return false;
+			}
+
+			// new string(sbyte*) reads up to the terminating zero using the system ANSI codepage.
+			sbyte* p = Module1.EXOintpWriteToString(hIntp);
+
+			if (p!=null)
+			{
+				str=new string(p);
+				return true;
+			}
+
+			str=null;
+			return false;
+		}
+    
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool WriteToFile(string FileName , uint InFlags, ref uint OutFlags, string ObjName, uint Codepage)
+		{
+			string sOut=null;
+
+			if (!Write(ref sOut))
+				return false;
+
+			SOLVEREN.FilePath fp = new SOLVEREN.FilePath(FileName);
+			fp=fp.MakeOSPath();
+
+			SOLVEREN.EXOfile f= SOLVEREN.EXOfile.OpenWrite(fp, InFlags | 0x08000000, ref OutFlags, ObjName);
+			if (f==null)
+				return false;
+
+			bool retVal;
+
+			if (!f.IsOpenWrite)
+				retVal=false;
+			else
+			{
+				f.WriteString(sOut, InFlags, ref OutFlags);
+				retVal=true;
+			}
+
+			// Close runs whenever OpenWrite returned a file, even if it is not open for writing.
+			f.Close();
+			return retVal;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool IsConvertableToCodepage(uint Codepage, uint InFlags, ref uint OutFlags)
+		{
+			// Body is checked only when the header passes, and both write into the same OutFlags.
+			// A handle that cannot be split makes Header null and throws here.
+			if (Header.IsConvertableToCodepage(Codepage, InFlags, ref OutFlags))
+				return Body.IsConvertableToCodepage(Codepage, InFlags, ref OutFlags);
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Is7bitAscii(uint InFlags, ref uint OutFlags)
+		{
+			if (Header.Is7bitAscii(InFlags, ref OutFlags))
+				return Body.Is7bitAscii(InFlags, ref OutFlags);
+			return false;
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+	}
+
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Runtime.InteropServices;
+using SOLVEREN;
+
+namespace Intp.Wrappers
+{
+	/// <summary>
+	/// The package handle is expected to hold exactly two children, the header first and the
+	/// variable list second. The getters and the setter rely on that order.
+	/// </summary>
+	public sealed class FullVPac
+		: EXOintp1.VPac,System.IDisposable
+	{
+		internal System.UInt32 hIntp;
+		internal bool autonomus;
+		internal FullEXOLHeader pHeader;
+		internal FullVarList pBody;
+
+		internal FullVPac(System.UInt32 hIntp)
+		{
+			this.hIntp=hIntp;
+			autonomus=false;
+		}
+
+		public bool IsTask
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return false; }}
+
+		public bool IsBPac
+		{
+			[return: MarshalAs (UnmanagedType.U1)]
+			get { return false; }}
+
+		public bool IsVPac
+		{
+			[return: MarshalAs (UnmanagedType.U1)]
+			get { return true; }}
+
+		public EXOintp1.EXOLHeader Header
+		{
+			get
+			{
+				System.UInt32 it;
+				FullEXOLHeader EXOLHeader;
+				unsafe {
+			// Header and body are cached together. One traversal fills both, so a later call to
+			// either getter returns the cached object.
+			if (pHeader != null)
+				return pHeader;
+			it=hIntp;
+			if (it==0)
+				return null;
+			// A handle with any other child count is not treated as header plus body, and the
+			// getter returns null.
+			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+				return null;
+			// The position is reset first so that the next two GetNext calls yield the header and
+			// then the body, whatever iteration came before.
+			Module1.EXOintpResetIntpHandlePos(hIntp,0,0);
+			EXOLHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,0));
+			pHeader=EXOLHeader;
+			it=Module1.EXOintpGetNextIntpHandle(hIntp,0);
+			pBody=new FullVarList(it,EXOcom.DataClass.VPac);
+			return EXOLHeader;
+					}
+			}
+		}
+
+		public EXOintp1.VarList Variables
+		{
+			get
+			{
+				System.UInt32 it;
+				FullVarList b;
+				unsafe {
+			if (pBody != null)
+				return pBody;
+			it=hIntp;
+			if (it==0)
+				return null;
+			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+				return null;
+			Module1.EXOintpResetIntpHandlePos(hIntp,0,0);
+			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,0));
+			b=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,0),EXOcom.DataClass.VPac);
+			pBody=b;
+			return b;
+					}
+			}
+			set
+			{
+				FullVarList p;
+				System.UInt32 it;
+				p=value as FullVarList;
+				if (p != null) {
+			// This fills pBody so that the old list object exists to be detached.
+			if (pBody == null)
+				_ = Variables;
+					unsafe {
+			__POSITION* pos;
+			// Slot 1 is the body. Removing it and then inserting the new list last keeps the
+			// header-then-body order.
+			pos=Module1.EXOintpSetIntpHandlePos(hIntp,1);
+			Module1.EXOintpRemoveAt(hIntp,pos);
+					}
+			// The detached list is now marked as owner of its native handle, since the package no
+			// longer holds it.
+			pBody.autonomus=true;
+			pBody.owner=true;
+			it=p.hIntp;
+			// The new list is tagged as a package body. A value that is not a FullVarList is
+			// ignored.
+			p.ClassInfo=EXOcom.DataClass.VPac;
+			pBody=p;
+			unsafe
+							{Module1.EXOintpInsertIntpHandleLast(hIntp,it);}
+		}
+			}
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool Write(ref string str)
+		{
+			sbyte* @string;
+			System.UInt32 it;
+			it=hIntp;
+			if (it==0)
+			{
+				str=null;
+				return false;
+			}
+			@string=Module1.EXOintpWriteToString(it);
+			if (@string == null)
+			{
+				str=null;
+				return false;
+			}
+			str=new string(@string);
+			return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool WriteToFile(string FileName,System.UInt32 InFlags,ref System.UInt32 OutFlags,string ObjName,System.UInt32 Codepage)
+		{
+			System.String content = null;
+			EXOfile pEXOfile;
+			System.Boolean result;
+			// Content is serialized before the file is opened, so a failed Write never opens the
+			// file.
+			if (Write(ref content)== false)
+				return false;
+			pEXOfile=EXOfile.OpenWrite((string)new FilePath(FileName).MakeOSPath(),InFlags | 0x08000000u,ref OutFlags,ObjName);
+			if (pEXOfile == null)
+				return false;
+			if (pEXOfile.IsOpenWrite== false)
+				result = false;
+			else
+			{
+				pEXOfile.WriteString(content,InFlags,ref OutFlags);
+				result = true;
+			}
+			// Close runs for every object returned by OpenWrite, even one not open for writing.
+			pEXOfile.Close();
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool IsConvertableToCodepage(System.UInt32 Codepage,System.UInt32 InFlags,ref System.UInt32 OutFlags)
+		{
+			// The header is checked before the variables, and both calls write into OutFlags. A
+			// header failure stops before the variables are checked.
+			if (Header.IsConvertableToCodepage(Codepage,InFlags,ref OutFlags)== false)
+				return false;
+			if (Variables.IsConvertableToCodepage(Codepage,InFlags,ref OutFlags)== false)
+				return false;
+			return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Is7bitAscii(System.UInt32 InFlags,ref System.UInt32 OutFlags)
+		{
+			if (Header.Is7bitAscii(InFlags,ref OutFlags)== false)
+				return false;
+			if (Variables.Is7bitAscii(InFlags,ref OutFlags)== false)
+				return false;
+			return true;
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,93 @@
+namespace SOLVEREN
+{
+using System;
+
+
+public partial class FileWatch : IDisposable
+{
+    internal uint hWatch;
+    internal WeakReference itemReference;
+
+    /// <summary>
+    /// Change listeners run first, then the tracked item; an InvalidOperationException is swallowed
+    /// only around the item.
+    /// </summary>
+    internal void FWCallback(uint tag)
+    {
+        WeakReference wr;
+        // A local copy keeps an unsubscribe between the null check and the call from raising a
+        // null delegate.
+        FileWatchEventHandler fweh = OnChange;
+
+        if (fweh != null)
+            fweh(this, (UIntPtr)tag);
+
+        try
+        {
+          wr = itemReference;
+
+          if (wr != null && wr.IsAlive)
+          {
+            FileWatchedItem wi = (FileWatchedItem)itemReference.Target;
+            wi.OnFWChange(this, (UIntPtr)tag);
+          }
+        }
+          catch (System.InvalidOperationException)
+        {
+        }
+
+    }
+
+    public event FileWatchEventHandler OnChange;
+
+    public FileWatch(string path)
+    {
+        // The default tag is zero and no item is tracked.
+        strap(path, (UIntPtr)0, null);
+    }
+
+    public FileWatch(string path, UIntPtr tag)
+    {
+        strap(path, tag, null);
+    }
+
+    public FileWatch(string path, UIntPtr tag, FileWatchedItem obj)
+    {
+        strap(path, tag, obj);
+    }
+
+    public string FileName
+    {
+        get
+        {
+            unsafe
+            {
+                sbyte* p = Module1.FileWatchGetFileName(hWatch);
+                // A null native name gives a null FileName.
+                if (p != null)
+                    return new string(p);
+            }
+
+            return null;
+        }
+    }
+    
+    public UIntPtr GetNativeWatchHandle()
+    {
+        return (UIntPtr)hWatch;
+    }
+
+    protected virtual void Dispose(bool b)
+    {
+        // agf runs only when called with true.
+        if (b)
+            agf();
+    }
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+}
+}

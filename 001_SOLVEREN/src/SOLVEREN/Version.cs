@@ -1,0 +1,229 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+
+namespace SOLVEREN
+{
+    public partial class Version : System.IDisposable
+    {
+        /// <summary>
+        /// Points to a native record read as four consecutive ints: generation, version, branch,
+        /// revision. Every accessor dereferences it without a null check.
+        /// </summary>
+        internal unsafe CVersion* versionPointer = null;
+
+        /// <summary>
+        /// Each part is stored as an int but exposed as ushort. The getter keeps only the low 16
+        /// bits, so a native value of 65536 reads back as 0.
+        /// </summary>
+        public unsafe ushort generation
+        {
+            get
+            {
+                return (ushort)*((int*)versionPointer);
+            }
+            set
+            {
+                *((int*)versionPointer) = value;
+            }
+        }
+        public unsafe ushort version
+        {
+            get
+            {
+                return (ushort)(((int*)versionPointer)[1]);
+            }
+            set
+            {
+                ((int*)versionPointer)[1] = value;
+            }
+        }
+        public unsafe ushort branch
+        {
+            get
+            {
+                return (ushort)(((int*)versionPointer)[2]);
+            }
+            set
+            {
+                ((int*)versionPointer)[2] = value;
+            }
+        }
+        public unsafe ushort revision
+        {
+            get
+            {
+                return (ushort)(((int*)versionPointer)[3]);
+            }
+            set
+            {
+                ((int*)versionPointer)[3] = value;
+            }
+        }
+        private unsafe void DisposeNative()
+        {
+            Module1.delete(versionPointer);
+        }
+        private unsafe void FinalizeNative()
+        {
+            Module1.delete(versionPointer);
+        }
+        /// <summary>
+        /// The text form comes from the explicit conversion to string. The comparison operators
+        /// also use that conversion as their first guard.
+        /// </summary>
+        public override System.String ToString()
+        {
+            return (System.String)this;
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool op_Equality(Version v1, Version v2)
+        {
+            // Returns false unless both operands convert to a non-null string and both hold a
+            // non-null native pointer. Only then is the native check called.
+            Version param_1 = v1;
+            System.String ptr_param_1 = (System.String)param_1;
+            if (ptr_param_1 != null && v1.versionPointer != null)
+            {
+                Version param_2 = v2;
+                System.String ptr_param_2 = (System.String)param_2;
+                if (ptr_param_2 != null)
+                {
+                    CVersion* param_ptrV_p = v2.versionPointer;
+                    if (param_ptrV_p != null)
+                    {
+                        return Module1.VersionsAreCompatible(v1.versionPointer, param_ptrV_p);
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The same guards as equality apply, so any failed guard yields false rather than an
+        /// exception.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool operator <(Version v1, Version v2)
+        {
+            Version param_1 = v1;
+            System.String ptr_param_1 = (System.String)param_1;
+            if (ptr_param_1 != null && v1.versionPointer != null)
+            {
+                Version param_2 = v2;
+                System.String ptr_param_2 = (System.String)param_2;
+                if (ptr_param_2 != null)
+                {
+                    CVersion* param_ptrV_p = v2.versionPointer;
+                    if (param_ptrV_p != null)
+                    {
+                        return Module1.VersionIsLessOrEqual(v1.versionPointer, param_ptrV_p) != 0;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool operator <=(Version v1, Version v2)
+        {
+            Version param_1 = v1;
+            System.String ptr_param_1 = (System.String)param_1;
+            if (ptr_param_1 != null && v1.versionPointer != null)
+            {
+                Version param_2 = v2;
+                System.String ptr_param_2 = (System.String)param_2;
+                if (ptr_param_2 != null)
+                {
+                    CVersion* param_ptrV_p = v2.versionPointer;
+                    if (param_ptrV_p != null)
+                    {
+                        return Module1.VersionIsGreater(v1.versionPointer, param_ptrV_p) != 0;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool operator >(Version v1, Version v2)
+        {
+            Version param_1 = v1;
+            System.String ptr_param_1 = (System.String)param_1;
+            if (ptr_param_1 != null && v1.versionPointer != null)
+            {
+                Version param_2 = v2;
+                System.String ptr_param_2 = (System.String)param_2;
+                if (ptr_param_2 != null)
+                {
+                    CVersion* param_ptrV_p = v2.versionPointer;
+                    if (param_ptrV_p != null)
+                    {
+                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) != 0;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool operator >=(Version v1, Version v2)
+        {
+            Version param_1 = v1;
+            System.String ptr_param_1 = (System.String)param_1;
+            if (ptr_param_1 != null && v1.versionPointer != null)
+            {
+                Version param_2 = v2;
+                System.String ptr_param_2 = (System.String)param_2;
+                if (ptr_param_2 != null)
+                {
+                    CVersion* param_ptrV_p = v2.versionPointer;
+                    if (param_ptrV_p != null)
+                    {
+                        return Module1.VersionsEqual(v1.versionPointer, param_ptrV_p) != 0;
+                    }
+                }
+            }
+            return false;
+        }
+
+        public override unsafe int GetHashCode()
+        {
+            CVersion* param_This = versionPointer;
+
+            // With generation 1, version 2, branch 3 and revision 4, this gives
+            // ((3*256+4)*256+1)*256+2 = 50594050. Parts above 255 overlap their neighbours, so
+            // distinct versions can share a hash.
+            uint hash = (uint)(((((int*)param_This)[2] * 256 + ((int*)param_This)[3]) * 256 + *((int*)param_This)) * 256 + ((int*)param_This)[1]);
+            // Rotates the 32-bit value left by 13 bits.
+            return (int)(hash << 13 | hash >> 19);
+        }
+
+        /// <summary>
+        /// Both paths free the same native record. The pointer is left unchanged afterwards.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (!disposing)
+            {
+                FinalizeNative();
+            }
+            else
+            {
+                DisposeNative();
+            }
+        }
+        public void Dispose() {
+
+            Dispose(true);
+            // Stops the finalizer from running for this object once Dispose has already freed the
+            // native record.
+            GC.SuppressFinalize(this);
+        }
+    }
+}
