@@ -1,13 +1,11 @@
-using ATL;
-using c.Progress;
-using g;
+using EXOlib = SOLVEREN.EXOlib;
+using EXOlib_ICFScope = SOLVEREN.EXOlib.ICFScope;
 using Intp.Wrappers;
 using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using std;
 
 
 [module: UnverifiableCode]
@@ -95,7 +93,7 @@ internal class Module1
 	/// 0x10000 * 0x10000 in uint arithmetic is 0, not 4 GB. A null return means the allocation
 	/// failed.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* malloc(uint p0);
@@ -244,7 +242,7 @@ internal class Module1
 	/// ThisCall passes p0 as the C++ "this" object. p0 must point to an existing native
 	/// CSingleLock, not to managed memory that can move.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?Unlock@CSingleLock@@QAEHXZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?Unlock@CSingleLock@@QAEHXZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int UnlockSingle(CSingleLock* p0);
@@ -253,7 +251,7 @@ internal class Module1
 	/// The "??0" decoration marks a C++ constructor. It builds the object in the storage p0 points
 	/// to and returns p0, so the caller must supply memory of the full native object size.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0CSingleLock@@QAE@PAVCSyncObject@@H@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0CSingleLock@@QAE@PAVCSyncObject@@H@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CSingleLock* LockSingleWithSync(CSingleLock* p0, CSyncObject* p1, int p2);
@@ -267,7 +265,7 @@ internal class Module1
 	/// This is a constructor that saves the current module state and installs p1. The state is
 	/// restored only when the matching destructor runs, so the storage must stay alive until then.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0AFX_MAINTAIN_STATE2@@QAE@PAUAFX_MODULE_STATE@@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0AFX_MAINTAIN_STATE2@@QAE@PAUAFX_MODULE_STATE@@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern AFX_MAINTAIN_STATE2* RestoreMaintainState(AFX_MAINTAIN_STATE2* p0, AFX_MODULE_STATE* p1);
@@ -276,12 +274,12 @@ internal class Module1
 	/// This is a constructor taking a byte-string name. The object must later be passed to
 	/// ReleaseSyncObject before its storage is freed.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0CSyncObject@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0CSyncObject@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CSyncObject* NameSyncObject(CSyncObject* p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "acr", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "acr", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeMemoryBlock(void* p0);
@@ -290,7 +288,7 @@ internal class Module1
 	/// The "??1" decoration marks a destructor. It tears down the object but does not free the
 	/// memory p0 points to.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1CSyncObject@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1CSyncObject@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ReleaseSyncObject(CSyncObject* p0);
@@ -304,7 +302,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void delete(void* p0);
@@ -405,7 +403,7 @@ internal class Module1
 	/// This raises a native exception instead of returning. Nothing after the call runs on the
 	/// normal path.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void AfxThrowMemoryException();
@@ -1078,7 +1076,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint EXOlibInsertEscapes(byte* p0, byte* p1, uint p2);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "ade", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "ade", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* AllocateArray(uint p0);
@@ -1707,37 +1705,37 @@ internal class Module1
 	/// p1 is the capacity of p0 in bytes. If p3 is larger, nothing is copied and an error code is
 	/// returned. Overlapping regions are allowed.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int memmove_s(void* p0, uint p1, void* p2, uint p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern short EXOmsgGetAllLangFilesLCIDW(char* p0, uint* p1, int* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* EXOmsgGetLanguageMsgW(char* p0, uint p1, char* p2, uint p3, uint p4, uint* p5);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* EXOmsgGetClientMsgW(char* p0, uint p1, uint p2, uint* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* EXOmsgGetSystemErrorMessage(uint p0, uint p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int EXOmsgCatIsWorseOrEqual(ushort p0, ushort p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOmsg.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void EXOmsgSetNoUIAbortOnEXOMSGASSERT(int p0);
@@ -1766,7 +1764,7 @@ internal class Module1
 	/// This is a constructor into caller-supplied storage. FreeString must run on p0 before that
 	/// storage is reused or freed.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0hx@std@@QAE@PAD@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0hx@std@@QAE@PAD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern StringHandle* AssignStringFromWide(StringHandle* p0, char* p1);
@@ -1774,7 +1772,7 @@ internal class Module1
 	/// <summary>
 	/// This is a destructor. It frees what the object owns but not the object's own storage.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1hx@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1hx@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeString(StringHandle* p0);
@@ -1782,7 +1780,7 @@ internal class Module1
 	/// <summary>
 	/// The returned pointer is owned by p0. It becomes invalid once p0 is changed or destroyed.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?c_str@hx@std@@QBEPBDXZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?c_str@hx@std@@QBEPBDXZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* GetStringBuffer(StringHandle* p0);
@@ -1790,7 +1788,7 @@ internal class Module1
 	/// <summary>
 	/// This is a constructor into caller-supplied storage. It must be paired with FreeIterator.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0ie@std@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0ie@std@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern IteratorHandle* AssignIterator(IteratorHandle* p0, sbyte* p1);
@@ -1798,17 +1796,17 @@ internal class Module1
 	/// <summary>
 	/// This is a copy constructor. p0 must be uninitialized storage, and p1 is only read.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0hx@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0hx@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern StringHandle* AssignString(StringHandle* p0, StringHandle* p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??Bhx@std@@QBE?BV01@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??Bhx@std@@QBE?BV01@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern StringHandle* ConcatString(StringHandle* p0, StringHandle* p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??Ahx@std@@QAE?BV01@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??Ahx@std@@QAE?BV01@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern StringHandle* ClearString(StringHandle* p0);
@@ -1817,17 +1815,17 @@ internal class Module1
 	/// The "??4" decoration is the assignment operator. It copies p1 into p0, which must already be
 	/// constructed, and p1 is left unchanged.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??4hx@std@@QAEAAV01@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??4hx@std@@QAEAAV01@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void SwapStrings(StringHandle* p0, StringHandle* p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern exception* ResetException(exception* p0);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern exception* AssignExceptionText(exception* p0, sbyte** p1);
@@ -1835,7 +1833,7 @@ internal class Module1
 	/// <summary>
 	/// This is a copy constructor into caller storage. FreeException must run on p0 afterwards.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern exception* AssignException(exception* p0, exception* p1);
@@ -1843,7 +1841,7 @@ internal class Module1
 	/// <summary>
 	/// This is a copy constructor. p0 must be uninitialized storage.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0ie@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0ie@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern IteratorHandle* CopyIterator(IteratorHandle* p0, IteratorHandle* p1);
@@ -1851,7 +1849,7 @@ internal class Module1
 	/// <summary>
 	/// This is a virtual destructor that tears down the object but does not free its storage.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1exception@std@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1exception@std@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeException(exception* p0);
@@ -1859,7 +1857,7 @@ internal class Module1
 	/// <summary>
 	/// This is a virtual destructor and does not free the memory p0 points to.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1ie@std@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1ie@std@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeIterator(IteratorHandle* p0);
@@ -1918,7 +1916,7 @@ internal class Module1
 	/// <summary>
 	/// The return is a one-byte bool, so MarshalAs U1 has to stay.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?Switch@CCmdTarget@@QAEHXZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?Switch@CCmdTarget@@QAEHXZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1950,7 +1948,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int FileWatchSetClientNameW(uint p0, char* p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?assign@qt@std@@QAE?BV012@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?assign@qt@std@@QAE?BV012@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern NativeSlotA* AssignArrayText(NativeSlotA* p0, char* p1);
@@ -1990,7 +1988,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int FileWatchRegClient(uint* p0, uint p1, uint* p2, uint p3, uint p4, uint* p5, sbyte* p6);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?format@?$MFC80_SERIES@D@@SAPADPADI@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?format@?$MFC80_SERIES@D@@SAPADPADI@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* GetComWrapperText(ComWrapperHandle* p0);
@@ -2010,7 +2008,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?_ISM_CheckPoint@@YAHXZ", CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?_ISM_CheckPoint@@YAHXZ", CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int _EXOlib_ISM_CheckPoint();
@@ -2024,7 +2022,7 @@ internal class Module1
 	/// This binds to a member taking caller-supplied storage in p0. The result has to be released
 	/// with FreeBuffer.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?assign@?$qalloc@Uqt@std@@@std@@QBE?BUqt@2@V32@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?assign@?$qalloc@Uqt@std@@@std@@QBE?BUqt@2@V32@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern NativeSlotB* AssignBuffer(NativeSlotB* p0, NativeSlotB* p1);
@@ -2032,7 +2030,7 @@ internal class Module1
 	/// <summary>
 	/// This is a destructor and does not free the storage p0 points to.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1?$qalloc@Uqt@std@@@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1?$qalloc@Uqt@std@@@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeBuffer(NativeSlotB* p0);
@@ -2040,7 +2038,7 @@ internal class Module1
 	/// <summary>
 	/// The "??4" decoration is assignment. It copies p1 into the already constructed p0.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??4?$qalloc@Udomain_error@std@@@std@@QAEAAV01@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??4?$qalloc@Udomain_error@std@@@std@@QAEAAV01@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern NativeSlotA* CopyArray(NativeSlotA* p0, NativeSlotA* p1);
@@ -2048,7 +2046,7 @@ internal class Module1
 	/// <summary>
 	/// This is a destructor and leaves the storage itself allocated.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1?$qalloc@Udomain_error@std@@@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1?$qalloc@Udomain_error@std@@@std@@QAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeArray(NativeSlotA* p0);
@@ -2293,7 +2291,7 @@ internal class Module1
 	/// <summary>
 	/// The returned pointer belongs to p0 and is valid only while p0 is alive and unchanged.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?as_cstr@ctr@std@@QBEPBDXZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?as_cstr@ctr@std@@QBEPBDXZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* GetTextPointer(TextHandle* p0);
@@ -2371,7 +2369,7 @@ internal class Module1
 	/// <summary>
 	/// This is a virtual destructor. It does not free the storage p0 points to.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1CException@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MFC42.DLL", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??1CException@@UAE@XZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DeleteCException(CException* p0);
@@ -2400,6 +2398,10 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern EXOlib.IEXOlibHTTPListen* EXOlibCreateHTTPListner(ushort p0, EXOlib.IEXOlibHTTPHitHandler* p1, uint p2, uint* p3, char* p4);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void aaf(WebDebugNativeHelper* p0);
 
 	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2447,7 +2449,7 @@ internal class Module1
 	/// <summary>
 	/// This ends the process with a runtime error for code p0 and does not return.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int p0);
@@ -2463,27 +2465,27 @@ internal class Module1
 	/// <summary>
 	/// The managed string and Exception parameters are marshalled to native form for this call.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aex", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aex", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportManagedError(string p0, Exception p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aex", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aex", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportErrorMessage(string p0);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aey", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aey", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ClearErrorState();
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aez", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aez", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ChainExceptions(Exception p0, Exception p1);
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "afa", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "afa", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RegisterExitHandler(EventHandler p0);
@@ -2492,12 +2494,12 @@ internal class Module1
 	/// This runs the registered exit handlers and cleanup without ending the process. Exit code
 	/// handling is left to the caller.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _cexit();
 
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -2505,7 +2507,7 @@ internal class Module1
 	/// <summary>
 	/// This ends the process and does not return.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
@@ -2514,7 +2516,7 @@ internal class Module1
 	/// The encoded value is only meaningful to _decode_pointer in the same process. Decoding a raw,
 	/// unencoded pointer gives garbage.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encode_pointer(void* p0);
@@ -2522,7 +2524,7 @@ internal class Module1
 	/// <summary>
 	/// This is the inverse of _encode_pointer.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _decode_pointer(void* p0);
@@ -2531,7 +2533,7 @@ internal class Module1
 	/// This returns the encoded form of null. Compare stored encoded values against it rather than
 	/// against zero.
 	/// </summary>
-	[DllImport("", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encoded_null();

@@ -66,14 +66,14 @@ namespace SOLVEREN
 		public static EXOtime Now()
 		{
 			EXOtime t;
-			t.Seconds = NativeMethods.EXOTIMENOW(0);
+			t.Seconds = Module1.EXOTIMENOW(0);
 			return t;
 		}
 
 		public static EXOtime NowUTC()
 		{
 			EXOtime t;
-			t.Seconds = NativeMethods.EXOTIMENOWUTC();
+			t.Seconds = Module1.EXOTIMENOWUTC();
 			return t;
 		}
 
@@ -216,7 +216,7 @@ namespace SOLVEREN
 		{
 			// Month-based lengths have no fixed number of seconds, so they and invalid values
 			// throw instead of converting.
-			if ((2==NativeMethods.SOLVERENTypeOfTimeLength( t.Ticks)) || (0==NativeMethods.SOLVERENTimeLenValid(t.Ticks))) throw new EXOtime.TimeException();
+			if ((2==Module1.SOLVERENTypeOfTimeLength( t.Ticks)) || (0==Module1.SOLVERENTimeLenValid(t.Ticks))) throw new EXOtime.TimeException();
 			return TimeSpan.FromTicks( ((long)t.Ticks)*((long)10000000));
 		}
 
@@ -230,7 +230,7 @@ namespace SOLVEREN
 		{
 			// An invalid operand makes the sum Invalid, since 0x80000000 cast to int is
 			// int.MinValue.
-			if ((0==NativeMethods.SOLVERENTimeLenValid(t1.Ticks)) || (0==NativeMethods.SOLVERENTimeLenValid(t2.Ticks))) 
+			if ((0==Module1.SOLVERENTimeLenValid(t1.Ticks)) || (0==Module1.SOLVERENTimeLenValid(t2.Ticks))) 
 			{
 				EXOtimeLength res = new EXOtimeLength(0x80000000);
 				return res;
@@ -241,14 +241,14 @@ namespace SOLVEREN
 
 			// A zero operand short-circuits before the type checks, so zero plus a month length
 			// stays a month length.
-			if (0!=NativeMethods.SOLVERENTimeLenZero(t2.Ticks)) return t1;
-			if (0!=NativeMethods.SOLVERENTimeLenZero(t1.Ticks)) return t2;
+			if (0!=Module1.SOLVERENTimeLenZero(t2.Ticks)) return t1;
+			if (0!=Module1.SOLVERENTimeLenZero(t1.Ticks)) return t2;
 
 			// Mixing a month length with a seconds length cannot be expressed, so it yields
 			// int.MinValue, the same value as Invalid.
-			if (2==NativeMethods.SOLVERENTypeOfTimeLength(t1.Ticks))
+			if (2==Module1.SOLVERENTypeOfTimeLength(t1.Ticks))
 			{
-				if (2==NativeMethods.SOLVERENTypeOfTimeLength(t2.Ticks))
+				if (2==Module1.SOLVERENTypeOfTimeLength(t2.Ticks))
 				{
 					int mask, tlt, tlm;
 					// Month lengths are stored as ±(1342177280 + count). The sign picks the mask,
@@ -274,7 +274,7 @@ namespace SOLVEREN
 				r2.Ticks = int.MinValue;
 				return r2;
 			} 
-			else if (2==NativeMethods.SOLVERENTypeOfTimeLength(t2.Ticks))
+			else if (2==Module1.SOLVERENTypeOfTimeLength(t2.Ticks))
 			{
 				EXOtimeLength r;
 				r.Ticks = int.MinValue;
@@ -300,7 +300,7 @@ namespace SOLVEREN
 			
 		public static EXOtimeLength operator - (EXOtimeLength t1, EXOtimeLength t2)
 		{
-			if ((0==NativeMethods.SOLVERENTimeLenValid(t1.Ticks)) || (0==NativeMethods.SOLVERENTimeLenValid(t2.Ticks))) 
+			if ((0==Module1.SOLVERENTimeLenValid(t1.Ticks)) || (0==Module1.SOLVERENTimeLenValid(t2.Ticks))) 
 			{
 				EXOtimeLength res = new EXOtimeLength(0x80000000);
 				return res;
@@ -309,19 +309,19 @@ namespace SOLVEREN
 			int t1tl = t1.Ticks;
 			int t2tl = t2.Ticks;
 
-			if (0!=NativeMethods.SOLVERENTimeLenZero(t2.Ticks)) return t1;
+			if (0!=Module1.SOLVERENTimeLenZero(t2.Ticks)) return t1;
 			// 0 - t2 is returned as -t2 without checking its type, so month lengths come back
 			// negated too.
-			if (0!=NativeMethods.SOLVERENTimeLenZero(t1.Ticks))
+			if (0!=Module1.SOLVERENTimeLenZero(t1.Ticks))
 			{
 				EXOtimeLength r;
 				r.Ticks = -t2.Ticks;
 				return r;
 			}
 
-			if (2==NativeMethods.SOLVERENTypeOfTimeLength(t1.Ticks))
+			if (2==Module1.SOLVERENTypeOfTimeLength(t1.Ticks))
 			{
-				if (2==NativeMethods.SOLVERENTypeOfTimeLength(t2.Ticks))
+				if (2==Module1.SOLVERENTypeOfTimeLength(t2.Ticks))
 				{
 					int mask, tlt, tlm;
 					mask = 1342177280;
@@ -345,7 +345,7 @@ namespace SOLVEREN
 				r2.Ticks = int.MinValue;
 				return r2;
 			} 
-			else if (2==NativeMethods.SOLVERENTypeOfTimeLength(t2.Ticks))
+			else if (2==Module1.SOLVERENTypeOfTimeLength(t2.Ticks))
 			{
 				EXOtimeLength r;
 				r.Ticks = int.MinValue;
@@ -453,17 +453,17 @@ namespace SOLVEREN
 
 		public bool IsValid()
 		{
-			return 0!=NativeMethods.SOLVERENTimeLenValid(Ticks);
+			return 0!=Module1.SOLVERENTimeLenValid(Ticks);
 		}
 
 		public bool IsZero()
 		{
-			return 0!=NativeMethods.SOLVERENTimeLenZero(Ticks);
+			return 0!=Module1.SOLVERENTimeLenZero(Ticks);
 		}
 
 		public bool IsMonths()
 		{
-			return (2 == NativeMethods.SOLVERENTypeOfTimeLength(Ticks));
+			return (2 == Module1.SOLVERENTypeOfTimeLength(Ticks));
 		}
 
 	}
@@ -541,7 +541,7 @@ namespace SOLVEREN
 
 		public static void EXOGLibShowHeap() 
 		{
-			NativeMethods.EXOGLibShowHeap();
+			Module1.EXOGLibShowHeap();
 		}
 
 		// should work in NT and 9x as well
@@ -552,42 +552,42 @@ namespace SOLVEREN
 
 		public static void IdleMsgQueue()
 		{
-			NativeMethods.EXOlibIdleMsgQueue();
+			Module1.EXOlibIdleMsgQueue();
 		}
 
 		public static void WaitMsgQueue()
 		{
-			NativeMethods.EXOlibWaitDoMsgQueue();
+			Module1.EXOlibWaitDoMsgQueue();
 		}
 
 		public static void SyncThread()
 		{
-			NativeMethods.SOLVERENSyncThread();
+			Module1.SOLVERENSyncThread();
 		}
 
 		public static bool IsNT()
 		{
-			return (0 != NativeMethods.EXOlibIsNT() );
+			return (0 != Module1.EXOlibIsNT() );
 		}
 
 		public static bool IsWOW64()
 		{
-			return (0!=NativeMethods.EXOlibIsWow64());
+			return (0!=Module1.EXOlibIsWow64());
 		}
 
 		public static bool IsInServiceSTA()
 		{
-			return (0 != NativeMethods.EXOlibIsInServiceSTA() );
+			return (0 != Module1.EXOlibIsInServiceSTA() );
 		}
 
 		public static bool CompIsTerminalService()
 		{
-			return (0 != NativeMethods.EXOlibCompIsTerminalService() );
+			return (0 != Module1.EXOlibCompIsTerminalService() );
 		}
 
 		public static bool IsCurrentDBCS()
 		{
-			return (0 != NativeMethods.EXOlibIsCurrentDBCS() );
+			return (0 != Module1.EXOlibIsCurrentDBCS() );
 		}
 
 		unsafe public static String ReplaceCharacter( String s, char from, char to)
@@ -595,7 +595,7 @@ namespace SOLVEREN
 			char**bstr;
 			IntPtr tmp = Marshal.StringToBSTR(s);
 			bstr = (char**)tmp;
-			NativeMethods.EXOlibReplaceCharacterBSTR( bstr, from, to );
+			Module1.EXOlibReplaceCharacterBSTR( bstr, from, to );
 			// The string is copied out before the BSTR is freed, and only the copy is returned.
 			String ns = new string(*bstr);
 			Marshal.FreeBSTR(tmp);
@@ -604,24 +604,24 @@ namespace SOLVEREN
 
 		unsafe public static String LCIDToThreeLetterCode(int lcid)
 		{
-			sbyte* p = NativeMethods.EXOlibLCIDToThreeLetterCode ((uint)lcid);
+			sbyte* p = Module1.EXOlibLCIDToThreeLetterCode ((uint)lcid);
 			// A null native pointer is passed on as a null string instead of being copied.
 			return p != null ? new string (p) : null;
 		}
 
 		public static bool IsPrime(int i)
 		{
-			return 0 != NativeMethods.EXOlibIsPrime(i);
+			return 0 != Module1.EXOlibIsPrime(i);
 		}
 
 		public static int FindFirstLargerPrime(int i)
 		{
-			return NativeMethods.EXOlibFindFirstLargerPrime(i);
+			return Module1.EXOlibFindFirstLargerPrime(i);
 		}
 
 		unsafe public static string GetRandomHumanWriteableString(uint len)
 		{
-			sbyte* str = NativeMethods.EXOlibGetRandomHumanWriteableString(len);
+			sbyte* str = Module1.EXOlibGetRandomHumanWriteableString(len);
 			return str != null ? new string(str) : null;
 		}
 
@@ -630,7 +630,7 @@ namespace SOLVEREN
 			// Null is refused here, before any BSTR is allocated.
 			if (CompID==null) return false;
 			char*	id = (char*)Marshal.StringToBSTR(CompID);
-			bool res = 0!=NativeMethods.EXOlibIsThisComputersID(id);
+			bool res = 0!=Module1.EXOlibIsThisComputersID(id);
 			// The BSTR is freed after the native result has been read into res.
 			Marshal.FreeBSTR((IntPtr)id);
 			return res;
@@ -638,14 +638,14 @@ namespace SOLVEREN
 
 		unsafe public static string FloatToSerial(float f)
 		{
-			char*					p = NativeMethods.EXOlibFloatToSerialW(f);
+			char*					p = Module1.EXOlibFloatToSerialW(f);
 			return p != null ? new string(p) : null;
 		}
 
 		unsafe public static string BoolToString(bool b)
 		{
 			// Unlike the other helpers, this one copies the native pointer without a null check.
-			return new string(NativeMethods.EXOlibBoolToString(b ? 1 : 0));
+			return new string(Module1.EXOlibBoolToString(b ? 1 : 0));
 		}
 
 		public static void AdjustFormPosition(System.Windows.Forms.Form f, uint inflgs, ref uint outflgs)
@@ -659,7 +659,7 @@ namespace SOLVEREN
 
 		public static bool ThreadHelpWindowExists()
 		{
-			return (0!=NativeMethods.EXOlibThreadHelpWindowExists());
+			return (0!=Module1.EXOlibThreadHelpWindowExists());
 		}
 
 		public static bool WrappingGE(int prev, int period, int test)
@@ -692,7 +692,7 @@ namespace SOLVEREN
 
 		public virtual unsafe String Description
 		{
-			get { return new string(NativeMethods.SOLVERENGetContextDescriptionW(nativeContext, 0, 0));}
+			get { return new string(Module1.SOLVERENGetContextDescriptionW(nativeContext, 0, null));}
 		}
 
 		public String TransVirtPath( String path, uint inflags)

@@ -1,0 +1,34 @@
+using System;
+
+namespace SOLVEREN
+{
+	public partial class DomainCx
+	{
+		/// <summary>
+		/// The virtual drive of the path is resolved against the domain; a plain path comes back
+		/// as it is.
+		/// </summary>
+		public unsafe String TransVirtPath(String path, uint inflags, ref uint outflags)
+		{
+			return TransVirt(path, inflags, ref outflags, false);
+		}
+
+		public unsafe String UnTransVirtPath(String path, uint inflags, ref uint outflags)
+		{
+			return TransVirt(path, inflags, ref outflags, true);
+		}
+
+		internal static unsafe String TransVirt(String path, uint inflags, ref uint outflags, bool untrans)
+		{
+			if (path == null) return null;
+			uint of = 0;
+			char* res;
+			fixed (char* p = path)
+			{
+				res = untrans ? Module1.SOLVERENUnTransVirtDriveW(p, inflags, &of) : Module1.SOLVERENTransVirtDriveW(p, inflags, &of);
+			}
+			outflags = of;
+			return res != null ? new string(res) : null;
+		}
+	}
+}
