@@ -15,6 +15,13 @@ namespace AlleNix
         void REPSProgress(double ZeroToOne);
     }
 
+    [Guid("5C1E0B3A-9D7E-4B6F-8A21-3F4E6D7C8B90"), InterfaceType(ComInterfaceType.InterfaceIsDual), ComVisible(true)]
+    public interface IREPSErrorCallback
+    {
+        [ComVisible(true)]
+        void REPSErrorMessage(string msg);
+    }
+
     /// ---------------------------------------------------------
     /// <TITLE>
     ///     Interface declaration
