@@ -334,14 +334,17 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CECcrtb* CloneCrtb(CECcrtb* p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int QueryCrtbInfo(CECcrtb* p0, byte* p1, ushort* p2, ushort* p3, ushort* p4);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetCrtbInfo(CECcrtb* p0, byte* p1, ushort p2, ushort p3, uint p4, sbyte* p5);
@@ -417,6 +420,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void AfxThrowOleException(int p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetCrtbFlags(CECcrtb* p0, uint p1);
@@ -435,6 +439,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void EXOlibIdleMsgQueue();
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ReleaseCrtb(CECcrtb* p0);
@@ -468,21 +473,25 @@ internal class Module1
 	/// MarshalAs U1 reads a one-byte bool. Without it, the default four-byte BOOL would read three
 	/// bytes of garbage.
 	/// </summary>
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool IsCharAlpha(ushort p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool IsCharDigit(ushort p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool IsCharUpper(ushort p0);
 
+	[DllImport("EXOcom.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -764,6 +773,11 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* EXOlibGetFilePartW(char* p0);
+
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern char* EXOlibGetFilePart(uint p0);
 
 	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1413,10 +1427,18 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* EXOintpWriteToStringExW(uint p0, uint p1, uint* p2, char* p3);
 
+	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool eistrcmpeq(char* p0, char* p1);
+
+	/// <summary>
+	/// The data export EXOintp_UndefinedAttrW of EXOintp.dll, "…" (flgIntp.UndefinedAttr), and its import slot.
+	/// A DllImport can't bind data, so both point at a native copy of the text.
+	/// </summary>
+	internal unsafe static readonly char** __imp_EXOintp_UndefinedAttrW = (char**)Marshal.AllocHGlobal(sizeof(char*));
+	internal unsafe static readonly char* EXOintp_UndefinedAttrW = *__imp_EXOintp_UndefinedAttrW = (char*)Marshal.StringToHGlobalUni(SOLVEREN.EXOintp1.flgIntp.UndefinedAttr);
 
 	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2213,6 +2235,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* EXOintpGetNextListCompW(char** p0, char** p1, uint p2);
 
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int FormatVersion(CVersion* p0, byte p1, byte p2, sbyte* p3);
@@ -2264,18 +2287,22 @@ internal class Module1
 	/// This returns an int as a BOOL, while VersionsAreCompatible returns a one-byte bool. Keep
 	/// their return marshalling different.
 	/// </summary>
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int VersionsEqual(CVersion* p0, CVersion* p1);
 
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int VersionIsLess(CVersion* p0, CVersion* p1);
 
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int VersionIsGreater(CVersion* p0, CVersion* p1);
 
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int VersionIsLessOrEqual(CVersion* p0, CVersion* p1);
@@ -2283,6 +2310,7 @@ internal class Module1
 	/// <summary>
 	/// MarshalAs U1 matches a one-byte native bool.
 	/// </summary>
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]

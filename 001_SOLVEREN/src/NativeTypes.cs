@@ -10,7 +10,7 @@ internal struct HICON__ { }
 internal struct CVirtClientCx { }
 internal struct CHapOverload { }
 internal struct WebDebugNativeHelper { }
-internal struct __POSITION { }
+public struct __POSITION { }
 internal struct StringHandle { }
 internal struct exception { }
 internal struct NativeSlotA { }
@@ -34,10 +34,18 @@ internal struct TextHandle { }
 internal struct CException { }
 internal struct _EXCEPTION_POINTERS { }
 internal struct State { }
-internal struct EC_BinAddr { }
-internal struct EC_Value { }
-internal struct SOLVEREN_BinAddr2 { }
-internal struct SOLVEREN_BinValue2 { }
+/// <summary>A partition (Header C_PartAttrHeader) or file (C_FileAttrHeader) attribute; Sub is the get/set H, R or S code.</summary>
+[StructLayout(LayoutKind.Sequential)]
+internal struct EC_BinAddr { public byte PLA, ELA, Header, Sub, PartNo; public int AttrNo, FileNo; }
+/// <summary>An attribute's value: H, R or S (UTF-16, 0-terminated).</summary>
+[StructLayout(LayoutKind.Sequential)]
+internal unsafe struct EC_Value { public int H; public float R; public fixed char S[256]; }
+/// <summary>A controller value: class and type (EXOcom.DataClass, EXOcom.DataType), Ln and cell.</summary>
+[StructLayout(LayoutKind.Sequential)]
+internal struct SOLVEREN_BinAddr2 { public byte PLA, ELA, Class, Type, Ln; public int Cell; }
+/// <summary>A value: L, X, I and H in H, R in R, S in S (UTF-16, 0-terminated).</summary>
+[StructLayout(LayoutKind.Sequential)]
+internal unsafe struct SOLVEREN_BinValue2 { public int H; public float R; public fixed char S[256]; }
 /// <summary>The native side of IEXOintpError.</summary>
 internal struct IIntpError { }
 
@@ -63,4 +71,3 @@ internal enum VirtDomain { GLOBALCX, PROJECTCX, CONTROLLERCX, COMPUTERCX, GATEWA
 internal enum FWMode { }
 
 internal enum EXOlibProductKind { }
-namespace Intp.Wrappers { } // TEMP until the interpreter files come into the build

@@ -13,9 +13,9 @@ class CommandLine
     public string Dpac { get; private set; }
 
 
-    public CommandLine(SOLVEREN.EXOintp.CmdLine cmdLine)
+    public CommandLine(SOLVEREN.EXOintp1.CmdLine cmdLine)
     {
-        foreach (SOLVEREN.EXOintp.CmdLineParam cl in cmdLine)
+        foreach (SOLVEREN.EXOintp1.CmdLineParam cl in cmdLine)
         {
 
             // Names are matched case-insensitively; unknown names are ignored and a repeated name

@@ -13,18 +13,5 @@ namespace SOLVEREN
 		{
 			return TransVirt(path, inflags, ref outflags, true);
 		}
-
-		/// <summary>
-		/// Makes the domain the one that the context-free translation resolves against.
-		/// </summary>
-		protected unsafe void SetDomain(tDomain d)
-		{
-			uint of = 0;
-			fixed (char* p = d.ELPath())
-			{
-				Module1.SOLVERENSetVirtDomainW(d.ELCxType(), p, d.GetDomainFlags(), &of);
-			}
-			currentDomain = d;
-		}
 	}
 }

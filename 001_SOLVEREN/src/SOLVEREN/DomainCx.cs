@@ -18,6 +18,19 @@ namespace SOLVEREN
 			return TransVirt(path, inflags, ref outflags, true);
 		}
 
+		/// <summary>
+		/// Makes the domain the one that the context-free translation resolves against.
+		/// </summary>
+		protected unsafe void SetDomain(tDomain d)
+		{
+			uint of = 0;
+			fixed (char* p = d.ELPath())
+			{
+				Module1.SOLVERENSetVirtDomainW(d.ELCxType(), p, d.GetDomainFlags(), &of);
+			}
+			currentDomain = d;
+		}
+
 		internal static unsafe String TransVirt(String path, uint inflags, ref uint outflags, bool untrans)
 		{
 			if (path == null) return null;

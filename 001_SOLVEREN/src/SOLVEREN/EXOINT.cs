@@ -222,30 +222,13 @@ public interface IStringEnumerator {
 	new bool MoveNext();
 }
 
-public interface Profile : IProfileBase {
+public interface Profile : IProfileSectionList {
 	/// <summary>
 	/// owner is redeclared here, so it hides the member of the same name in IProfileParamBase
 	/// through this interface.
 	/// </summary>
 	new bool owner {get;set;}
 	
-	/// <summary>
-	/// The two file-missing modes share this two-bit mask, and ErrorFileNotExists is zero inside
-	/// it. Test a mode with (flags &amp; FileNotExistsMask) == mode, because a plain bit test can
-	/// never detect the zero value. For example, flags 0x00400000 select the prompt, and flags
-	/// 0x00000000 or 0x00800000 do not.
-	/// </summary>
-	const uint FileNotExistsMask	= 0x00C00000;
-	const uint ErrorFileNotExists	= 0x00000000;
-	const uint PromptYesNoFileNotExists	= 0x00400000;
-	
-	/// <summary>
-	/// ErrorSectionNotExists and ErrorParameterNotExists carry the same bit, 0x08000000. A flag
-	/// word alone therefore cannot say whether a section or a parameter was missing. Keep them
-	/// equal unless every reader of these flags is changed too.
-	/// </summary>
-	const uint ErrorSectionNotExists = 0x08000000;
-	const uint ErrorParameterNotExists= 0x08000000;
 
 	/// <summary>
 	/// The Profile interface itself does not say whether GetSize counts sections, lines or
@@ -301,7 +284,7 @@ public interface ProfileParamIterator : IProfileParamEnumerator {
 	new bool MoveNext();
 }
 
-public interface ProfileSection : IProfileSectionBase {
+public interface ProfileSection : IProfileParamList {
 	new bool owner {get;set;}
 	int GetSize();
 	
@@ -346,14 +329,6 @@ public interface StringIterator : IStringEnumerator {
 }
 
 public interface VPac : EXOLFile {
-	/// <summary>
-	/// These values repeat the Profile constants bit for bit. Callers may pass one flag word to
-	/// both kinds of file, so change both places together.
-	/// </summary>
-	const uint FileNotExistsMask = 0x00C00000;
-	const uint ErrorFileNotExists = 0x00000000;
-	const uint PromptYesNoFileNotExists = 0x00400000;
-
 	EXOLHeader Header {get;}
 	/// <summary>
 	/// Variables has a setter, so the whole list can be swapped. ClearVariables is the separate way
@@ -369,13 +344,7 @@ public interface VPac : EXOLFile {
 	void ClearVariables();
 }
 
-public interface VarList : IVarListBase, EXOLSection {
-	/// <summary>
-	/// This bit, 0x00020000, lies outside the file-missing mask 0x00C00000, so it can be combined
-	/// with either file-missing mode without clashing.
-	/// </summary>
-	const uint NoSectionInfo	= 0x00020000;
-	
+public interface VarList : IVariableList, EXOLSection {
 	new bool owner {get;set;}
 
 	int GetSize();

@@ -122,7 +122,7 @@ namespace SOLVEREN
                     CVersion* param_ptrV_p = v2.versionPointer;
                     if (param_ptrV_p != null)
                     {
-                        return Module1.VersionIsLessOrEqual(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) != 0;
                     }
                 }
             }
@@ -143,7 +143,7 @@ namespace SOLVEREN
                     CVersion* param_ptrV_p = v2.versionPointer;
                     if (param_ptrV_p != null)
                     {
-                        return Module1.VersionIsGreater(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsLessOrEqual(v1.versionPointer, param_ptrV_p) != 0;
                     }
                 }
             }
@@ -164,7 +164,7 @@ namespace SOLVEREN
                     CVersion* param_ptrV_p = v2.versionPointer;
                     if (param_ptrV_p != null)
                     {
-                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsGreater(v1.versionPointer, param_ptrV_p) != 0;
                     }
                 }
             }
@@ -185,7 +185,7 @@ namespace SOLVEREN
                     CVersion* param_ptrV_p = v2.versionPointer;
                     if (param_ptrV_p != null)
                     {
-                        return Module1.VersionsEqual(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) == 0;
                     }
                 }
             }

@@ -594,7 +594,7 @@ namespace SOLVEREN
 		{
 			char**bstr;
 			IntPtr tmp = Marshal.StringToBSTR(s);
-			bstr = (char**)tmp;
+			bstr = (char**)&tmp;
 			Module1.EXOlibReplaceCharacterBSTR( bstr, from, to );
 			// The string is copied out before the BSTR is freed, and only the copy is returned.
 			String ns = new string(*bstr);
@@ -688,6 +688,7 @@ namespace SOLVEREN
 		public virtual tDomain Domain
 		{
 			get { return currentDomain; }
+			set { SetDomain(value); }
 		}
 
 		public virtual unsafe String Description

@@ -73,7 +73,7 @@ namespace ReadSaveSettingsVPac
     {
         public byte PLA;
         public byte ELA;
-        public UInt16 PORT;
+        public UIntPtr PORT;
         public string controllerName;
         public string ControllerPath;
         public string tempPath;
@@ -108,11 +108,11 @@ namespace ReadSaveSettingsVPac
                 uint dp = 0;
                 // Command line parsing is done by the SOLVEREN interpreter; cl2 then exposes address,
                 // port, name, path and package list.
-                SOLVEREN.EXOintp.CmdLine cl = SOLVEREN.EXOintp.Create.ReadCmdLineString(Environment.CommandLine.Trim(), 0, ref dp, "", null);
+                SOLVEREN.EXOintp1.CmdLine cl = SOLVEREN.EXOintp1.Create.ReadCmdLineString(Environment.CommandLine.Trim(), 0, ref dp, "", null);
                 CommandLine cl2 = new CommandLine(cl);
                 PLA = cl2.Pla;
                 ELA = cl2.Ela;
-                PORT = cl2.Port;
+                PORT = (UIntPtr)cl2.Port;
                 controllerName = cl2.CName;
                 ControllerPath = cl2.Path;
                 tempPath = Path.GetTempPath();

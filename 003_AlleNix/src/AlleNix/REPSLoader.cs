@@ -53,6 +53,203 @@ namespace AlleNix
             szResw=szResw+0xFFF & 0xFFFFF000;
         }
 
+        /// <summary>
+        /// Reads an image file as RIFSBuilder.StoreImageFile writes it (format: RenriRix/RIFSBuilder.2.cs):
+        /// the metadata, then the image through InitializeFromBLOB.
+        /// </summary>
+        public virtual void InitializeFromFile(string FileName)
+        {
+            byte[] b;
+            try
+            {
+                b=System.IO.File.ReadAllBytes(FileName);
+            }
+            catch(Exception e)
+            {
+                pErrorCB.REPSErrorMessage("Cannot read "+FileName+": "+e.Message);
+                return;
+            }
+            int pos = 0;
+            System.Collections.Generic.Dictionary<string, string> head = new System.Collections.Generic.Dictionary<string, string>();
+            string line;
+            while((line=ReadLine(b, ref pos))!=null && !line.StartsWith("Image="))
+                if(line.IndexOf('=')>0)
+                    head[line.Substring(0, line.IndexOf('='))]=line.Substring(line.IndexOf('=')+1);
+            try
+            {
+                if(!System.Text.Encoding.UTF8.GetString(b, 0, Math.Min(5, b.Length)).Equals("RIFS\n") || line==null)
+                    throw new FormatException();
+                byte[] img = new byte[int.Parse(line.Substring(6))];
+                Array.Copy(b, pos, img, 0, img.Length);
+                i8PartNo=byte.Parse(head["PartitionNumber"]);
+                i8SyntType=byte.Parse(head["SyntacticType"]);
+                i8SemType=byte.Parse(head["SemanticType"]);
+                nam=head["Name"];
+                cdate=uint.Parse(head["CreatedDate"]);
+                szResw=uint.Parse(head["ReservedSize"]);
+                string x = head["ExtraHeader"];
+                extraHeader=null;
+                if(x.Length>0)
+                {
+                    extraHeader=new byte[x.Length/2];
+                    for(int i = 0; i<extraHeader.Length; i++)
+                        extraHeader[i]=Convert.ToByte(x.Substring(2*i, 2), 16);
+                }
+                InitializeFromBLOB(img);
+            }
+            catch(Exception)
+            {
+                pErrorCB.REPSErrorMessage("Not an image file: "+FileName);
+            }
+        }
+
+        /// <summary>
+        /// The UTF-8 line at pos (without its '\n'); pos moves past it. Null at the end.
+        /// </summary>
+        internal static string ReadLine(byte[] b, ref int pos)
+        {
+            if(pos>=b.Length)
+                return null;
+            int e = Array.IndexOf(b, (byte)'\n', pos);
+            if(e<0)
+                e=b.Length;
+            string s = System.Text.Encoding.UTF8.GetString(b, pos, e-pos);
+            pos=e+1;
+            return s;
+        }
+
+        /// <summary>
+        /// Loads the image into partition i8PartNo of controller PLA/ELA: makes the partition anew
+        /// (reserved size, types, name, created date, extra header), sets its attributes, writes
+        /// each file in blocks with its attributes. Progress goes from 0 to 1 by the bytes
+        /// written; CancelLoad stops it between blocks; every failure goes to the error callback.
+        /// </summary>
+        public virtual unsafe void Load()
+        {
+            CancelNow=false;
+            if(image==null)
+            {
+                pErrorCB.REPSErrorMessage("No image to load.");
+                return;
+            }
+            if(i8PLA==0 || i8ELA==0)
+            {
+                pErrorCB.REPSErrorMessage("Obligatory properties not filled in.");
+                return;
+            }
+            CECcrtb* cb = Module1.EXOcomAllocateCrtb(168u);
+            try
+            {
+                pProgressCB.REPSProgress(0.0);
+                System.IO.MemoryStream m = new System.IO.MemoryStream();
+                byte[] n = System.Text.Encoding.UTF8.GetBytes((nam ?? "")+"\0");
+                m.Write(new byte[] { SOLVEREN.EXOcom.C_PartAttrHeader, 1, i8PartNo, i8SyntType, i8SemType }, 0, 5);
+                m.Write(BitConverter.GetBytes(szResw), 0, 4);
+                m.Write(BitConverter.GetBytes(cdate), 0, 4);
+                m.Write(n, 0, n.Length);
+                if(extraHeader!=null)
+                    m.Write(extraHeader, 0, extraHeader.Length);
+                if(!SendMsg(cb, m.ToArray()))
+                    return;
+                int pos = 0, fileno = -1, total = image.Length, done = 0;
+                string line;
+                while((line=ReadLine(image, ref pos))!=null)
+                {
+                    string[] w = line.Split(new char[] { ' ', '=' }, 3);
+                    if(w[0]=="P" || w[0]=="A")
+                    {
+                        if(!SetAttr(w[0]=="P" ? SOLVEREN.EXOcom.C_PartAttrHeader : SOLVEREN.EXOcom.C_FileAttrHeader, int.Parse(w[1]), fileno, w[2]))
+                            return;
+                        continue;
+                    }
+                    fileno=int.Parse(w[1]);
+                    int len = int.Parse(w[2]), off = 0;
+                    do
+                    {
+                        if(CancelNow)
+                        {
+                            pErrorCB.REPSErrorMessage("Load cancelled.");
+                            return;
+                        }
+                        int k = Math.Min(len-off, 200);
+                        byte[] msg = new byte[11+k];
+                        msg[0]=SOLVEREN.EXOcom.C_FileAttrHeader;
+                        msg[1]=2;
+                        msg[2]=i8PartNo;
+                        BitConverter.GetBytes(fileno).CopyTo(msg, 3);
+                        BitConverter.GetBytes(off).CopyTo(msg, 7);
+                        Array.Copy(image, pos+off, msg, 11, k);
+                        if(!SendMsg(cb, msg))
+                            return;
+                        off+=k;
+                        pProgressCB.REPSProgress((double)(pos+off)/total);
+                    } while(off<len);
+                    pos+=len+1;
+                }
+                pProgressCB.REPSProgress(1.0);
+            }
+            catch(Exception e)
+            {
+                pErrorCB.REPSErrorMessage("The image is damaged: "+e.Message);
+            }
+            finally
+            {
+                Module1.EXOcomDeallocCrtb(cb, 168u);
+            }
+        }
+
+        /// <summary>
+        /// Sends one message to controller PLA/ELA through the comm block; a failure is reported.
+        /// </summary>
+        internal unsafe bool SendMsg(CECcrtb* cb, byte[] msg)
+        {
+            return SendMsg(cb, i8PLA, i8ELA, ELPort, msg, pErrorCB);
+        }
+
+        internal static unsafe bool SendMsg(CECcrtb* cb, byte PLA, byte ELA, IntPtr port, byte[] msg, IREPSErrorCallback err)
+        {
+            ushort len = 0, ce = 0, me = 0;
+            fixed(byte* p = msg)
+                if(Module1.SetCrtbInfo(cb, p, (ushort)msg.Length, (ushort)(PLA<<8|ELA), 0u, null)==0)
+                {
+                    err.REPSErrorMessage("Controller "+PLA+":"+ELA+": message too long.");
+                    return false;
+                }
+            Module1.SetCrtbFlags(cb, (uint)port);
+            Module1.CloneCrtb(cb);
+            while(Module1.ReleaseCrtb(cb)==0)
+                Module1.EXOlibIdleMsgQueue();
+            if(Module1.QueryCrtbInfo(cb, null, &len, &ce, &me)!=0)
+                return true;
+            err.REPSErrorMessage("Controller "+PLA+":"+ELA+": "+new string(Module1.EXOcomGetErrTextW(ce, me)));
+            return false;
+        }
+
+        /// <summary>
+        /// Sets a partition (C_PartAttrHeader) or file (C_FileAttrHeader) attribute as text.
+        /// </summary>
+        internal unsafe bool SetAttr(byte header, int attrno, int fileno, string text)
+        {
+            EC_BinAddr a;
+            EC_Value v;
+            uint outf = 0;
+            a.PLA=i8PLA;
+            a.ELA=i8ELA;
+            a.Header=header;
+            a.Sub=SOLVEREN.EXOcom.C_SetPartAttrS;
+            a.PartNo=i8PartNo;
+            a.AttrNo=attrno;
+            a.FileNo=fileno;
+            int k = Math.Min(text.Length, 255);
+            for(int i = 0; i<k; i++)
+                v.S[i]=text[i];
+            v.S[k]='\0';
+            if(Module1.EXOcomSetValueOnPort((uint)ELPort, &a, &v, 0u, &outf, null)!=0)
+                return true;
+            pErrorCB.REPSErrorMessage("Controller "+i8PLA+":"+i8ELA+": attribute "+attrno+": "+new string(Module1.EXOcomGetErrTextW((ushort)(outf&0xFF|(outf>>8)&0xFF00), (ushort)(outf>>8&0xFF))));
+            return false;
+        }
+
         // Metadata
 
         public virtual byte PartitionNumber
@@ -117,7 +314,7 @@ namespace AlleNix
             set
             {
                 SOLVEREN.EXOtime e = new SOLVEREN.EXOtime(value);
-                cdate=e.GetTidSA();
+                cdate=e.GetTidSA_UINT32();
             }
         }
 

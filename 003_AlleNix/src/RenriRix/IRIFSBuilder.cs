@@ -39,7 +39,7 @@ namespace RenriRix
 
         [ComVisible(true)]
         int IncludeFileFromMemory([In] byte[] Image,
-			[In, DefaultParameterValue("NULL")] string FileName);
+			[In, DefaultParameterValue(null)] string FileName);
 
         /// <summary>
         /// This overload takes a raw pointer and a byte count, so it needs an unsafe context;
@@ -47,7 +47,7 @@ namespace RenriRix
         /// </summary>
         [ComVisible(true)]
 		unsafe int IncludeFileFromMemory([In] void * Image, int ImgSize,
-			[In, DefaultParameterValue("NULL")] string FileName);
+			[In, DefaultParameterValue(null)] string FileName);
 
         [ComVisible(true)]
         void AddFileAttribute(short AttrNo,

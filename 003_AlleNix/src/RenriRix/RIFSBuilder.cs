@@ -365,6 +365,7 @@ namespace RenriRix
             set
             {
                 perr=value;
+                pErrorCB=value ?? AlleNix.ErrorDummy.Me();
             }
         }
 
@@ -379,6 +380,7 @@ namespace RenriRix
             set
             {
                 pprg=value;
+                pProgressCB=value ?? AlleNix.ProgressDummy.Me();
             }
         }
         #endregion
@@ -460,8 +462,18 @@ namespace RenriRix
             PartNo=-1;
         }
 
+        /// <summary>
+        /// The EXOline attributes a file lacks: type (the name's extension), Ln, run flags and
+        /// mirror Ln 0, signature (the name without extension).
+        /// </summary>
         internal unsafe void CheckAutoAttrs(Internal.__FileImage* pFI)
         {
+            String fn = pFI->name!=0 ? new String(Module1.EXOlibGetFilePart(pFI->name)) : "";
+            AddIfNotPresentFileAttribute(AttrEXOLType, pFI->fileno, System.IO.Path.GetExtension(fn).TrimStart('.'));
+            AddIfNotPresentFileAttribute(AttrEXOLLn, pFI->fileno, 0);
+            AddIfNotPresentFileAttribute(AttrEXOLRunFlags, pFI->fileno, 0);
+            AddIfNotPresentFileAttribute(AttrEXOLSignature, pFI->fileno, System.IO.Path.GetFileNameWithoutExtension(fn));
+            AddIfNotPresentFileAttribute(AttrEXOLMirrorLn, pFI->fileno, 0);
         }
 
         /// <summary>

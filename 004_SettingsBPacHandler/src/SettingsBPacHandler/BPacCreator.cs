@@ -60,17 +60,19 @@ namespace SettingsBPacHandler
 			}
 			return false;
 		}
-		public bool AddNewVariableRightDataTypes(string Name, Int16 Ln, Int16 Cell, Bpac_DataType DataType, Object Value, bool init, bool noPack)
+		// Callers that give five arguments (here and in the two forms below) write a settings package, which is loaded to set its values:
+		// init defaults to true (type-mark bit 0x02) and noPack to false (bit 0x01).
+		public bool AddNewVariableRightDataTypes(string Name, Int16 Ln, Int16 Cell, Bpac_DataType DataType, Object Value, bool init = true, bool noPack = false)
 		{
 			// Unlike AddNewVariable, DataType is passed through without the table mapping.
 			return EXOrealC_BPac.AddNewVariable(Name, Ln, Cell, DataType, Value, init, noPack, false);
 		}
-		public Boolean AddNewVariableStringRightDataTypes(string keyName, Int16 Ln, Int16 Cell, string Value, int MaxSize, bool init, bool noPack)
+		public Boolean AddNewVariableStringRightDataTypes(string keyName, Int16 Ln, Int16 Cell, string Value, int MaxSize, bool init = true, bool noPack = false)
 		{
 			// MaxSize is not checked here; a negative value wraps when cast to UInt16.
 			return EXOrealC_BPac.AddNewVariableString(keyName, Ln, (Int16)(Cell*3), Value, (UInt16)MaxSize, init, noPack);
 		}
-		public Boolean AddNewVariableBitRightDataTypes(string Name, Int16 Ln, Int16 Cell, Bpac_DataType DataType, Object Value, bool init, bool noPack)
+		public Boolean AddNewVariableBitRightDataTypes(string Name, Int16 Ln, Int16 Cell, Bpac_DataType DataType, Object Value, bool init = true, bool noPack = false)
 		{
 			return EXOrealC_BPac.AddNewVariable(Name, Ln, Cell, DataType, Value, init, noPack, true);
 		}

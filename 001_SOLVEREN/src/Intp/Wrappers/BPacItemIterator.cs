@@ -5,6 +5,11 @@ namespace Intp.Wrappers
 	public sealed class BPacItemIterator : ObjIterator
 	{
 		internal int FromRight = 0;
+
+		public BPacItemIterator(uint hIntp) : base(hIntp)
+		{
+		}
+
 		public sealed override void Reset()
 		{
 			pos = -1;

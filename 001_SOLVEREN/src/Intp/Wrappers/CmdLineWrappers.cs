@@ -85,11 +85,11 @@ namespace Intp.Wrappers
         /// Detaches from a shared native object by copying it; on copy failure the original handle
         /// stays in place and false is returned.
         /// </summary>
-        protected bool TakeOwnership()
+        protected unsafe bool TakeOwnership()
         {
             if (hIntp != 0u)
             {
-                uint copy = Module1.EXOintpCopyIntpObject(hIntp, 0u, 0, 0);
+                uint copy = Module1.EXOintpCopyIntpObject(hIntp, 0u, null, null);
                 if (copy == 0u)
                     return false;
                 hIntp = copy;
@@ -168,11 +168,11 @@ namespace Intp.Wrappers
         /// Same copy-on-own rule as the other wrappers, but this one copies through the handle API,
         /// not the object API.
         /// </summary>
-        protected bool TakeOwnership()
+        protected unsafe bool TakeOwnership()
         {
             if (hIntp != 0u)
             {
-                uint copy = Module1.EXOintpCopyIntpHandle(hIntp, 0u, 0, 0);
+                uint copy = Module1.EXOintpCopyIntpHandle(hIntp, 0u, null, null);
                 if (copy == 0u)
                     return false;
                 hIntp = copy;

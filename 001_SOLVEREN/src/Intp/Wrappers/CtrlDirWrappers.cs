@@ -18,11 +18,11 @@ namespace Intp.Wrappers
         /// fails, hIntp keeps the old handle and false is returned. A zero handle is left as is and
         /// also yields false.
         /// </summary>
-        protected bool TakeOwnership()
+        protected unsafe bool TakeOwnership()
         {
             if (hIntp != 0u)
             {
-                uint copy = Module1.EXOintpCopyIntpHandle(hIntp, 0u, 0, 0);
+                uint copy = Module1.EXOintpCopyIntpHandle(hIntp, 0u, null, null);
                 if (copy == 0u)
                     return false;
                 hIntp = copy;

@@ -4,7 +4,7 @@ namespace Intp.Wrappers
 	using System;
 	using System.Runtime.InteropServices;
 
-	public sealed partial class FullBPac: SOLVEREN.EXOintp1.BPac, IDisposable
+	public sealed unsafe partial class FullBPac: SOLVEREN.EXOintp1.BPac, IDisposable
 	{
 		internal uint hIntp=0;
 		internal bool autonomus=false;
@@ -62,17 +62,17 @@ namespace Intp.Wrappers
                 
 					// Rewinds the handle cursor so each GetNext call starts from the first
 					// sub-handle.
-					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, null);
 
-					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					// All three wrappers are built together, replacing any already cached,
 					// whichever of Header, Ruler or Body asks first.
 					pHeader = new FullEXOLHeader(hHeaderIntp);
 
-					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pRuler=new FullBPacRuler(hRulerIntp);
 
-					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pBody = new FullBPacBody(hBodyIntp);
 
 					return pHeader;
@@ -95,15 +95,15 @@ namespace Intp.Wrappers
 				{
 					uint hHeaderIntp, hBodyIntp, hRulerIntp;
                 
-					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, null);
 
-					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pHeader = new FullEXOLHeader(hHeaderIntp);
 
-					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pRuler=new FullBPacRuler(hRulerIntp);
 
-					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pBody = new FullBPacBody(hBodyIntp);
 
 					return pRuler;
@@ -123,15 +123,15 @@ namespace Intp.Wrappers
 				{
 					uint hHeaderIntp, hBodyIntp, hRulerIntp;
                 
-					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, 0);
+					Module1.EXOintpResetIntpHandlePos(this.hIntp, 0, null);
 
-					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hHeaderIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pHeader = new FullEXOLHeader(hHeaderIntp);
 
-					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hRulerIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					pRuler = new FullBPacRuler(hRulerIntp);
 
-					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, 0);
+					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
 					var b = new FullBPacBody(hBodyIntp);
 					pBody = b;
 
@@ -218,6 +218,37 @@ namespace Intp.Wrappers
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Deletes every row. The body gets a new row template (item 0) as wide as the ruler, so
+		/// rows made afterwards by NewBPacRow fit the ruler.
+		/// </summary>
+		public unsafe void ClearBody()
+		{
+			FullBPacBody b = (FullBPacBody)Body;
+			uint h;
+			if (b == null)
+				return;
+			while ((h = Module1.EXOintpGetIntpObjectByNum(b.hIntp, 0, null)) != 0)
+				Module1.EXOintpDeleteIntpObject(&h);
+			Module1.EXOintpInsertIntpObjectFirst(b.hIntp, Module1.EXOintpNewIntpObject((ushort)(Ruler.GetSize() + 3)));
+		}
+
+		~FullBPac()
+		{
+			Dispose(false);
+		}
+
+		/// <summary>
+		/// An autonomous file deletes its interpreter handle with all its sections.
+		/// </summary>
+		private unsafe void Dispose(bool disposing)
+		{
+			uint h = hIntp;
+			if (autonomus && h != 0)
+				Module1.EXOintpDeleteIntpHandle(&h);
+			autonomus = false;
 		}
 
 	}

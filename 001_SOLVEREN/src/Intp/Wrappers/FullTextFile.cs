@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using SOLVEREN;
+using EXOintp1 = SOLVEREN.EXOintp1;
 
 namespace Intp.Wrappers
 {
@@ -51,10 +52,10 @@ namespace Intp.Wrappers
 				return null;
 			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
 				return null;
-			Module1.EXOintpResetIntpHandlePos(hIntp,0,0);
-			EXOLHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,0));
+			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
+			EXOLHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
 			pHeader=EXOLHeader;
-			it=Module1.EXOintpGetNextIntpHandle(hIntp,0);
+			it=Module1.EXOintpGetNextIntpHandle(hIntp,null);
 			// This list is built without a data class, unlike the package wrapper.
 			pBody=new FullVarList(it);
 			return EXOLHeader;
@@ -78,9 +79,9 @@ namespace Intp.Wrappers
 				return null;
 			// Resetting first makes the two GetNext calls return the header and then the body in
 			// that order.
-			Module1.EXOintpResetIntpHandlePos(hIntp,0,0);
-			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,0));
-			b=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,0));
+			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
+			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
+			b=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,null));
 			pBody=b;
 			return b;
 					}
@@ -186,6 +187,34 @@ namespace Intp.Wrappers
 		{
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Deletes every variable; the header stays.
+		/// </summary>
+		public unsafe void ClearVariables()
+		{
+			FullVarList v = (FullVarList)Variables;
+			uint h;
+			if (v != null)
+				while ((h = Module1.EXOintpGetIntpObjectByNum(v.hIntp, 0, null)) != 0)
+					Module1.EXOintpDeleteIntpObject(&h);
+		}
+
+		~FullTextFile()
+		{
+			Dispose(false);
+		}
+
+		/// <summary>
+		/// An autonomous file deletes its interpreter handle with all its sections.
+		/// </summary>
+		private unsafe void Dispose(bool disposing)
+		{
+			uint h = hIntp;
+			if (autonomus && h != 0)
+				Module1.EXOintpDeleteIntpHandle(&h);
+			autonomus = false;
 		}
 	}
 }

@@ -9,6 +9,46 @@ namespace Intp.Wrappers
 	/// </summary>
 	public sealed class FullVariable : OwnedIntpVariable
 	{
+		internal FullVariable(uint hIntp)
+		{
+			this.hIntp = hIntp;
+		}
+
+		public override bool owner
+		{
+			set { if (value && !autonomus) autonomus = TakeOwnership(); }
+		}
+
+		public override bool SetAt(int Index, string Value)
+		{
+			return WrapperSteps.Set(hIntp, Index, Value);
+		}
+
+		/// <summary>
+		/// A new variable, not yet in a list. StrLen below 0 leaves the length undefined.
+		/// </summary>
+		internal static unsafe FullVariable ConstructHelper(string VarType, string Name, string Value, string Comment, int StrLen)
+		{
+			fixed (byte* t = WrapperSteps.U8(VarType), n = WrapperSteps.U8(Name), v = WrapperSteps.U8(Value), c = WrapperSteps.U8(Comment))
+				return new FullVariable(Module1.EXOintpNewEXOLVarDef((sbyte*)n, (sbyte*)v, (sbyte*)c, (sbyte*)t, StrLen));
+		}
+
+		/// <summary>
+		/// The type letter of t, the inverse of DType; wild gives null (undefined).
+		/// </summary>
+		internal static string TypeLetter(EXOcom.DataType t)
+		{
+			switch (t) {
+			case EXOcom.DataType.Huge: return "H";
+			case EXOcom.DataType.Integer: return "I";
+			case EXOcom.DataType.Logic: return "L";
+			case EXOcom.DataType.Real: return "R";
+			case EXOcom.DataType.String: return "$";
+			case EXOcom.DataType.Index: return "X";
+			}
+			return null;
+		}
+
 		public override unsafe string Type
 		{
 			get
@@ -25,6 +65,7 @@ namespace Intp.Wrappers
 					return new string(*Module1.__imp_EXOintp_UndefinedAttrW);
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 3, value); }
 		}
 
 		public override unsafe string Name
@@ -41,6 +82,7 @@ namespace Intp.Wrappers
 					return new string(*Module1.__imp_EXOintp_UndefinedAttrW);
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 0, value); }
 		}
 
 		public override unsafe string Value
@@ -57,6 +99,7 @@ namespace Intp.Wrappers
 					return new string(*Module1.__imp_EXOintp_UndefinedAttrW);
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 1, value); }
 		}
 
 		public override unsafe string Comment
@@ -73,6 +116,7 @@ namespace Intp.Wrappers
 					return new string(*Module1.__imp_EXOintp_UndefinedAttrW);
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 2, value); }
 		}
 
 		public override unsafe int CellNo
@@ -108,6 +152,7 @@ namespace Intp.Wrappers
 					return -1;
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 5, value < 0 ? null : value.ToString()); }
 		}
 
 		public override unsafe EXOcom.DataType DType
@@ -140,6 +185,7 @@ namespace Intp.Wrappers
 					return EXOcom.DataType.wild;
 				}
 			}
+			set { WrapperSteps.Set(hIntp, 3, TypeLetter(value)); }
 		}
 	}
 }

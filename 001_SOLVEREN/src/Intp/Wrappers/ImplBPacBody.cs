@@ -42,11 +42,11 @@ namespace Intp.Wrappers
 		/// Valid only on a FullBPacBody; any other subclass makes the cast below throw
 		/// InvalidCastException.
 		/// </summary>
-		public virtual SOLVEREN.EXOintp1.BPacRow NewBPacRow(uint InFlags, ref uint OutFlags, string ObjName, SOLVEREN.IEXOintpError hErr)
+		public virtual unsafe SOLVEREN.EXOintp1.BPacRow NewBPacRow(uint InFlags, ref uint OutFlags, string ObjName, SOLVEREN.IEXOintpError hErr)
 		{
 			// The new row is sized like body item 0; sizes above 65535 wrap in the ushort cast.
 			FullBPacRow p=
-				new FullBPacRow(Module1.EXOintpNewIntpObject( (ushort) Module1.EXOintpGetIntpObjectSize(Module1.EXOintpGetIntpObjectByNum(((FullBPacBody)this).hIntp, 0, 0))));
+				new FullBPacRow(Module1.EXOintpNewIntpObject( (ushort) Module1.EXOintpGetIntpObjectSize(Module1.EXOintpGetIntpObjectByNum(((FullBPacBody)this).hIntp, 0, null))));
 			p.autonomus=true;
 			return p;
 		}

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using SOLVEREN.EXOcom;
+using static SOLVEREN.EXOcom;
 using SOLVEREN.EXOintp1;
 
 namespace Intp.Wrappers

@@ -67,6 +67,10 @@ public abstract class ImplProfileParam : ProfileParam
             // bring value data into a .net string and return it
             return new string (val);
         }
+        set
+        {
+            WrapperSteps.Set(((ProfileParamBase)this).hIntp, 1, value);
+        }
     }
     /// <summary>
     /// Attribute 2, with the same undefined-value rule as Name.
@@ -85,6 +89,10 @@ public abstract class ImplProfileParam : ProfileParam
 
             // bring value data into a .net string and return it
             return new string (val);
+        }
+        set
+        {
+            WrapperSteps.Set(((ProfileParamBase)this).hIntp, 2, value);
         }
     }
 };
@@ -129,6 +137,36 @@ public abstract class ImplSection : ProfileSection
     public abstract bool Is7bitAscii ( uint InFlags, ref uint OutFlags );
 
     public abstract ProfileParamIterator GetEnumerator ();
+
+    /// <summary>
+    /// The section's name and comment, as the interpreter keeps them for the section handle.
+    /// </summary>
+    public virtual unsafe string Name
+    {
+        get
+        {
+            char* name = null, comment = null;
+            Module1.EXOintpGetProfileSectionNameW(((ProfileSectionBase)this).hIntp, &name, &comment);
+            return name != null ? new string (name) : new string (Module1.EXOintp_UndefinedAttrW);
+        }
+    }
+    public virtual unsafe string Comment
+    {
+        get
+        {
+            char* name = null, comment = null;
+            Module1.EXOintpGetProfileSectionNameW(((ProfileSectionBase)this).hIntp, &name, &comment);
+            return comment != null ? new string (comment) : new string (Module1.EXOintp_UndefinedAttrW);
+        }
+    }
+    /// <summary>
+    /// The value of the parameter named ParamName, null if the section has none.
+    /// </summary>
+    [System.Runtime.CompilerServices.IndexerName("ParamVal")]
+    public virtual string this[string ParamName]
+    {
+        get { return WrapperSteps.ValueOf(((ProfileSectionBase)this).hIntp, ParamName); }
+    }
 };
 
 /**********************************************************************
@@ -236,7 +274,7 @@ public abstract class ProfileParamBase : ImplProfileParam
     public override unsafe bool ClearAt(int Index)
     {
         // clear the value of the attribute
-        return Module1.EXOintpSetAttributeAtW(hIntp, (ushort)Index, *(int*)(Module1.__imp_EXOintp_UndefinedAttrW)) != 0;
+        return Module1.EXOintpSetAttributeAtW(hIntp, (ushort)Index, *Module1.__imp_EXOintp_UndefinedAttrW) != 0;
     }
 
     public override StringIterator GetEnumerator()
@@ -359,7 +397,7 @@ public abstract class ProfileSectionBase : ImplSection
     /// </summary>
     public override unsafe ProfileParamIterator GetEnumerator()
     {
-        return new SectionParamIterator ( ( FullSection ) this, ( __POSITION* ) - 1 );
+        return new SectionParamIterator ( ( FullSection ) this, unchecked ( ( __POSITION* ) ( - 1 ) ) );
     }
 };
 
@@ -548,7 +586,7 @@ public abstract class ProfileBase : ImplProfile
     /// </summary>
     public override unsafe ProfileSectionIterator GetEnumerator()
     {
-        return new ProfileSectionsIterator ( ( FullProfile ) this, ( __POSITION* ) - 1 );
+        return new ProfileSectionsIterator ( ( FullProfile ) this, unchecked ( ( __POSITION* ) ( - 1 ) ) );
     }
 };
 

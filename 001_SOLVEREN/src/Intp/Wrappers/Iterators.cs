@@ -40,7 +40,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((ProfileSectionBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((ProfileSectionBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((ProfileSectionBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -74,7 +80,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((ProfileBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((ProfileBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((ProfileBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -107,7 +119,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((RegSectionHandleBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((RegSectionHandleBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((RegSectionHandleBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -140,7 +158,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((RegisterHandleBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((RegisterHandleBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((RegisterHandleBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -174,7 +198,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((HeaderHandleBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((HeaderHandleBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((HeaderHandleBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -208,7 +238,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((IntpRulerBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((IntpRulerBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((IntpRulerBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -242,7 +278,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((IntpBodyBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((IntpBodyBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((IntpBodyBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -276,7 +318,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((IntpVarList)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((IntpVarList)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((IntpVarList)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -310,7 +358,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((CtrlDirBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((CtrlDirBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((CtrlDirBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 
@@ -344,7 +398,13 @@ namespace Intp.Wrappers
         public virtual unsafe void Reset()
         {
             pos = unchecked((__POSITION*)(-1));
-            Module1.EXOintpResetIntpHandlePos(((CmdLineBase)cont).hIntp, 1u, 0);
+            Module1.EXOintpResetIntpHandlePos(((CmdLineBase)cont).hIntp, 1u, null);
+        }
+
+        public virtual unsafe bool MoveNext()
+        {
+            pos = WrapperSteps.Next(((CmdLineBase)cont).hIntp, pos);
+            return pos != null;
         }
     }
 }

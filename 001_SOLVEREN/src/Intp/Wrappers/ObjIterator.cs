@@ -26,6 +26,14 @@ public class ObjIterator : StringIterator
     }
 
     /// <summary>
+    /// The attribute at the current index; an undefined one reads as the undefined marker.
+    /// </summary>
+    public virtual unsafe string Current
+    {
+        get { return WrapperSteps.Get ( hIntp, pos ); }
+    }
+
+    /// <summary>
     /// After Reset the first MoveNext lands on index 0.
     /// </summary>
     public virtual void Reset ()

@@ -99,6 +99,7 @@ namespace Intp.Wrappers
                     return new string(n);
                 return new string(Module1.EXOintp_UndefinedAttrW);
             }
+            set { WrapperSteps.Set(((FullEXOLRegFile)this).hIntp, 1, value); }
         }
         
         /// <summary>
@@ -113,6 +114,7 @@ namespace Intp.Wrappers
                     return new string(n);
                 return new string(Module1.EXOintp_UndefinedAttrW);
             }
+            set { WrapperSteps.Set(((FullEXOLRegFile)this).hIntp, 2, value); }
         }
         
     }
@@ -139,6 +141,28 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public abstract bool Is7bitAscii(uint InFlags, ref uint OutFlags);
         public abstract EXOLRegFileIterator GetEnumerator();
+
+        /// <summary>
+        /// The section's name as the interpreter keeps it for the section handle.
+        /// </summary>
+        public virtual unsafe string Name
+        {
+            get
+            {
+                char* n = null;
+                Module1.EXOintpGetEXOLSectionNameW(((RegSectionHandleBase)this).hIntp, &n);
+                return n != null ? new string(n) : new string(Module1.EXOintp_UndefinedAttrW);
+            }
+        }
+
+        /// <summary>
+        /// The switches of the file named ParamName, null if the section has none.
+        /// </summary>
+        [IndexerName("ParamVal")]
+        public virtual string this[string ParamName]
+        {
+            get { return WrapperSteps.ValueOf(((RegSectionHandleBase)this).hIntp, ParamName); }
+        }
     }
     
     
@@ -184,7 +208,7 @@ namespace Intp.Wrappers
                 // Files use the Object copy call, while the container bases use the Handle copy
                 // call. Using the wrong family would apply the call to the wrong kind of native
                 // entity.
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, 0, 0);
+                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
                 if( _H == 0)
                     return false;
                 hIntp = _H;
@@ -271,7 +295,7 @@ namespace Intp.Wrappers
             uint _H;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, 0, 0);
+                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
                 if( _H == 0)
                     return false;
                 hIntp = _H;
@@ -300,7 +324,7 @@ namespace Intp.Wrappers
         {
             // The iterator starts at -1, before the first element, so the first advance reaches
             // element 0.
-            return new RegSectionFileIterator((FullEXOLRegSection)this, -1);
+            return new RegSectionFileIterator((FullEXOLRegSection)this, unchecked((__POSITION*)(-1)));
         }
     }
     
@@ -396,7 +420,7 @@ namespace Intp.Wrappers
             uint _H;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, 0, 0);
+                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
                 if( _H == 0)
                     return false;
                 hIntp = _H;
@@ -418,7 +442,7 @@ namespace Intp.Wrappers
         public override unsafe EXOLRegSectionIterator GetEnumerator()
         {
             // The iterator starts at -1, before the first section.
-            return new RegisterSectionIterator((FullEXOLRegister)this, -1);
+            return new RegisterSectionIterator((FullEXOLRegister)this, unchecked((__POSITION*)(-1)));
         }
     }
     
@@ -520,6 +544,7 @@ namespace Intp.Wrappers
                     return new string(n);
                 return new string(Module1.EXOintp_UndefinedAttrW);
             }
+            set { WrapperSteps.Set(((FullEXOLHeaderParam)this).hIntp, 1, value); }
         }
         
     }
@@ -546,6 +571,15 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public abstract bool Is7bitAscii(uint InFlags, ref uint OutFlags);
         public abstract EXOLHeaderParamIterator GetEnumerator();
+
+        /// <summary>
+        /// The value of the header parameter named ParamName, null if there is none.
+        /// </summary>
+        [IndexerName("ParamVal")]
+        public virtual string this[string ParamName]
+        {
+            get { return WrapperSteps.ValueOf(((HeaderHandleBase)this).hIntp, ParamName); }
+        }
     }
     
     
@@ -563,7 +597,7 @@ namespace Intp.Wrappers
             uint _H;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, 0, 0);
+                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
                 if( _H == 0)
                     return false;
                 hIntp = _H;
@@ -640,7 +674,7 @@ namespace Intp.Wrappers
             uint _H;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, 0, 0);
+                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
                 if( _H == 0)
                     return false;
                 hIntp = _H;
@@ -664,7 +698,7 @@ namespace Intp.Wrappers
         public override unsafe EXOLHeaderParamIterator GetEnumerator()
         {
             // The iterator starts at -1, before the first parameter.
-            return new HeaderParamIterator((FullEXOLHeader)this, -1);
+            return new HeaderParamIterator((FullEXOLHeader)this, unchecked((__POSITION*)(-1)));
         }
     }
     

@@ -1,6 +1,6 @@
 using System;
 using SOLVEREN.EXOintp1;
-using SOLVEREN.EXOcom;
+using static SOLVEREN.EXOcom;
 
 namespace Intp.Wrappers {
 public abstract class ImplVarList : VarList {
@@ -23,6 +23,11 @@ public abstract class ImplVarList : VarList {
 		return p;
 	}
 	
+	public virtual Variable NewVariable(DataType VarType, string Name, string Value,
+	                                                     string Comment, int StrLen) {
+		return NewVariable(FullVariable.TypeLetter(VarType), Name, Value, Comment, StrLen);
+	}
+
 	public abstract bool Write(ref string str);
 	public abstract bool WriteToFile(string FileName, uint InFlags, ref uint OutFlags, string ObjName, uint Codepage);
 	public abstract bool IsConvertableToCodepage(uint Codepage, uint InFlags, ref uint OutFlags);
@@ -44,7 +49,7 @@ public abstract class IntpVariable : ImplVariable {
 		uint h;
 	
 		if (hIntp != 0) {
-			h = Module1.EXOintpCopyIntpObject(hIntp, 0, null, 0);
+			h = Module1.EXOintpCopyIntpObject(hIntp, 0, null, null);
 			if (h == 0) return false;
 			hIntp = h;
 		}
@@ -112,7 +117,7 @@ public abstract class IntpVarList : ImplVarList {
 		uint h;
 	
 		if (hIntp != 0) {
-			h =  Module1.EXOintpCopyIntpHandle(hIntp, 0, null, 0);
+			h =  Module1.EXOintpCopyIntpHandle(hIntp, 0, null, null);
 			if (h == 0) return false;
 			hIntp = h;
 		}
@@ -145,7 +150,7 @@ public abstract class IntpVarList : ImplVarList {
 	{
 		// -1 starts the iterator before the first element. The cast throws if this object is not a
 		// FullVarList.
-		return new VariableListIterator((FullVarList)this, -1);
+		return new VariableListIterator((FullVarList)this, unchecked((__POSITION*)(-1)));
 	}
 }
 
@@ -204,7 +209,7 @@ public sealed partial class FullVarList:InsertableIntpVarList {
 
 	public sealed override unsafe VariableIterator GetEnumerator()
 	{
-		return new VariableListIterator(this, -1);
+		return new VariableListIterator(this, unchecked((__POSITION*)(-1)));
 	}
 	
 	public override DataClass Class {
@@ -304,7 +309,7 @@ public abstract class IntpCtrlDirCntrl : ImplCtrlDirCntrl {
 		uint h;
 	
 		if (hIntp != 0) {
-			h = Module1.EXOintpCopyIntpObject(hIntp, 0, null, 0);
+			h = Module1.EXOintpCopyIntpObject(hIntp, 0, null, null);
 			if (h == 0) return false;
 			hIntp = h;
 		}

@@ -29,6 +29,7 @@ namespace Intp.Wrappers
 				// null.
 				return pc!=null ? new string(pc) : new string(Module1.EXOintp_UndefinedAttrW);
 			}
+			set { WrapperSteps.Set(((IntpColumnBase)this).hIntp, 1, value); }
 		}
 		public unsafe virtual string Name
 		{	get
@@ -36,6 +37,7 @@ namespace Intp.Wrappers
 				// Attribute 0 holds the name.
 				return pc!=null ? new string(pc) : new string(Module1.EXOintp_UndefinedAttrW);
 			}
+			set { WrapperSteps.Set(((IntpColumnBase)this).hIntp, 0, value); }
 		}
 	}
 

@@ -29,6 +29,10 @@ namespace Intp.Wrappers
 				char* pc = Module1.EXOintpGetAttributeByNumW(((IntpRowBase)this).hIntp, (ushort)(n-2));
 				return pc!=null ? new string(pc) : new string(Module1.EXOintp_UndefinedAttrW);
 			}
+			set
+			{	uint h = ((IntpRowBase)this).hIntp;
+				WrapperSteps.Set(h, Module1.EXOintpGetIntpObjectSize(h)-2, value);
+			}
 		}
 		public unsafe virtual string Comment
 		{	get
@@ -39,28 +43,21 @@ namespace Intp.Wrappers
 				char* pc = Module1.EXOintpGetAttributeByNumW(((IntpRowBase)this).hIntp, (ushort)(n-1));
 				return pc!=null ? new string(pc) : new string(Module1.EXOintp_UndefinedAttrW);
 			}
+			set
+			{	uint h = ((IntpRowBase)this).hIntp;
+				WrapperSteps.Set(h, Module1.EXOintpGetIntpObjectSize(h)-1, value);
+			}
+		}
+		/// <summary>
+		/// Attribute 0 holds the row number; an undefined one reads as DefaultRowNo (-1).
+		/// </summary>
+		public unsafe virtual int RowNo
+		{	get
+			{	char* pc = Module1.EXOintpGetAttributeByNumW(((IntpRowBase)this).hIntp, 0);
+				return pc!=null ? Module1._wtoi(pc) : -1;
+			}
+			set { WrapperSteps.Set(((IntpRowBase)this).hIntp, 0, value < 0 ? null : value.ToString()); }
 		}
 	}
 
-	public abstract class ImplBPacBody : BPacBody
-	{
-		abstract public bool owner
-		{	[return: MarshalAs(UnmanagedType.U1)] get;
-			[param: MarshalAs(UnmanagedType.U1)] set;
-		}
-
-		abstract public int GetSize();
-		abstract public BPacRowIterator InsertFirst(BPacRow p);
-		abstract public BPacRowIterator InsertLast(BPacRow p);
-		abstract public BPacRowIterator InsertBefore(BPacRowIterator pos, BPacRow p);
-		abstract public BPacRowIterator InsertAfter(BPacRowIterator pos, BPacRow p);
-		/// <summary>
-		/// On a match the position of the row is passed back through i.
-		/// </summary>
-		abstract public BPacRow GetByName(string name, ref BPacRowIterator i);
-		abstract public BPacRow RemoveAt(BPacRowIterator i);
-		[return: MarshalAs(UnmanagedType.U1)]
-		abstract public bool Write(ref string str);
-		abstract public BPacRowIterator GetEnumerator();
-	} 	
 }

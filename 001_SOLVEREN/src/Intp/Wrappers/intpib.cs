@@ -18,7 +18,7 @@ namespace Intp.Wrappers
 		{
 			uint n;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,0);
+			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
 				if(n==0)
 					return false;
 				hIntp=n;
@@ -69,6 +69,16 @@ namespace Intp.Wrappers
 	}
 	public sealed class FullBPacColumn : DisposableColumnBase
 	{
+		internal FullBPacColumn(uint hIntp)
+		{	this.hIntp = hIntp;
+		}
+		public override bool owner
+		{	set { if (value && !autonomus) autonomus = TakeOwnership(); }
+		}
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool SetAt(int Index, string Value)
+		{	return WrapperSteps.Set(hIntp, Index, Value);
+		}
 		public sealed override StringIterator GetEnumerator()
 		{	return new ObjIterator(hIntp);
 		}
@@ -94,7 +104,7 @@ namespace Intp.Wrappers
 		{
 			uint n;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,0);
+			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
 				if(n==0)
 					return false;
 				hIntp=n;
@@ -112,13 +122,13 @@ namespace Intp.Wrappers
 			{	str2 = new string(Module1.EXOintpWriteToStringW(hIntp));
 			}
 			str = str2;
-			// Returns true only when the written text differs from obsStr; the text is stored in
-			// str either way.
-			return str2.CompareTo(obsStr)!=0 ? true : false;
+			// Returns true only when the written text differs from the undefined marker; the text
+			// is stored in str either way.
+			return str2.CompareTo("…")!=0 ? true : false;
 		}
 
 		public override unsafe BPacColumnIterator GetEnumerator()
-		{	return new RulerColumnIterator((FullBPacRuler)this, -1);
+		{	return new RulerColumnIterator((FullBPacRuler)this, unchecked((__POSITION*)(-1)));
 		}
 	}
 
@@ -191,7 +201,7 @@ namespace Intp.Wrappers
 		{
 			uint n;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,0);
+			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
 				if(n==0)
 					return false;
 				hIntp=n;
@@ -235,6 +245,12 @@ namespace Intp.Wrappers
 
 	public sealed class FullBPacRow : DisposableRowBase
 	{
+		internal FullBPacRow(uint hIntp)
+		{	this.hIntp = hIntp;
+		}
+		public override bool owner
+		{	set { if (value && !autonomus) autonomus = TakeOwnership(); }
+		}
 		/// <summary>
 		/// Row attributes are shifted by one, so caller index 0 reads native attribute 1.
 		/// </summary>
@@ -244,6 +260,11 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		public sealed override unsafe bool ClearAt(int Index)
 		{	return Module1.EXOintpSetAttributeAtW(hIntp,(ushort)(Index+1),Module1.EXOintp_UndefinedAttrW)!=0 ? true : false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public sealed override bool SetAt(int Index, string Value)
+		{	return WrapperSteps.Set(hIntp, Index+1, Value);
 		}
 
 		public sealed override StringIterator GetEnumerator()
@@ -271,7 +292,7 @@ namespace Intp.Wrappers
 		{
 			uint n;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,0);
+			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
 				if(n==0)
 					return false;
 				hIntp=n;
@@ -289,11 +310,11 @@ namespace Intp.Wrappers
 			{	str2 = new string(Module1.EXOintpWriteToStringW(hIntp));
 			}
 			str = str2;
-			return str2.CompareTo(obsStr)!=0 ? true : false;
+			return str2.CompareTo("…")!=0 ? true : false;
 		}
 
 		public override unsafe BPacRowIterator GetEnumerator()
-		{	return new BodyRowIterator((FullBPacBody)this, -1);
+		{	return new BodyRowIterator((FullBPacBody)this, unchecked((__POSITION*)(-1)));
 		}
 	}
 
@@ -352,14 +373,47 @@ namespace Intp.Wrappers
 
 	public sealed class FullBPacBody : InsertableBodyBase
 	{
+		internal FullBPacBody(uint hIntp)
+		{	this.hIntp = hIntp;
+		}
+		public override bool owner
+		{	set { if (value && !autonomus) autonomus = TakeOwnership(); }
+		}
+
+		public override unsafe BPacRow GetByName(string name, ref BPacRowIterator i)
+		{	__POSITION* pos;
+			uint h = WrapperSteps.ByName(hIntp, name, &pos);
+			i = new BodyRowIterator(this, pos);
+			return h!=0 ? new FullBPacRow(h) : null;
+		}
+		public override unsafe BPacRow RemoveAt(BPacRowIterator i)
+		{	__POSITION* pos = ((BodyRowIterator)i).pos;
+			FullBPacRow p = GetSubObjAt(pos);
+			Module1.EXOintpRemoveAt(hIntp, pos);
+			p.autonomus = true;
+			return p;
+		}
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool WriteToFile(string FileName, uint InFlags, ref uint OutFlags, string ObjName, uint Codepage)
+		{	string str = null;
+			return WrapperSteps.ToFile(Write(ref str), str, FileName, InFlags, ref OutFlags, ObjName);
+		}
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool IsConvertableToCodepage(uint Codepage, uint InFlags, ref uint OutFlags)
+		{	return WrapperSteps.IsConvertableToCodepage(hIntp, Codepage, InFlags, ref OutFlags);
+		}
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool Is7bitAscii(uint InFlags, ref uint OutFlags)
+		{	return WrapperSteps.Is7bitAscii(hIntp, InFlags, ref OutFlags);
+		}
+
 		public sealed override unsafe BPacRowIterator GetEnumerator()
 		{
-			// Starts before the first entry at -1 and moves twice, so enumeration skips the first
-			// row of the body.
-			BPacRowIterator i = new BodyRowIterator(this, -1);
+			// Starts before the first entry at -1 and moves past body item 0, the row template,
+			// so enumeration begins with the first real row.
+			BPacRowIterator i = new BodyRowIterator(this, unchecked((__POSITION*)(-1)));
 			if(i!=null)
 			{
-				i.MoveNext();
 				i.MoveNext();
 			}
 			return i;

@@ -127,19 +127,6 @@ namespace SOLVEREN.EXOintp1 {
    //#region interface  CmdLineParam
    public interface CmdLineParam : ICmdLineParamBase {
       /// <summary>
-      /// Number of slots in a parameter. The indices below run from 0 to 1, so 2 is one past the
-      /// last.
-      /// </summary>
-      public const uint CmdLineIntpObject = (uint)2;
-
-      /// <summary>
-      /// Slot indices for GetByNum, SetAt and ClearAt: 0 reads the same value as Name, and 1 the
-      /// same value as Arg.
-      /// </summary>
-      public const uint CmdLineParamName = 0;
-      public const uint CmdLineArg = 1;
-
-      /// <summary>
       /// The owner flag is declared again here alongside the one from IntpBase. The same U1
       /// marshaling applies.
       /// </summary>
@@ -201,7 +188,7 @@ namespace SOLVEREN.EXOintp1 {
    #region CmdLine
 
    //#region interface  CmdLine
-   public interface CmdLine : ICmdLineBase {
+   public interface CmdLine : ICmdLineParamList {
       /// <summary>
       /// CmdLine declares its own owner member. It marshals exactly like IntpBase.owner.
       /// </summary>

@@ -122,26 +122,6 @@ namespace SOLVEREN.EXOintp1 {
 
    public interface CtrlDirCntrl : ICtrlDirCntrlBase {
       /// <summary>
-      /// Slot count: the indices below run from 0 to 5, so 6 is one past the last. This matches the
-      /// parameter count of 6 noted above.
-      /// </summary>
-      public const uint CtrlDirIntpObject = (uint)6;
-
-      /// <summary>
-      /// Slot indices for GetByNum, SetAt and ClearAt. Name, PLA, ELA, Comment, Title and Model
-      /// read slots 0 to 5.
-      /// </summary>
-      public const uint CtrlDirName = (uint)0;
-      /// <summary>
-      /// PLA and ELA are stored in string slots but read back through byte properties.
-      /// </summary>
-      public const uint CtrlDirPla = (uint)1;
-      public const uint CtrlDirEla = (uint)2;
-      public const uint CtrlDirComment = (uint)3;
-      public const uint CtrlDirTitle = (uint)4;
-      public const uint CtrlDirModel = (uint)5;
-
-      /// <summary>
       /// One-byte marshaling on both the getter and the setter.
       /// </summary>
       bool owner {
@@ -255,7 +235,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// The whole set of control directives, reached by name or by position.
    /// </summary>
-   public interface CtrlDir : ICtrlDirBase {
+   public interface CtrlDir : ICtrlDirCntrlList {
       /// <summary>
       /// Same owner flag as IntpBase, marshaled as one byte.
       /// </summary>

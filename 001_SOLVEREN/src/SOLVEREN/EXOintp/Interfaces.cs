@@ -1,19 +1,12 @@
 namespace SOLVEREN.EXOintp
 {
-    public interface CmdLine : ICmdLineListBase
+    public interface CmdLine : ICmdLineCollection
     {
         ICmdLineEnumerator GetEnumerator();
     }
 
     public interface CmdLineParam : ICmdLineParamAttributes
     {
-        /// <summary>
-        /// Attribute indices 0 (name) and 1 (argument) are what the Name and Arg getters read.
-        /// </summary>
-        public const uint CmdLineIntpObject = 2u;
-        public const uint CmdLineParamName = 0u;
-        public const uint CmdLineArg = 1u;
-
         string Name { get; }
 
         string Arg { get; }
@@ -21,25 +14,13 @@ namespace SOLVEREN.EXOintp
         IStringEnumerator GetEnumerator();
     }
 
-    public interface CtrlDir : ICtrlDirListBase
+    public interface CtrlDir : ICtrlDirCollection
     {
         ICtrlDirEnumerator GetEnumerator();
     }
 
     public interface CtrlDirCntrl : ICtrlDirCntrlAttributes
     {
-        /// <summary>
-        /// Attributes take indices 0 to 5; the value 6 is a separate object-type constant, not a
-        /// seventh attribute.
-        /// </summary>
-        public const uint CtrlDirIntpObject = 6u;
-        public const uint CtrlDirName = 0u;
-        public const uint CtrlDirPla = 1u;
-        public const uint CtrlDirEla = 2u;
-        public const uint CtrlDirComment = 3u;
-        public const uint CtrlDirTitle = 4u;
-        public const uint CtrlDirModel = 5u;
-
         string Name { get; }
 
         byte PLA { get; }

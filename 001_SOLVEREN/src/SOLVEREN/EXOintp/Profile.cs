@@ -28,7 +28,7 @@ namespace SOLVEREN.EXOintp {
    /// <summary>
    /// One section of a profile, with its name, comment and parameters.
    /// </summary>
-   public interface ProfileSection : IProfileSectionBase
+   public interface ProfileSection : IProfileParamCollection
    {
       /// <summary>
       /// Section name, the key used by IProfileCollection.GetByName.
@@ -99,29 +99,8 @@ namespace SOLVEREN.EXOintp {
    /// <summary>
    /// A whole profile document.
    /// </summary>
-   public interface Profile : IProfileBase
+   public interface Profile : IProfileCollection
    {
-      ///<summary>
-      ///   ファイル読み込み時にファイルが存在しなかった時の挙動について
-      ///</summary>
-      public const uint FileNotExistsMask = 0x00C00000u;
-      /// <summary>
-      /// Both values are read under FileNotExistsMask, which covers bits 22 and 23. 0 reports an
-      /// error and 0x00400000 asks yes or no. Test as (flags &amp; FileNotExistsMask) == value.
-      /// </summary>
-      public const uint ErrorFileNotExists = 0x00000000u;
-      /// <summary>
-      /// The remaining value under the mask, 0x00C00000, is not named here.
-      /// </summary>
-      public const uint PromptYesNoFileNotExists = 0x00400000u;
-
-      /// <summary>
-      /// This constant and the one below have the same bit, so a flag test cannot tell a missing
-      /// section from a missing parameter.
-      /// </summary>
-      public const uint ErrorSectionNotExists = 0x08000000u;
-      public const uint ErrorParameterNotExists = 0x08000000u;
-
       // iterator access
 
       IProfileSectionEnumerator GetEnumerator();

@@ -10,14 +10,6 @@ namespace SOLVEREN.EXOintp1 {
    /// </summary>
    public interface BPac : EXOLFile {
       /// <summary>
-      /// Missing-file behaviour is read under FileNotExistsMask (bits 22 and 23): 0 reports an
-      /// error and 0x00400000 asks yes or no.
-      /// </summary>
-      public const uint FileNotExistsMask = 0x00C00000u;
-      public const uint ErrorFileNotExists = 0x00000000u;
-      public const uint PromptYesNoFileNotExists = 0x00400000u;
-
-      /// <summary>
       /// Read-only. Edit entries through the returned object.
       /// </summary>
       EXOLHeader Header { get; }
@@ -51,7 +43,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// Rows of the table, reached by label or by position.
    /// </summary>
-   public interface BPacBody : IBPacBodyBase, EXOLSection {
+   public interface BPacBody : IBPacBodyCollection, EXOLSection {
       bool owner {
          [return: MarshalAs(UnmanagedType.U1)]
          get;
@@ -204,11 +196,6 @@ namespace SOLVEREN.EXOintp1 {
    /// One body row with its label, row number and comment.
    /// </summary>
    public interface BPacRow : IBPacRowBase {
-      /// <summary>
-      /// RowNo value for a row with no number assigned.
-      /// </summary>
-      public const int DefaultRowNo = -1;
-
       string GetByNum(int Index);
 
       [return: MarshalAs(UnmanagedType.U1)]
@@ -272,7 +259,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// Column definitions of the table, reached by name or by position.
    /// </summary>
-   public interface BPacRuler : IBPacRulerBase, EXOLSection {
+   public interface BPacRuler : IBPacColumnList, EXOLSection {
       bool owner {
          [return: MarshalAs(UnmanagedType.U1)]
          get;

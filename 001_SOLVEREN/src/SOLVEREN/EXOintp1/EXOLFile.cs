@@ -42,7 +42,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// Header parameters of a file, reached by name or by position.
    /// </summary>
-   public interface EXOLHeader : IEXOLHeaderBase, EXOLSection {
+   public interface EXOLHeader : IEXOLHeaderParamList, EXOLSection {
       bool owner {
          [return: MarshalAs(UnmanagedType.U1)]
          get;

@@ -9,21 +9,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// Register document made of sections that list files.
    /// </summary>
-   public interface EXOLRegister : IEXOLRegisterBase {
-      /// <summary>
-      /// Missing-file behaviour is read under FileNotExistsMask (bits 22 and 23): 0 reports an
-      /// error and 0x00400000 asks yes or no.
-      /// </summary>
-      public const uint FileNotExistsMask = 0x00C00000u;
-      public const uint ErrorFileNotExists = 0x00000000u;
-      public const uint PromptYesNoFileNotExists = 0x00400000u;
-
-      /// <summary>
-      /// The section and parameter constants share 0x08000000, so one bit test covers both cases.
-      /// </summary>
-      public const uint ErrorSectionNotExists = 0x08000000u;
-      public const uint ErrorParameterNotExists = 0x08000000u;
-
+   public interface EXOLRegister : IEXOLRegSectionList {
       bool owner {
          [return: MarshalAs(UnmanagedType.U1)]
          get;
@@ -79,7 +65,7 @@ namespace SOLVEREN.EXOintp1 {
    /// <summary>
    /// One register section, holding file entries.
    /// </summary>
-   public interface EXOLRegSection : IEXOLRegSectionBase {
+   public interface EXOLRegSection : IEXOLRegFileList {
       bool owner {
          [return: MarshalAs(UnmanagedType.U1)]
          get;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Specialized;
-using IntpWrappers;
 using Intp.Wrappers;
 
 namespace SOLVEREN.EXOintp1
@@ -115,6 +114,65 @@ namespace SOLVEREN.EXOintp1
                 return ret;
             else
                 return null;
+        }
+
+        /// <summary>
+        /// Reads a BPac, VPac or texts file (format: stubs/EXOintp/intp.c); the kind the reader
+        /// found decides the wrapper. A file that can't be read gives null, with OutFlags set.
+        /// </summary>
+        public static unsafe EXOLFile OpenReadEXOLDataFile(string File, uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr = null)
+        {
+            Module1.SOLVERENSyncThread();
+            uint h = 0;
+            int ok;
+            char* kind = null;
+            fixed (byte* pf = WrapperSteps.U8(new FilePath(File).MakeOSPath()), pn = WrapperSteps.U8(ObjName))
+            fixed (uint* po = &OutFlags)
+                ok = Module1.EXOintpOpenReadEXOLDataFileEx((sbyte*)pf, &h, InFlags, po, (sbyte*)pn, null);
+            if (ok == 0 || h == 0)
+                return null;
+            Module1.EXOintpGetEXOLSectionNameW(h, &kind);
+            switch (kind != null ? new string(kind) : "")
+            {
+                case "BPac":
+                    return new FullBPac(h) { autonomus = true };
+                case "Text":
+                    return new FullTextFile(h) { autonomus = true };
+                default:
+                    return new FullVPac(h) { autonomus = true };
+            }
+        }
+
+        /// <summary>
+        /// A new empty BPac: header, ruler and a body holding only the row template.
+        /// </summary>
+        public static unsafe BPac NewBPac(uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr)
+        {
+            Module1.SOLVERENSyncThread();
+            uint h;
+            fixed (byte* pk = WrapperSteps.U8("BPac"), pn = WrapperSteps.U8(ObjName))
+            fixed (uint* po = &OutFlags)
+                h = Module1.EXOintpNewEXOLIntpHandle((sbyte*)pk, InFlags, po, (sbyte*)pn);
+            return h != 0 ? new FullBPac(h) { autonomus = true } : null;
+        }
+
+        public static unsafe EXOLHeaderParam NewEXOLHeaderParam(string Name, string Value, uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr)
+        {
+            Module1.SOLVERENSyncThread();
+            fixed (byte* pn = WrapperSteps.U8(Name), pv = WrapperSteps.U8(Value))
+                return new FullEXOLHeaderParam(Module1.EXOintpNewEXOLHeadParam((sbyte*)pn, (sbyte*)pv)) { autonomus = true };
+        }
+
+        /// <summary>
+        /// A new ruler column; Type is its type letter (L X I R H $).
+        /// </summary>
+        public static BPacColumn NewBPacColumn(string Name, string Type, uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr)
+        {
+            Module1.SOLVERENSyncThread();
+            FullBPacColumn p = new FullBPacColumn(Module1.EXOintpNewIntpObject(2)) { autonomus = true };
+            p.Name = Name;
+            p.Type = Type;
+            return p;
         }
     }
 

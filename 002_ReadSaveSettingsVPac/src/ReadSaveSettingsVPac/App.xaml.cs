@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ReadSaveSettingsVPac
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.IO;
+using SOLVEREN.EXOintp1;
+using Xunit;
+
+namespace Tests.Interpreter
+{
+    public class InterpreterTests
+    {
+        static string Temp(string name, params string[] lines)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "intp-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, name);
+            if (lines.Length > 0)
+                File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        /// <summary>What 002 gives the reader: the program's path, then its six options.</summary>
+        [Fact]
+        public void CommandLineGivesEveryOptionWhole()
+        {
+            uint of = 0;
+            CmdLine cl = Create.ReadCmdLineString("\"C:\\Program Files\\X\\ReadSave.exe\" /PLA=1 /ela=2 /PORT=3 "
+                + "/PATH=\"C:\\My Ctrl\\A\" /CNAME=A /DPAC=Setup.dpe,Alarm.dpe(Zone 1),WriteSettInd(5,12)", 0, ref of, "", null);
+            var got = new List<string>();
+            foreach (CmdLineParam p in cl)
+                got.Add(p.Name + "=" + p.Arg);
+            Assert.Equal(new[] { "=C:\\Program Files\\X\\ReadSave.exe", "PLA=1", "ela=2", "PORT=3", "PATH=C:\\My Ctrl\\A",
+                "CNAME=A", "DPAC=Setup.dpe,Alarm.dpe(Zone 1),WriteSettInd(5,12)" }, got);
+        }
+
+        /// <summary>002 reads a VPac's variables: an array expands, only element (0) has the comment.</summary>
+        [Fact]
+        public void VPacArraysExpandAndTextsReadAsVPac()
+        {
+            string vpac = Temp("Setup.dpe", "[VPac]", "Name SETUP", "[Variables]",
+                "Temp[3] R 10 ... 21.5 ; Room temperatures", "Title $ 13 20 \"Hello world\" ; Title text");
+            uint of = 0;
+            EXOLFile f = Create.OpenReadEXOLDataFile(vpac, 0x80000000u, ref of, "");
+            Assert.True(f.IsVPac && !f.IsBPac);
+            var got = new List<string>();
+            foreach (Variable v in ((VPac)f).Variables)
+                got.Add(v.Name + " " + v.Type + " " + v.CellNo + " " + v.StrLen + " " + v.Value + " " + v.Comment);
+            Assert.Equal(new[] { "Temp(0) R 10 -1 21.5 Room temperatures", "Temp(1) R 11 -1 … …", "Temp(2) R 12 -1 … …",
+                "Title $ 13 20 Hello world Title text" }, got);
+            Assert.Equal("SETUP", ((VPac)f).Header["Name"]);
+
+            string texts = Temp("Texts.dpe", "[Text]", "[Variables]", "Greeting 0 20 Hello ; first text");
+            f = Create.OpenReadEXOLDataFile(texts, 0x80000000u, ref of, "");
+            Assert.True(f.IsVPac);
+            foreach (Variable v in ((VPac)f).Variables)
+                Assert.Equal("Greeting $ 0 20 Hello first text", v.Name + " " + v.Type + " " + v.CellNo + " " + v.StrLen + " " + v.Value + " " + v.Comment);
+        }
+
+        /// <summary>004's steps: header Name, VLn, BlkSize; column C0 of type X; ClearBody; rows; write; read back.</summary>
+        [Fact]
+        public void BPacBuiltAs004BuildsItReadsBackRowForRow()
+        {
+            string path = Temp("Settings.dpe");
+            uint n = 0;
+            BPac b = Create.NewBPac(0x80000000u, ref n, "newBPac", null);
+            b.Header.InsertLast(Create.NewEXOLHeaderParam("Name", "SETTINGS01", 0, ref n, "hp1", null));
+            b.Header.InsertLast(Create.NewEXOLHeaderParam("VLn", "12", 0, ref n, "hp2", null));
+            b.Header.InsertLast(Create.NewEXOLHeaderParam("BlkSize", "1", 0, ref n, "hp3", null));
+            b.Ruler.InsertLast(Create.NewBPacColumn("C0", "X", 0, ref n, "NewCol", null));
+            b.ClearBody();
+            for (int i = 0; i < 3; i++)
+            {
+                BPacRow r = b.Body.NewBPacRow(0, ref n, "s" + i, null);
+                r.RowNo = i;
+                r.SetAt(0, "0x4" + i);
+                r.Comment = i == 0 ? "Signature 'S' (10 bytes); \"quoted\"" : "Row " + i;
+                b.Body.InsertLast(r);
+            }
+            Assert.True(b.WriteToFile(path, 0, ref n, "theComBpac", 0));
+
+            BPac back = (BPac)Create.OpenReadEXOLDataFile(path, 0x80000000u, ref n, "");
+            Assert.True(back.IsBPac);
+            var header = new List<string>();
+            foreach (EXOLHeaderParam p in back.Header)
+                header.Add(p.Name + "=" + p.Value);
+            Assert.Equal(new[] { "Name=SETTINGS01", "VLn=12", "BlkSize=1" }, header);
+            foreach (BPacColumn c in back.Ruler)
+                Assert.Equal("C0 X", c.Name + " " + c.Type);
+            var rows = new List<string>();
+            foreach (BPacRow r in back.Body)
+                rows.Add(r.RowNo + " " + r.GetByNum(0) + " " + r.Label + " " + r.Comment);
+            Assert.Equal(new[] { "0 0x40 … Signature 'S' (10 bytes); \"quoted\"", "1 0x41 … Row 1", "2 0x42 … Row 2" }, rows);
+        }
+
+        /// <summary>A row made after ClearBody is as wide as the ruler, whatever the body held before.</summary>
+        [Fact]
+        public void RowsAfterClearBodyFollowTheRuler()
+        {
+            string path = Temp("Two.dpe", "[BPac]", "[Ruler]", "C0 X", "C1 I", "[Body]", "0 1 2 L ; old");
+            uint n = 0;
+            BPac b = (BPac)Create.OpenReadEXOLDataFile(path, 0, ref n, "");
+            b.Ruler.InsertLast(Create.NewBPacColumn("C2", "R", 0, ref n, "", null));
+            b.ClearBody();
+            BPacRow r = b.Body.NewBPacRow(0, ref n, "", null);
+            r.SetAt(2, "2.5");
+            b.Body.InsertLast(r);
+            Assert.Equal(6, r.GetSize());
+            Assert.Equal("…", r.Label);
+            Assert.Equal(-1, r.RowNo);
+            int rows = 0;
+            foreach (BPacRow x in b.Body)
+                rows++;
+            Assert.Equal(1, rows);
+        }
+
+        /// <summary>A missing file, one of no known kind, and a bad section give null with OutFlags set.</summary>
+        [Fact]
+        public void UnreadableFilesGiveNull()
+        {
+            foreach (string path in new[] { Temp("missing.dpe"), Temp("kind.dpe", "[Nothing]", "x 1"),
+                Temp("sect.dpe", "[VPac]", "[Ruler]", "C0 X") })
+            {
+                uint of = 0;
+                Assert.Null(Create.OpenReadEXOLDataFile(path, 0, ref of, ""));
+                Assert.NotEqual(0u, of & flgIntp.IntpError);
+            }
+        }
+    }
+}
