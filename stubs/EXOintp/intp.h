@@ -87,4 +87,33 @@ HIDDEN void ibuf_tok(ibuf *b, const char *v);     /* a token as intp_tokens read
  * (e.g. from a constructor function). */
 typedef void (*intp_writer)(inode *n, ibuf *b);
 extern HIDDEN intp_writer intp_writers[K_KINDS];
+
+/* Exports the C# wrappers already call and intp.c leaves to the other files of this folder (a
+ * reader gives 1 and the new handle in *ph; on failure 0, *ph = 0 and INTP_ERROR in *out; err is
+ * always NULL; names and values are found through intp_find and attribute 1):
+ *  profiles - a K_PROFILE list of K_SECTION lists (name, comment) of profile parameters:
+ *    int EXOintpOpenReadProfileFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t seclist,
+ *        uint32_t *out, const wchar16 *objname, void *err);
+ *    int EXOintpReadProfileStringExW(const wchar16 *text, <the same>);
+ *    int EXOintpReadProfileFileEx(FileHandle *f (EXOfile.dll's), <the same, objname UTF-8>);
+ *    seclist 0 reads every section, else only those of a list made by
+ *    uint32_t EXOintpNewSectionList(void); void EXOintpAddSectionInListW(uint32_t list, const wchar16 *name);
+ *    void EXOintpDeleteSectionList(uint32_t *list);
+ *    int EXOintpGetProfileSectionNameW(uint32_t section, wchar16 **name, wchar16 **comment);
+ *  control directories - a K_CTRLDIR list of entries:
+ *    int EXOintpOpenReadModDirFileExW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out,
+ *        const wchar16 *objname, void *err);
+ *  registers - a K_REGISTER list of K_REGSECTION lists (name; EXOintpGetEXOLSectionNameW, intp.c)
+ *    of register files:
+ *    int16_t EXOintpOpenReadLoadMdlFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out,
+ *        const wchar16 *objname, void *err); EXOintpReadLoadMdlStringW(const wchar16 *text, <the same>);
+ *    EXOintpReadLoadMdlFileW(FileHandle *f, <the same>);
+ *  token lists (TokenLists.cs): each call gives the next token of the text at *cur (a UTF-16 string
+ *    kept until the next call of the same thread), moves *cur past it and its separator, sets *start
+ *    to where the token begins in the text; NULL at the end:
+ *    wchar16 *EXOintpGetNextEXObasicExpressionW(wchar16 **cur, wchar16 **start, wchar16 sep, uint32_t flags);
+ *    wchar16 *EXOintpGetNextLBreakListCompW(wchar16 **cur, wchar16 **start, uint32_t flags);   (lines)
+ *    wchar16 *EXOintpGetNextCompoundVarCompW(wchar16 **cur, wchar16 **index, wchar16 **start, uint32_t flags);
+ *        (A.B(3).C gives A, B with *index "3", C; *index NULL where there is none; TokenizeSOLVEREN4Variable
+ *        is true when *cur ends on the terminating zero) */
 #endif

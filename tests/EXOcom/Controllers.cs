@@ -17,7 +17,7 @@ namespace Tests
             string d = Path.Combine(Path.GetTempPath(), "controllers-" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(d);
             Environment.SetEnvironmentVariable("EXOLINE_CONTROLLERS", d);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(d, true);
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => Directory.Delete(d, true);
             return d;
         }
 

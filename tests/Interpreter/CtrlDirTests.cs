@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.IO;
+using SOLVEREN.EXOintp1;
+using Xunit;
+
+namespace Tests.Interpreter
+{
+    public class CtrlDirTests
+    {
+        static string Temp(string name, params string[] lines)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cdir-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, name);
+            if (lines.Length > 0)
+                File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        /// <summary>Walk, find regardless of case, insert, remove, write and read back.</summary>
+        [Fact]
+        public void CtrlDirReadChangedWrittenReadsBack()
+        {
+            uint of = 0;
+            CtrlDir d = Create.OpenReadCtrlDirFile(Temp("c.dir", "; name PLA ELA title model", "Boiler1 1 2 \"Boiler house\" EXO4 ; north wing",
+                "Pump 3 4 ... EXO3"), 0, ref of, "", null);
+            var got = new List<string>();
+            foreach (CtrlDirCntrl c in d)
+                got.Add(c.Name + " " + c.PLA + " " + c.ELA + " " + c.Title + " " + c.Model + " " + c.Comment);
+            Assert.Equal(new[] { "Boiler1 1 2 Boiler house EXO4 north wing", "Pump 3 4 … EXO3 …" }, got);
+
+            CtrlDirCntrlIterator i = null;
+            CtrlDirCntrl copy = d.GetByName("BOILER1", ref i);
+            copy.owner = true;
+            copy.SetAt((int)flgIntp.CtrlDirName, "Boiler2");
+            copy.SetAt((int)flgIntp.CtrlDirEla, "5");
+            d.InsertLast(copy);
+            d.GetByName("pump", ref i);
+            d.RemoveAt(i);
+
+            string text = null, back = null;
+            Assert.True(d.Write(ref text));
+            Assert.Equal("Boiler1 1 2 \"Boiler house\" EXO4 ; north wing\nBoiler2 1 5 \"Boiler house\" EXO4 ; north wing\n", text);
+            string file = Temp("d.dir");
+            Assert.True(d.WriteToFile(file, 0, ref of, "", 0));
+            Create.OpenReadCtrlDirFile(file, 0, ref of, "", null).Write(ref back);
+            Assert.Equal(text, back);
+        }
+
+        /// <summary>A missing file, a short line or a PLA that is no number give null with IntpError.</summary>
+        [Fact]
+        public void UnreadableCtrlDirsGiveNull()
+        {
+            foreach (string path in new[] { Temp("none.dir"), Temp("short.dir", "A 1 2 T"), Temp("pla.dir", "A x 2 T M") })
+            {
+                uint of = 0;
+                Assert.Null(Create.OpenReadCtrlDirFile(path, 0, ref of, "", null));
+                Assert.NotEqual(0u, of & flgIntp.IntpError);
+            }
+        }
+    }
+}
