@@ -97,8 +97,8 @@ static int pkg_read(const char *path, const char *var, pkg *p)
             continue;
         }
         if (!p->cls) break;
-        if (!sect && n >= 2 && !strcasecmp(a, "VLn")) p->vln = strtoul(b, NULL, 0);
-        else if (!sect && n >= 2 && !strcasecmp(a, "BlkSize")) p->blksize = strtoul(b, NULL, 0);
+        if (!sect && n >= 2 && !strcasecmp(a, "VLn")) p->vln = strtoul(b, NULL, 10);
+        else if (!sect && n >= 2 && !strcasecmp(a, "BlkSize")) p->blksize = strtoul(b, NULL, 10);
         else if (sect == 'R') p->cols++;
         else if (sect == 'B') p->rows++;
         else if (sect == 'V' && var && !p->found && n >= (p->cls == 4 ? 2 : 3)) {
@@ -111,7 +111,7 @@ static int pkg_read(const char *path, const char *var, pkg *p)
                 continue;
             const char *t = p->cls == 4 ? NULL : strchr(typeletters + 1, b[0]);
             p->type = p->cls == 4 ? 5 : t && b[1] == 0 ? (int)(t - typeletters) : 0;
-            p->cell = strtoul(cell, NULL, 0) + idx;
+            p->cell = strtoul(cell, NULL, 10) + idx;
             p->found = 1;
         }
     }

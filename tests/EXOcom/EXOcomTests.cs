@@ -30,7 +30,7 @@ namespace Tests.EXOcom_
             Assert.True(EXOcom.SRLB(10, 1, 9, 3, 1.25f, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.SHLB(10, 1, 9, 7, 123456789, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.SSLB(10, 1, 9, 11, "bp", NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.SSLV(10, 1, 7, 0, EXOcom.DataClass.STR, "text seven", 1, NoMsg, ref e, "", Port));
+            Assert.True(EXOcom.SSLV(10, 1, 7, 0, EXOcom.DataClass.Text, "text seven", 1, NoMsg, ref e, "", Port));
 
             bool l = false; short x = 0, i = 0, xl = 0, xb = 0, ib = 0; float r = 0, rb = 0; int h = 0, hl = 0, hb = 0;
             string s = "", whole = "", sl = "", sb = "", t = "";
@@ -43,13 +43,13 @@ namespace Tests.EXOcom_
             Assert.True(EXOcom.RSVP(10, 1, 6, ref whole, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RXLL(10, 1, 2, 1, ref xl, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RHLL(10, 1, 2, 1, ref hl, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RSLV(10, 1, 2, 1, EXOcom.DataClass.EXOcLocal, ref sl, 1, NoMsg, ref e, "", Port));
+            Assert.True(EXOcom.RSLV(10, 1, 2, 1, EXOcom.DataClass.Local, ref sl, 1, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RXLB(10, 1, 9, 0, ref xb, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RILB(10, 1, 9, 1, ref ib, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RRLB(10, 1, 9, 3, ref rb, NoMsg, ref e, "", Port));
             Assert.True(EXOcom.RHLB(10, 1, 9, 7, ref hb, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RSLV(10, 1, 9, 11, EXOcom.DataClass.EXOcBPac, ref sb, 1, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RSLV(10, 1, 7, 0, EXOcom.DataClass.EXOcText, ref t, 1, NoMsg, ref e, "", Port));
+            Assert.True(EXOcom.RSLV(10, 1, 9, 11, EXOcom.DataClass.BPac, ref sb, 1, NoMsg, ref e, "", Port));
+            Assert.True(EXOcom.RSLV(10, 1, 7, 0, EXOcom.DataClass.Text, ref t, 1, NoMsg, ref e, "", Port));
             Assert.Equal(new object[] { (short)-7, (short)1234, 21.1f, 100000, "Grüße", "whole" }, new object[] { x, i, r, h, s, whole });
             Assert.Equal(new object[] { (short)9, -70000, "local" }, new object[] { xl, hl, sl });
             Assert.Equal(new object[] { (short)200, (short)-300, 1.25f, 123456789, "bp", "text seven" }, new object[] { xb, ib, rb, hb, sb, t });

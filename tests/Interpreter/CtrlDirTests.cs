@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using SOLVEREN.EXOintp1;
 using Xunit;
 
@@ -7,22 +6,12 @@ namespace Tests.Interpreter
 {
     public class CtrlDirTests
     {
-        static string Temp(string name, params string[] lines)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "cdir-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            if (lines.Length > 0)
-                File.WriteAllLines(path, lines);
-            return path;
-        }
-
         /// <summary>Walk, find regardless of case, insert, remove, write and read back.</summary>
         [Fact]
         public void CtrlDirReadChangedWrittenReadsBack()
         {
             uint of = 0;
-            CtrlDir d = Create.OpenReadCtrlDirFile(Temp("c.dir", "; name PLA ELA title model", "Boiler1 1 2 \"Boiler house\" EXO4 ; north wing",
+            CtrlDir d = Create.OpenReadCtrlDirFile(ProfileTests.Temp("c.dir", "; name PLA ELA title model", "Boiler1 1 2 \"Boiler house\" EXO4 ; north wing",
                 "Pump 3 4 ... EXO3"), 0, ref of, "", null);
             var got = new List<string>();
             foreach (CtrlDirCntrl c in d)
@@ -41,7 +30,7 @@ namespace Tests.Interpreter
             string text = null, back = null;
             Assert.True(d.Write(ref text));
             Assert.Equal("Boiler1 1 2 \"Boiler house\" EXO4 ; north wing\nBoiler2 1 5 \"Boiler house\" EXO4 ; north wing\n", text);
-            string file = Temp("d.dir");
+            string file = ProfileTests.Temp("d.dir");
             Assert.True(d.WriteToFile(file, 0, ref of, "", 0));
             Create.OpenReadCtrlDirFile(file, 0, ref of, "", null).Write(ref back);
             Assert.Equal(text, back);
@@ -51,7 +40,7 @@ namespace Tests.Interpreter
         [Fact]
         public void UnreadableCtrlDirsGiveNull()
         {
-            foreach (string path in new[] { Temp("none.dir"), Temp("short.dir", "A 1 2 T"), Temp("pla.dir", "A x 2 T M") })
+            foreach (string path in new[] { ProfileTests.Temp("none.dir"), ProfileTests.Temp("short.dir", "A 1 2 T"), ProfileTests.Temp("pla.dir", "A x 2 T M") })
             {
                 uint of = 0;
                 Assert.Null(Create.OpenReadCtrlDirFile(path, 0, ref of, "", null));

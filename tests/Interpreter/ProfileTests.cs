@@ -8,9 +8,10 @@ namespace Tests.Interpreter
 {
     public class ProfileTests
     {
-        static string Temp(string name, params string[] lines)
+        /// <summary>A file of these lines (none: no file) in a new temporary folder.</summary>
+        internal static string Temp(string name, params string[] lines)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "prof-" + Path.GetRandomFileName());
+            string dir = Path.Combine(Path.GetTempPath(), "intp-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string path = Path.Combine(dir, name);
             if (lines.Length > 0)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using SOLVEREN;
 using SOLVEREN.EXOintp1;
 using Xunit;
@@ -8,22 +7,12 @@ namespace Tests.Interpreter
 {
     public class RegisterTests
     {
-        static string Temp(string name, params string[] lines)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "reg-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            if (lines.Length > 0)
-                File.WriteAllLines(path, lines);
-            return path;
-        }
-
         /// <summary>Walk sections and files, find them regardless of case, write and read back.</summary>
         [Fact]
         public void RegisterReadWrittenReadsBack()
         {
             uint of = 0;
-            string path = Temp("r.reg", "[Controller]", "Setup.dpe \"/A /B\" ; settings", "Alarm.dpe", "", "[Texts]", "Texts.dpe /T");
+            string path = ProfileTests.Temp("r.reg", "[Controller]", "Setup.dpe \"/A /B\" ; settings", "Alarm.dpe", "", "[Texts]", "Texts.dpe /T");
             EXOLRegister r = Create.OpenReadEXOLRegisterFile(path, 0, ref of, "", null);
             var got = new List<string>();
             foreach (EXOLRegSection s in r)
@@ -52,7 +41,7 @@ namespace Tests.Interpreter
         public void MissingFileModesAndParseErrors()
         {
             uint of = 0;
-            string missing = Temp("none.reg");
+            string missing = ProfileTests.Temp("none.reg");
             Assert.Equal(0, Create.OpenReadEXOLRegisterFile(missing, flgIntp.Profile_PromptYesNoFileNotExists, ref of, "", null).GetSize());
             foreach (string bad in new[] { "A.dpe /x", "[S]\nA.dpe /x /y", "[S\nA.dpe" })
             {

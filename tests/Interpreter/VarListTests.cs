@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using SOLVEREN;
 using SOLVEREN.EXOintp1;
 using Xunit;
@@ -8,16 +7,6 @@ namespace Tests.Interpreter
 {
     public class VarListTests
     {
-        static string Temp(string name, params string[] lines)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "vars-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            if (lines.Length > 0)
-                File.WriteAllLines(path, lines);
-            return path;
-        }
-
         static List<string> Vars(VPac f)
         {
             var got = new List<string>();
@@ -33,14 +22,14 @@ namespace Tests.Interpreter
             uint of = 0;
             foreach (string kind in new[] { "VPac", "Text" })
             {
-                VPac f = (VPac)Create.OpenReadEXOLDataFile(Temp("in.dpe", "[" + kind + "]", "Name SETUP", "[Variables]"), 0, ref of, "");
+                VPac f = (VPac)Create.OpenReadEXOLDataFile(ProfileTests.Temp("in.dpe", "[" + kind + "]", "Name SETUP", "[Variables]"), 0, ref of, "");
                 Variable t = f.Variables.NewVariable(EXOcom.DataType.String, "Title", "x", null, 20);
                 t.Value = "Hello world";
                 t.StrLen = 30;
                 f.Variables.InsertLast(t);
                 Variable g = f.Variables.NewVariable("$", "Greeting", "Hi", "first text", -1);
                 f.Variables.InsertFirst(g);
-                string path = Temp("out.dpe");
+                string path = ProfileTests.Temp("out.dpe");
                 Assert.True(f.WriteToFile(path, 0, ref of, "", 0));
 
                 VPac back = (VPac)Create.OpenReadEXOLDataFile(path, 0, ref of, "");

@@ -36,7 +36,7 @@ namespace Tests.ReadSaveSettingsVPac_
             {
                 var v = EXOnameSupport.GetVariableItem(null, "Ctrl", "Temp(2)");
                 Assert.Equal(EXOnameSupport.CommStatus.OK, v.Status);
-                Assert.Equal(new object[] { (byte)80, (byte)1, 12u, 12u, EXOcom.DataType.EXOcREA, EXOcom.DataClass.EXOcVPac },
+                Assert.Equal(new object[] { (byte)80, (byte)1, 12u, 12u, EXOcom.DataType.Real, EXOcom.DataClass.VPac },
                              new object[] { v.PLA, v.ELA, v.LN, v.Addr, v.DataType, v.DataClass });
                 Assert.Equal(EXOnameSupport.CommStatus.OK, EXOnameSupport.WriteControllerVariable(v, "21,5").WriteStatus);
                 var r = EXOnameSupport.ReadControllerVariable(v);

@@ -476,12 +476,6 @@ namespace SOLVEREN
             VPac = 2,
             BPac = 3,
             Text = 4,
-            EXOcUnknown = wild,
-            EXOcLocal = Local,
-            EXOcVPac = VPac,
-            EXOcBPac = BPac,
-            EXOcText = Text,
-            STR = Text,
             }
 
         public enum DataType
@@ -493,12 +487,6 @@ namespace SOLVEREN
             Real = 4,
             String = 5,
             Huge = 6,
-            EXOcLOG = Logic,
-            EXOcIND = Index,
-            EXOcINT = Integer,
-            EXOcREA = Real,
-            EXOcSTR = String,
-            EXOcHUGE = Huge,
             }
 
         /// <summary>

@@ -417,7 +417,7 @@ namespace ReadSaveSettingsVPac
                                 // not sent.
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.STR, ref sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, 0x80000000u, ref error, "", port);
                                     else
                                         error = 1;
                                 else
@@ -578,7 +578,7 @@ namespace ReadSaveSettingsVPac
                                 string sValue = "";
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.STR, ref sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, 0x80000000u, ref error, "", port);
                                     else
                                         error = 1;
                                 else
@@ -677,7 +677,7 @@ namespace ReadSaveSettingsVPac
                             case "$V":
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.SSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.STR, v.sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.SSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, v.sValue, 1, 0x80000000u, ref error, "", port);
                                     else
                                         error = 1;
                                 else

@@ -140,8 +140,8 @@ namespace SolverenConfig.Support
         /// order must follow that enum; QPac (2) is mapped to VPac.
         /// </summary>
         public static EXOcom.DataClass[] ToEXOcomDataClass = new EXOcom.DataClass[] 
-                                                                {EXOcom.DataClass.EXOcUnknown,
-                                                                EXOcom.DataClass.EXOcVPac,EXOcom.DataClass.EXOcVPac,EXOcom.DataClass.EXOcBPac,EXOcom.DataClass.EXOcText,EXOcom.DataClass.EXOcLocal };
+                                                                {EXOcom.DataClass.wild,
+                                                                EXOcom.DataClass.VPac,EXOcom.DataClass.VPac,EXOcom.DataClass.BPac,EXOcom.DataClass.Text,EXOcom.DataClass.Local };
 
         #endregion const, fields & structs
 
@@ -491,25 +491,25 @@ namespace SolverenConfig.Support
 
             switch (variableItem.DataType)
             {
-                case EXOcom.DataType.EXOcINT: //3
+                case EXOcom.DataType.Integer: //3
                     // The INT read always uses the VPac call, whatever the data class.
                     retValue = EXOcom.RIVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.IValue.ToString();
                     break;
-                case EXOcom.DataType.EXOcIND: //2
+                case EXOcom.DataType.Index: //2
                     // Only VPac, Local and BPac classes are handled; for any other class nothing
                     // is read and retValue stays false.
-                    if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                    if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         retValue = EXOcom.RXVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                    else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         retValue = EXOcom.RXLL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                    else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         retValue = EXOcom.RXLB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
 
                     readItem.ValueAsString = readItem.XValue.ToString();
                     break;
 
-                case EXOcom.DataType.EXOcREA: //4
+                case EXOcom.DataType.Real: //4
                     retValue = EXOcom.RRVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.RValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     // Non-finite values get fixed markers that WriteControllerVariable accepts
                     // back, so a read value can be written again unchanged.
@@ -528,7 +528,7 @@ namespace SolverenConfig.Support
                     }
                     break;
 
-                case EXOcom.DataType.EXOcLOG: //1
+                case EXOcom.DataType.Logic: //1
                     retValue = EXOcom.RLVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.LValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     // Logic values are shown as "1"/"0", both of which the write path accepts.
                     if (readItem.LValue)
@@ -537,17 +537,17 @@ namespace SolverenConfig.Support
                         readItem.ValueAsString = "0";
                     break;
 
-                case EXOcom.DataType.EXOcHUGE://6
-                    if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                case EXOcom.DataType.Huge://6
+                    if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         retValue = EXOcom.RHLV((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                    else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         retValue = EXOcom.RHLL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                    else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         retValue = EXOcom.RHLB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.HValue.ToString();
                     break;
 
-                case EXOcom.DataType.EXOcSTR: //5
+                case EXOcom.DataType.String: //5
                     // The string read receives the data class, so this one call serves every
                     // class.
                     retValue = EXOcom.RSLV((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, ref readItem.SValue, 1, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
@@ -623,22 +623,22 @@ namespace SolverenConfig.Support
 
             switch (variableItem.DataType)
             {
-                case EXOcom.DataType.EXOcINT: //3
+                case EXOcom.DataType.Integer: //3
                     // Int16 range only, e.g. "40000" fails and is reported as an invalid Integer
                     // value.
                     if (Int16.TryParse(newValue, out i_value))
                     {
                         // For VPac, Local and BPac only; with any other class nothing is sent and
                         // the result counts as a failed write.
-                        if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                        if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
                             retValue = EXOcom.SIVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                        else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
                             retValue = EXOcom.SILL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                        else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
                             retValue = EXOcom.SILB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
@@ -650,18 +650,18 @@ namespace SolverenConfig.Support
                     }
 
                     break;
-                case EXOcom.DataType.EXOcIND: //2
+                case EXOcom.DataType.Index: //2
                     if (Int16.TryParse(newValue, out i_value))
                     {
-                        if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                        if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
                             retValue = EXOcom.SXVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                        else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
                             retValue = EXOcom.SXLL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                        else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
                             retValue = EXOcom.SXLB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
@@ -673,7 +673,7 @@ namespace SolverenConfig.Support
                     }
                     break;
 
-                case EXOcom.DataType.EXOcREA: //4
+                case EXOcom.DataType.Real: //4
                     // Commas become points so "21,5" and "21.5" both parse as 21.5 under en-US.
                     newValue = newValue.Replace(",", ".");
                     System.Globalization.CultureInfo provider = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
@@ -717,7 +717,7 @@ namespace SolverenConfig.Support
                     }
                     break;
 
-                case EXOcom.DataType.EXOcLOG: //1
+                case EXOcom.DataType.Logic: //1
                     // Accepted words are case-insensitive; "0"/"1" must match exactly, so " 1"
                     // with a space is rejected.
                     if (newValue == "0" || newValue.ToUpper() == "FALSE" || newValue.ToUpper() == "NO" || newValue.ToUpper() == "OFF")
@@ -736,19 +736,19 @@ namespace SolverenConfig.Support
                         writeItem.WriteStatusMsg = "New value is not a valid Logic value!";
                     }
                     break;
-                case EXOcom.DataType.EXOcHUGE: //6
+                case EXOcom.DataType.Huge: //6
                     // Int32 range; e.g. "2147483648" fails as an invalid Huge value.
                     if (Int32.TryParse(newValue, out h_value))
                     {
-                        if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                        if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
                             retValue = EXOcom.SHLV((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, (int)h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                        else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
                             retValue = EXOcom.SHLL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
-                        else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                        else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
                             retValue = EXOcom.SHLB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                         }
@@ -760,23 +760,23 @@ namespace SolverenConfig.Support
                     }
                     break;
 
-                case EXOcom.DataType.EXOcSTR: //5
+                case EXOcom.DataType.String: //5
                     // Text variables use the overload that takes the data class; any other class
                     // leaves nothing written.
-                    if (variableItem.DataClass == EXOcom.DataClass.EXOcVPac)
+                    if (variableItem.DataClass == EXOcom.DataClass.VPac)
                     {
                         retValue = EXOcom.SSLV((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     }
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcLocal)
+                    else if (variableItem.DataClass == EXOcom.DataClass.Local)
                     {
 
                         retValue = EXOcom.SSLL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     }
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcBPac)
+                    else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                     {
                         retValue = EXOcom.SSLB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     }
-                    else if (variableItem.DataClass == EXOcom.DataClass.EXOcText)
+                    else if (variableItem.DataClass == EXOcom.DataClass.Text)
                     {
                         retValue = EXOcom.SSLV((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, newValue, 1, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     }
