@@ -10,9 +10,9 @@ namespace Tests.SettingsBPacHandler_
     public class BPacCreatorTests
     {
         // Saves the package and reads it back with the interpreter; returns the body's bytes.
-        static List<byte> Save(BPacCreator c, out BPac bpac)
+        static List<byte> Save(BPacCreator c, out BPac bpac, List<string> comments = null)
         {
-            string path = Path.Combine(Path.GetTempPath(), "h6-" + Guid.NewGuid().ToString("N") + ".dpe");
+            string path = Path.Combine(Path.GetTempPath(), "bpac-" + Guid.NewGuid().ToString("N") + ".dpe");
             Assert.True(c.SaveBpacFile(path));
             uint err = 0;
             bpac = (BPac)Create.OpenReadEXOLDataFile(path, 0x80000000u, ref err, "");
@@ -22,6 +22,7 @@ namespace Tests.SettingsBPacHandler_
             {
                 Assert.Equal(bytes.Count, r.RowNo);
                 bytes.Add(Convert.ToByte(r.GetByNum(0), 16));
+                comments?.Add(r.Comment);
             }
             return bytes;
         }
@@ -44,7 +45,8 @@ namespace Tests.SettingsBPacHandler_
             Assert.True(c.AddNewVariableRightDataTypes("d", 4, 1, Bpac_DataType.Real, -2.5f));
             Assert.True(c.AddNewVariableRightDataTypes("e", 5, 1, Bpac_DataType.Huge, 0x12345678));
             Assert.True(c.AddNewVariableStringRightDataTypes("f", 6, 2, "AB", 5));
-            List<byte> b = Save(c, out BPac p);
+            var comments = new List<string>();
+            List<byte> b = Save(c, out BPac p, comments);
 
             var header = new List<string>();
             foreach (EXOLHeaderParam h in p.Header) header.Add(h.Name + "=" + h.Value);
@@ -61,6 +63,7 @@ namespace Tests.SettingsBPacHandler_
             expected.AddRange(new byte[] { 5, 1, 0, 0, 0x1A, 0, 0x78, 0x56, 0x34, 0x12 });
             expected.AddRange(new byte[] { 6, 6, 0, 0, 0x2A, 0, 5, 0, 2, 0, (byte)'A', (byte)'B', 0, 0, 0 });
             Assert.Equal(expected, b);
+            Assert.Equal("TypeMark (Logic)", comments[24]);
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace ReadSaveSettingsVPac
             else
             {
                 // A reported Ln of 127 is mapped to 1. The same pairing appears where a "$V" with
-                // cell 1 is written with Ln 127 and where "$V" with Ln 1 is read and written
+                // Ln 1 is written with Ln 127 and where "$V" with Ln 1 is read and written
                 // through the cell-addressed string call.
                 if (Ln == 127)
                     OutLn = 1;
