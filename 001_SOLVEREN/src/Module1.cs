@@ -2287,7 +2287,6 @@ internal class Module1
 	/// This returns an int as a BOOL, while VersionsAreCompatible returns a one-byte bool. Keep
 	/// their return marshalling different.
 	/// </summary>
-	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int VersionsEqual(CVersion* p0, CVersion* p1);

@@ -13,7 +13,6 @@ static int cmp(const CVersion *a, const CVersion *b)
     return 0;
 }
 
-int32_t VersionsEqual(const CVersion *a, const CVersion *b) { return cmp(a, b) == 0; }
 int32_t VersionIsLess(const CVersion *a, const CVersion *b) { return cmp(a, b) < 0; }
 int32_t VersionIsGreater(const CVersion *a, const CVersion *b) { return cmp(a, b) > 0; }
 int32_t VersionIsLessOrEqual(const CVersion *a, const CVersion *b) { return cmp(a, b) <= 0; }

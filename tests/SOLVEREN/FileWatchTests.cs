@@ -20,22 +20,29 @@ namespace Tests.SOLVEREN_
             string path = Path.GetTempFileName();
             Item item = new Item();
             int events = 0;
-            using (ManualResetEventSlim changed = new ManualResetEventSlim())
+            FileWatch fw = new FileWatch(path, (UIntPtr)7, item);
+            try
             {
-                FileWatch fw = new FileWatch(path, (UIntPtr)7, item);
-                fw.OnChange += (w, tag) => { if (w == fw && tag == (UIntPtr)7) Interlocked.Increment(ref events); changed.Set(); };
-                Assert.Equal(path, fw.FileName);
-                File.WriteAllText(path, "changed");
-                Assert.True(changed.Wait(5000));
-                Thread.Sleep(200);
-                Assert.True(events > 0 && item.Count == events);
-                fw.Dispose();
-                int seen = events;
-                File.WriteAllText(path, "changed again");
-                Thread.Sleep(300);
-                Assert.Equal(seen, events);
+                using (ManualResetEventSlim changed = new ManualResetEventSlim())
+                {
+                    fw.OnChange += (w, tag) => { if (w == fw && tag == (UIntPtr)7) Interlocked.Increment(ref events); changed.Set(); };
+                    Assert.Equal(path, fw.FileName);
+                    File.WriteAllText(path, "changed");
+                    Assert.True(changed.Wait(5000));
+                    Thread.Sleep(200);
+                    Assert.True(events > 0 && item.Count == events);
+                    fw.Dispose();
+                    int seen = events;
+                    File.WriteAllText(path, "changed again");
+                    Thread.Sleep(300);
+                    Assert.Equal(seen, events);
+                }
             }
-            File.Delete(path);
+            finally
+            {
+                fw.Dispose();
+                File.Delete(path);
+            }
         }
     }
 }

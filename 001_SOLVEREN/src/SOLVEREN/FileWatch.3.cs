@@ -30,7 +30,7 @@ namespace SOLVEREN
         {
             if (obj != null)
                 itemReference = new WeakReference(obj);
-            uint client, item = 0;
+            uint client = 0, item = 0;
             lock (watches)
             {
                 if (hClient == 0)

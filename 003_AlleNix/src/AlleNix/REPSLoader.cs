@@ -236,7 +236,7 @@ namespace AlleNix
             a.PLA=i8PLA;
             a.ELA=i8ELA;
             a.Header=header;
-            a.Sub=SOLVEREN.EXOcom.C_SetPartAttrS;
+            a.Sub=header==SOLVEREN.EXOcom.C_FileAttrHeader ? SOLVEREN.EXOcom.C_SetFileAttrS : SOLVEREN.EXOcom.C_SetPartAttrS;
             a.PartNo=i8PartNo;
             a.AttrNo=attrno;
             a.FileNo=fileno;

@@ -49,7 +49,7 @@ namespace Intp.Wrappers
 			}
 		}
 		/// <summary>
-		/// Attribute 0 holds the row number; an undefined one reads as DefaultRowNo (-1).
+		/// Attribute 0 holds the row number; an undefined one reads as -1.
 		/// </summary>
 		public unsafe virtual int RowNo
 		{	get

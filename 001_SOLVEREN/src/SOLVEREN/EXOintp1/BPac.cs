@@ -207,7 +207,7 @@ namespace SOLVEREN.EXOintp1 {
       string Label { get; set; }
 
       /// <summary>
-      /// Set it to DefaultRowNo (-1) to leave the row unnumbered.
+      /// Set it to -1 to leave the row unnumbered.
       /// </summary>
       int RowNo { get; set; }
 
