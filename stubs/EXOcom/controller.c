@@ -352,7 +352,7 @@ static void run(crtb *b)
                 b->replen += (uint16_t)fread(b->reply + 4, 1, 128, f);
             if (f) fclose(f);
         }
-    } else if (!ctl_extra_msg || !ctl_extra_msg(b)) e = MODERR(SOLVEREN_IllegalCommand);
+    } else if (!ctl_extra_msg || !ctl_extra_msg(b, &e)) e = MODERR(SOLVEREN_IllegalCommand);
     b->ce = (uint16_t)((e & 0xff) | (e >> 8 & 0xff00));
     b->me = (uint16_t)(e >> 8 & 0xff);
 }

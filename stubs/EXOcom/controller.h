@@ -43,6 +43,6 @@ typedef struct crtb {
     int32_t done;
     uint8_t req[256], reply[256];
 } crtb;
-/* Messages the other sources answer: returns 1 when it took the request (weak: may be absent). */
-HIDDEN int ctl_extra_msg(crtb *b) __attribute__((weak));
+/* Messages the other sources answer: returns 1 when it took the request, with its error in *e (weak: may be absent). */
+HIDDEN int ctl_extra_msg(crtb *b, uint32_t *e) __attribute__((weak));
 #endif

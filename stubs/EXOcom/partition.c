@@ -7,7 +7,7 @@
  *   [203][10 verify | 11 start | 12 check][part]
  *        upgrade from the partition: verify needs a file in it, start a verified partition,
  *        check a started one (reply [1])
- * A message refused here is answered as SOLVEREN_IllegalCommand (controller.c).
+ * Other messages are answered as SOLVEREN_IllegalCommand (controller.c).
  * The partition's metadata are lines of its partition.attrs (layout in controller.c):
  *   1 syntactic type, 2 semantic type, 3 reserved size, 4 created (EXOtime seconds),
  *   5 extra header (hex digits), 6 upgrade state (verified, started), 103 name. */
@@ -96,7 +96,7 @@ static uint32_t upgrade(crtb *b, const char *d, const char *attrs)
     return 0;
 }
 
-HIDDEN int ctl_extra_msg(crtb *b)
+HIDDEN int ctl_extra_msg(crtb *b, uint32_t *err)
 {
     const uint8_t *q = b->req;
     char d[PATH_MAX], attrs[PATH_MAX + 32];
@@ -108,5 +108,6 @@ HIDDEN int ctl_extra_msg(crtb *b)
     snprintf(attrs, sizeof attrs, "%s/partition.attrs", d);
     if (q[1] == C_CreatePart) { if (!(e & CERRM_NoAnsw)) e = create_part(b, d, attrs); }
     else if (!e) e = q[1] == C_WriteFileData ? write_file(b, d) : upgrade(b, d, attrs);
-    return !e; /* a refusal: run() (controller.c) answers it as an illegal command */
+    *err = e;
+    return 1;
 }

@@ -469,7 +469,6 @@ static uint32_t by_name(uint32_t h, const wchar16 *name, ipos **pp)
     if (pp) *pp = p;
     return p ? p->child : 0;
 }
-uint32_t EXOintpGetIntpHandleByNameW(uint32_t h, const wchar16 *name, ipos **pp) { return by_name(h, name, pp); }
 uint32_t EXOintpGetIntpObjectByNameW(uint32_t h, const wchar16 *name, ipos **pp) { return by_name(h, name, pp); }
 
 ipos *EXOintpInsertIntpHandleAfter(uint32_t h, ipos *pos, uint32_t c) { return intp_insert(intp_node(h), pos, 0, c); }
@@ -497,7 +496,6 @@ void EXOintpDeleteIntpObject(uint32_t *ph) { if (ph) { intp_delete(*ph); *ph = 0
 int EXOintpGetIntpHandleSize(uint32_t h) { inode *n = intp_node(h); return n ? (int)n->count : 0; }
 int EXOintpGetIntpObjectSize(uint32_t h) { inode *n = intp_node(h); return n ? (int)n->nattr : 0; }
 uint32_t EXOintpNewIntpObject(uint16_t nattr) { return intp_new(K_OBJECT, nattr)->id; }
-uint32_t EXOintpNewIntpObjectEx(uint16_t nattr, void *err) { return intp_new(K_OBJECT, nattr)->id; }
 
 wchar16 *EXOintpGetAttributeByNumW(uint32_t h, uint16_t i)
 {
@@ -506,7 +504,6 @@ wchar16 *EXOintpGetAttributeByNumW(uint32_t h, uint16_t i)
 }
 char *EXOintpGetAttributeByNum(uint32_t h, uint16_t i) { return intp_get8(intp_node(h), i); }
 int EXOintpSetAttributeAtW(uint32_t h, uint16_t i, const wchar16 *v) { return intp_set(intp_node(h), i, v); }
-int EXOintpSetAttributeAt(uint32_t h, uint16_t i, const char *v) { return intp_set8(intp_node(h), i, v); }
 
 /* WriteToString: the text, or "…" (NULL for the UTF-8 one) when the item can't be written. */
 wchar16 *EXOintpWriteToStringExW(uint32_t h, uint32_t flags, uint32_t *out, wchar16 *name)

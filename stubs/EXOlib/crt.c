@@ -1,5 +1,5 @@
 /* Stand-in for the C runtime calls of the image (MSVCRT.dll, HELPLIB.DLL, routed here by
- * SOLVEREN.dll.config): `new` and `malloc` hand out memory below 2 GiB, since callers keep
+ * SOLVEREN.dll.config): `new` hands out memory below 2 GiB, since callers keep
  * such addresses in Int32/UInt32. */
 #define _GNU_SOURCE
 #include <stdint.h>
@@ -15,14 +15,17 @@ static void *freelist[32];
 
 static int sizeclass(uint32_t n) { int c = 4; while ((1u << c) < n + 16) c++; return c; }
 
-void *malloc_low(uint32_t n)
+static void *malloc_low(uint32_t n)
 {
+    if (n > ARENA_SIZE) return NULL;
     pthread_mutex_lock(&lock);
     if (!arena) {
         arena = mmap((void *)0x10000000, ARENA_SIZE, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT, -1, 0);
         if (arena == MAP_FAILED) arena = mmap(NULL, ARENA_SIZE, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT, -1, 0);
+        if (arena == MAP_FAILED) arena = NULL;
         top = arena;
     }
+    if (!arena) { pthread_mutex_unlock(&lock); return NULL; }
     int c = sizeclass(n);
     char *b = freelist[c];
     if (b) freelist[c] = *(void **)(b + 16);
@@ -34,7 +37,7 @@ void *malloc_low(uint32_t n)
     return b + 16;
 }
 
-void free_low(void *p)
+static void free_low(void *p)
 {
     if (!p) return;
     char *b = (char *)p - 16;
