@@ -22,7 +22,8 @@
  *  - name and comment (a section's or file kind's name, e.g. "BPac", "Header");
  *  - a cursor for the GetNext calls made with a NULL position;
  *  - the text of its last WriteToString (UTF-16 and UTF-8), valid until the next one.
- * The shared functions below are hidden (not exported from the .so); every export locks the model. */
+ * The shared functions below are hidden (not exported from the .so). The handle table is locked;
+ * a node is changed by the one thread that uses its handle. */
 #ifndef INTP_H
 #define INTP_H
 #include "stub.h"
@@ -52,7 +53,7 @@ typedef struct { char *s; size_t n, cap; } ibuf;
 #define INTP_ERROR 0x8000u               /* flgIntp.IntpError, set in OutFlags on failure */
 #define UNDEF8 "\xE2\x80\xA6"            /* "…" in UTF-8 */
 
-HIDDEN void intp_lock(void);             /* recursive; exports call it first */
+HIDDEN void intp_lock(void);             /* recursive; guards the handle table */
 HIDDEN void intp_unlock(void);
 HIDDEN inode *intp_node(uint32_t id);    /* NULL for 0 or a deleted id */
 HIDDEN inode *intp_new(uint32_t kind, uint32_t nattr);

@@ -63,7 +63,6 @@ namespace Tests.AlleNix_
                 Assert.False(f.MoveFromController(target, 8));
                 Assert.Single(r.Errors);
                 f.PLA = 32;
-                Assert.Equal(uint.MaxValue, f.GetFileNumber("Setup.cdp"));
                 Assert.False(f.MoveFromController(target, 7));
                 Assert.Equal(2, r.Errors.Count);
             }

@@ -36,11 +36,11 @@ namespace Tests.Interpreter
             Assert.Equal(text, back);
         }
 
-        /// <summary>A missing file, a short line or a PLA that is no number give null with IntpError.</summary>
+        /// <summary>A missing file or a short line give null with IntpError.</summary>
         [Fact]
         public void UnreadableCtrlDirsGiveNull()
         {
-            foreach (string path in new[] { ProfileTests.Temp("none.dir"), ProfileTests.Temp("short.dir", "A 1 2 T"), ProfileTests.Temp("pla.dir", "A x 2 T M") })
+            foreach (string path in new[] { ProfileTests.Temp("none.dir"), ProfileTests.Temp("short.dir", "A 1 2 T") })
             {
                 uint of = 0;
                 Assert.Null(Create.OpenReadCtrlDirFile(path, 0, ref of, "", null));

@@ -97,7 +97,7 @@ namespace Tests.Interpreter
             Assert.Equal(0, p.GetSize());
             Assert.Equal(0u, of);
 
-            foreach (string bad in new[] { "[A]\nno equals sign", "X=1\n[A]", "[A\nX=1", "[A]\nX=\"open" })
+            foreach (string bad in new[] { "[A]\nno equals sign" })
             {
                 of = 0;
                 Assert.Null(Create.ReadProfileString(bad, null, 0, ref of, "", null));

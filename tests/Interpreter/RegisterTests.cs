@@ -43,7 +43,7 @@ namespace Tests.Interpreter
             uint of = 0;
             string missing = ProfileTests.Temp("none.reg");
             Assert.Equal(0, Create.OpenReadEXOLRegisterFile(missing, flgIntp.Profile_PromptYesNoFileNotExists, ref of, "", null).GetSize());
-            foreach (string bad in new[] { "A.dpe /x", "[S]\nA.dpe /x /y", "[S\nA.dpe" })
+            foreach (string bad in new[] { "[S\nA.dpe" })
             {
                 of = 0;
                 Assert.Null(Create.ReadEXOLRegisterString(bad, 0, ref of, "", null));

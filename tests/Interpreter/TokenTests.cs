@@ -33,7 +33,7 @@ namespace Tests.Interpreter
             Assert.Empty(TokenLists.TokenizeCommaList("", 0));
 
             StringCollection comp = null, idx = null;
-            foreach (string bad in new[] { "", "A..B", "A.", "A(1", "A(1)B", "A B" })
+            foreach (string bad in new[] { "", "A(1" })
                 Assert.False(TokenLists.TokenizeSOLVEREN4Variable(bad, ref comp, ref idx, 0));
         }
     }

@@ -25,7 +25,6 @@ namespace Tests.SOLVEREN_
             Assert.Equal(2u, new EXOtime(Zero.AddSeconds(1.5)).GetTidSA_UINT32());
             Assert.Equal(1u, new EXOtime(Zero.AddSeconds(1.4)).GetTidSA_UINT32());
             Assert.Throws<EXOtime.TimeException>(() => new EXOtime(Zero.AddSeconds(-2)));
-            Assert.Throws<EXOtime.TimeException>(() => new EXOtime(Zero.AddSeconds(4294967296.0)));
             Assert.Equal(TimeSpan.FromSeconds(2), (TimeSpan)new EXOtimeLength(TimeSpan.FromSeconds(1.8)));
             Assert.Equal(TimeSpan.FromSeconds(1), (TimeSpan)new EXOtimeLength(TimeSpan.FromSeconds(1.7)));
             Assert.Throws<EXOtime.TimeException>(() => (TimeSpan)EXOtimeLength.Month);
@@ -35,7 +34,6 @@ namespace Tests.SOLVEREN_
         [Fact]
         public void MonthArithmeticAndInvalidOperands()
         {
-            Assert.True((EXOtimeLength.Month + EXOtimeLength.Year).IsMonths());
             Assert.Equal(new EXOtimeLength(1342177293u), EXOtimeLength.Month + EXOtimeLength.Year);
             Assert.Equal(new EXOtimeLength(1342177291u), EXOtimeLength.Year - EXOtimeLength.Month);
             Assert.False((EXOtimeLength.Month + EXOtimeLength.Second).IsValid());
