@@ -319,7 +319,6 @@ uint8_t IsCharDigit(uint16_t ce) { return !config_err(ce) && !(ce & (CERRM_NoAns
 uint8_t IsCharAlpha(uint16_t ce) { return config_err(ce); }                                    /* ConfigError */
 
 /* The comm block. CloneCrtb runs the request at once, so ReleaseCrtb finds it done. */
-static uint32_t get32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
 static void put32(uint8_t *p, uint32_t u) { for (int i = 0; i < 4; i++) p[i] = (uint8_t)(u >> 8 * i); }
 
 static void run(crtb *b)
@@ -352,7 +351,7 @@ static void run(crtb *b)
                 b->replen += (uint16_t)fread(b->reply + 4, 1, 128, f);
             if (f) fclose(f);
         }
-    } else if (!ctl_extra_msg || !ctl_extra_msg(b, &e)) e = MODERR(SOLVEREN_IllegalCommand);
+    } else if (!ctl_extra_msg(b, &e)) e = MODERR(SOLVEREN_IllegalCommand);
     b->ce = (uint16_t)((e & 0xff) | (e >> 8 & 0xff00));
     b->me = (uint16_t)(e >> 8 & 0xff);
 }

@@ -43,6 +43,8 @@ typedef struct crtb {
     int32_t done;
     uint8_t req[256], reply[256];
 } crtb;
-/* Messages the other sources answer: returns 1 when it took the request, with its error in *e (weak: may be absent). */
-HIDDEN int ctl_extra_msg(crtb *b, uint32_t *e) __attribute__((weak));
+/* Messages the other sources answer: returns 1 when it took the request, with its error in *e. */
+HIDDEN int ctl_extra_msg(crtb *b, uint32_t *e);
+/* A little-endian u32 of a message. */
+static uint32_t get32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
 #endif

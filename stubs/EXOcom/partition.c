@@ -22,8 +22,6 @@
 #define C_WriteFileData 2
 #define SOLVEREN_WrongLoadOrder 11
 
-static uint32_t get32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
-
 /* Removes the partition's files (remove = 1) or tells whether it holds one. */
 static int files(const char *d, int remove)
 {

@@ -19,11 +19,12 @@ static int number(const char *s)
     return 1;
 }
 
+static const int col[] = { 0, 1, 2, 4, 5 };            /* a line's tokens: name PLA ELA title model */
+
 static inode *parse(char *text)
 {
     inode *dir = intp_new(K_CTRLDIR, 0);
     char *cur = text, *l, *t[6], *c;
-    static const int col[] = { 0, 1, 2, 4, 5 };        /* name PLA ELA title model */
     while ((l = intp_line(&cur))) {
         char *s = trim(l);
         if (!*s || *s == ';') continue;
@@ -44,21 +45,18 @@ int EXOintpOpenReadModDirFileExW(const wchar16 *file, uint32_t *ph, uint32_t fla
     char *t = read_pathW(file, flags);
     inode *n = t ? parse(t) : NULL;
     free(t);
-    return finish(n, ph, out);
+    return intp_finish(n, ph, out);
 }
 
 static void write_ctrldir(inode *n, ibuf *b)
 {
-    static const int col[] = { 0, 1, 2, 4, 5 };
     for (ipos *p = n->head; p; p = p->next) {
         inode *o = intp_node(p->child);
         for (int i = 0; i < 5; i++) {
             if (i) ibuf_add(b, " ");
             ibuf_tok(b, intp_get8(o, col[i]));
         }
-        char *c = intp_get8(o, 3);
-        if (c) { ibuf_add(b, " ; "); ibuf_add(b, c); }
-        ibuf_add(b, "\n");
+        intp_write_line(o, 0, 0, 3, b);
     }
 }
 

@@ -326,7 +326,7 @@ HIDDEN void ibuf_tok(ibuf *b, const char *v)
 
 /* ---- writers ---- */
 
-static void write_line(inode *o, uint32_t from, uint32_t to, uint32_t comment, ibuf *b)
+HIDDEN void intp_write_line(inode *o, uint32_t from, uint32_t to, uint32_t comment, ibuf *b)
 {
     for (uint32_t i = from; i < to; i++) { if (i > from) ibuf_add(b, " "); ibuf_tok(b, intp_get8(o, i)); }
     char *c = intp_get8(o, comment);
@@ -334,7 +334,7 @@ static void write_line(inode *o, uint32_t from, uint32_t to, uint32_t comment, i
     ibuf_add(b, "\n");
 }
 
-static void write_object(inode *n, ibuf *b) { write_line(n, 0, n->nattr, n->nattr, b); }
+static void write_object(inode *n, ibuf *b) { intp_write_line(n, 0, n->nattr, n->nattr, b); }
 
 static void write_list(inode *n, ibuf *b)
 {
@@ -354,7 +354,7 @@ static void write_section(inode *n, ibuf *b)
 }
 
 static void write_file(inode *n, ibuf *b) { wflags &= ~NoSectionInfo; write_section(n, b); write_list(n, b); }
-static void write_header(inode *n, ibuf *b) { for (ipos *p = n->head; p; p = p->next) write_line(intp_node(p->child), 0, 2, 2, b); }
+static void write_header(inode *n, ibuf *b) { for (ipos *p = n->head; p; p = p->next) intp_write_line(intp_node(p->child), 0, 2, 2, b); }
 static void write_ruler(inode *n, ibuf *b) { write_section(n, b); write_header(n, b); }
 
 static void write_body(inode *n, ibuf *b)
@@ -362,7 +362,7 @@ static void write_body(inode *n, ibuf *b)
     write_section(n, b);
     for (ipos *p = n->head ? n->head->next : NULL; p; p = p->next) {   /* item 0: the row template */
         inode *r = intp_node(p->child);
-        if (r && r->nattr >= 2) write_line(r, 0, r->nattr - 1, r->nattr - 1, b);
+        if (r && r->nattr >= 2) intp_write_line(r, 0, r->nattr - 1, r->nattr - 1, b);
     }
 }
 
@@ -380,7 +380,7 @@ static void write_vars(inode *n, ibuf *b)
             if (i) ibuf_add(b, " ");
             ibuf_tok(b, intp_get8(v, cols[i]));
         }
-        write_line(v, 0, 0, 2, b);
+        intp_write_line(v, 0, 0, 2, b);
     }
 }
 
@@ -698,12 +698,17 @@ bad:
     return NULL;
 }
 
+HIDDEN int intp_finish(inode *n, uint32_t *ph, uint32_t *out)
+{
+    if (ph) *ph = n ? n->id : 0;
+    if (!n && out) *out |= INTP_ERROR;
+    return n != NULL;
+}
+
 int EXOintpOpenReadEXOLDataFileEx(const char *file, uint32_t *ph, uint32_t flags, uint32_t *out, const char *name, void *err)
 {
     char *text = intp_read_file(file);
     inode *f = text ? read_exol(text, flags) : NULL;
     free(text);
-    if (ph) *ph = f ? f->id : 0;
-    if (!f && out) *out |= INTP_ERROR;
-    return f != NULL;
+    return intp_finish(f, ph, out);
 }

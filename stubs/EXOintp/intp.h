@@ -83,6 +83,10 @@ HIDDEN char *intp_line(char **cur);               /* next line without CR/LF, NU
 HIDDEN int intp_tokens(char *line, char **tok, int max, char **comment);
 HIDDEN void ibuf_add(ibuf *b, const char *s);
 HIDDEN void ibuf_tok(ibuf *b, const char *v);     /* a token as intp_tokens reads it back ("…" for NULL) */
+/* A line: attributes from .. to-1 of o as tokens, then " ; " and attribute comment if it is defined. */
+HIDDEN void intp_write_line(inode *o, uint32_t from, uint32_t to, uint32_t comment, ibuf *b);
+/* Hands a reader's result back: the item's id in *ph, or 0 with IntpError in *out; 1 for an item. */
+HIDDEN int intp_finish(inode *n, uint32_t *ph, uint32_t *out);
 
 /* WriteToString: each kind's writer appends the node's text; other files set their kinds' entries
  * (e.g. from a constructor function). */

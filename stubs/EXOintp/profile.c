@@ -85,7 +85,7 @@ static int read_text(char *t, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_
 {
     inode *n = t ? parse(t, flags, sl, out) : NULL;
     free(t);
-    return finish(n, ph, out);
+    return intp_finish(n, ph, out);
 }
 
 int EXOintpOpenReadProfileFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const wchar16 *name, void *err)
@@ -124,18 +124,13 @@ int EXOintpGetProfileSectionNameW(uint32_t h, wchar16 **name, wchar16 **comment)
 
 /* ---- writer ---- */
 
+/* A value as parse reads it back: plain where it can be, else a token of intp.c (quoted, or ...). */
 static void add_value(ibuf *b, const char *v)
 {
     size_t k = v ? strlen(v) : 0;
-    if (!v || !undef((char *)v) || strpbrk(v, ";\"") || (k && strchr(" \t", *v)) || (k && strchr(" \t", v[k - 1]))) {
-        if (!v) { ibuf_add(b, "..."); return; }
-        ibuf_add(b, "\"");
-        for (const char *p = v; *p; p++) {
-            char c[3] = { *p, *p == '"' ? '"' : 0, 0 };
-            ibuf_add(b, c);
-        }
-        ibuf_add(b, "\"");
-    } else
+    if (!v || !undef((char *)v) || strpbrk(v, ";\"") || (k && strchr(" \t", *v)) || (k && strchr(" \t", v[k - 1])))
+        ibuf_tok(b, v);
+    else
         ibuf_add(b, v);
 }
 

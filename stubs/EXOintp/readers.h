@@ -76,12 +76,4 @@ static char *read_exofile(void *fh, uint32_t flags)
     if (h) dlclose(h);
     return t;
 }
-
-/* Hands a reader's result back: the item's id in *ph, or 0 with IntpError in *out. */
-static int finish(inode *n, uint32_t *ph, uint32_t *out)
-{
-    if (ph) *ph = n ? n->id : 0;
-    if (!n && out) *out |= INTP_ERROR;
-    return n != NULL;
-}
 #endif

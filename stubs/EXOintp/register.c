@@ -47,7 +47,7 @@ static int16_t read_text(char *t, uint32_t *ph, uint32_t *out)
 {
     inode *n = t ? parse(t) : NULL;
     free(t);
-    return finish(n, ph, out);
+    return intp_finish(n, ph, out);
 }
 
 int16_t EXOintpOpenReadLoadMdlFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, void *err)
@@ -73,13 +73,7 @@ static void write_regsection(inode *n, ibuf *b)
     ibuf_add(b, "]\n");
     free(s);
     for (ipos *p = n->head; p; p = p->next) {
-        inode *f = intp_node(p->child);
-        ibuf_tok(b, intp_get8(f, 0));
-        ibuf_add(b, " ");
-        ibuf_tok(b, intp_get8(f, 1));
-        char *c = intp_get8(f, 2);
-        if (c) { ibuf_add(b, " ; "); ibuf_add(b, c); }
-        ibuf_add(b, "\n");
+        intp_write_line(intp_node(p->child), 0, 2, 2, b);
     }
 }
 

@@ -168,6 +168,9 @@ wchar16 *EXOlibGetFilePartW(const wchar16 *p)
     return keep(s, w16len(s));
 }
 
+/* The same for a name given by its 32-bit address (memory from `new`, below 2 GiB). */
+wchar16 *EXOlibGetFilePart(uint32_t p) { return EXOlibGetFilePartW((const wchar16 *)(uintptr_t)p); }
+
 /* Everything up to and including the last separator. */
 wchar16 *EXOlibGetDirPartW(const wchar16 *p)
 {

@@ -210,7 +210,7 @@ int32_t EXOnameObjNameToVarAddrWL(uint32_t h, const wchar16 *objName, uint8_t *p
     if (!*outFlags && (d = opendir(cdir)))
         while (!k.found && (en = readdir(d))) {
             snprintf(path, sizeof path, "%s/%s", cdir, en->d_name);
-            if (!pkg_read(path, var, &k)) k.found = 0;
+            pkg_read(path, var, &k);
         }
     if (d) closedir(d);
     if (*outFlags || !k.found) { *outFlags = *outFlags ? *outFlags : VariableNotFound; return 0; }

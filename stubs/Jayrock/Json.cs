@@ -20,11 +20,7 @@ namespace Jayrock.Json
     {
         internal readonly Newtonsoft.Json.JsonTextWriter Inner;
         public JsonTextWriter(TextWriter writer) { Inner = new Newtonsoft.Json.JsonTextWriter(writer); }
-        public bool PrettyPrint
-        {
-            get => Inner.Formatting == Newtonsoft.Json.Formatting.Indented;
-            set => Inner.Formatting = value ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None;
-        }
+        public bool PrettyPrint { set => Inner.Formatting = value ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None; }
         public void Flush() => Inner.Flush();
         public void Close() => Inner.Close();
     }

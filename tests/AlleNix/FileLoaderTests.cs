@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using AlleNix;
 using DalmeTia;
 using Xunit;
 
@@ -9,15 +7,6 @@ namespace Tests.AlleNix_
 {
     public class FileLoaderTests
     {
-        class Recorder : IREPSErrorCallback, IREPSProgressCallback
-        {
-            public List<string> Errors = new List<string>();
-            public double Progress = -1;
-            public FileLoader CancelOnProgress;
-            public void REPSErrorMessage(string msg) => Errors.Add(msg);
-            public void REPSProgress(double ZeroToOne) { Progress = ZeroToOne; CancelOnProgress?.CancelMove(); }
-        }
-
         /// <summary>Controller PLA.1 whose partition 1 holds file 7, "Setup.cdp", of 300 bytes.</summary>
         static byte[] Prepare(byte pla)
         {
@@ -36,7 +25,7 @@ namespace Tests.AlleNix_
         {
             byte[] data = Prepare(30);
             string dir = Directory.CreateDirectory(Path.Combine(Controllers.Root, "out30")).FullName;
-            var r = new Recorder();
+            var r = new Heard();
             using (FileLoader f = Loader(30))
             {
                 uint no = f.GetFileNumber("SETUP.cdp");
@@ -46,7 +35,7 @@ namespace Tests.AlleNix_
                 Assert.True(f.MoveFromController(dir + "\\" + "Setup.cdp", no));
             }
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "Setup.cdp")));
-            Assert.Equal(1.0, r.Progress);
+            Assert.Equal(1.0, r.Progress[r.Progress.Count - 1]);
             Assert.Empty(r.Errors);
         }
 
@@ -55,7 +44,7 @@ namespace Tests.AlleNix_
         {
             Prepare(31);
             string target = Path.Combine(Controllers.Root, "out31.cdp");
-            var r = new Recorder();
+            var r = new Heard();
             using (FileLoader f = Loader(31))
             {
                 Assert.Equal(uint.MaxValue, f.GetFileNumber("Other.cdp"));
@@ -75,7 +64,7 @@ namespace Tests.AlleNix_
             string target = Path.Combine(Controllers.Root, "out33.cdp");
             using (FileLoader f = Loader(33))
             {
-                f.ProgressCallback = new Recorder { CancelOnProgress = f };
+                f.ProgressCallback = new Heard { OnProgress = f.CancelMove };
                 Assert.False(f.MoveFromController(target, 7));
                 Assert.True(File.ReadAllBytes(target).Length < data.Length);
                 f.ProgressCallback = null;

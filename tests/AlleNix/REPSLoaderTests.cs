@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using AlleNix;
-using RenriRix;
 using Xunit;
 
 namespace Tests.AlleNix_

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using SOLVEREN.EXOintp1;
 using Xunit;
 
@@ -7,16 +6,6 @@ namespace Tests.Interpreter
 {
     public class InterpreterTests
     {
-        static string Temp(string name, params string[] lines)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "intp-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            if (lines.Length > 0)
-                File.WriteAllLines(path, lines);
-            return path;
-        }
-
         /// <summary>What 002 gives the reader: the program's path, then its six options.</summary>
         [Fact]
         public void CommandLineGivesEveryOptionWhole()
@@ -35,7 +24,7 @@ namespace Tests.Interpreter
         [Fact]
         public void VPacArraysExpandAndTextsReadAsVPac()
         {
-            string vpac = Temp("Setup.dpe", "[VPac]", "Name SETUP", "[Variables]",
+            string vpac = ProfileTests.Temp("Setup.dpe", "[VPac]", "Name SETUP", "[Variables]",
                 "Temp[3] R 10 ... 21.5 ; Room temperatures", "Title $ 13 20 \"Hello world\" ; Title text");
             uint of = 0;
             EXOLFile f = Create.OpenReadEXOLDataFile(vpac, 0x80000000u, ref of, "");
@@ -47,7 +36,7 @@ namespace Tests.Interpreter
                 "Title $ 13 20 Hello world Title text" }, got);
             Assert.Equal("SETUP", ((VPac)f).Header["Name"]);
 
-            string texts = Temp("Texts.dpe", "[Text]", "[Variables]", "Greeting 0 20 Hello ; first text");
+            string texts = ProfileTests.Temp("Texts.dpe", "[Text]", "[Variables]", "Greeting 0 20 Hello ; first text");
             f = Create.OpenReadEXOLDataFile(texts, 0x80000000u, ref of, "");
             Assert.True(f.IsVPac);
             foreach (Variable v in ((VPac)f).Variables)
@@ -58,7 +47,7 @@ namespace Tests.Interpreter
         [Fact]
         public void BPacBuiltAs004BuildsItReadsBackRowForRow()
         {
-            string path = Temp("Settings.dpe");
+            string path = ProfileTests.Temp("Settings.dpe");
             uint n = 0;
             BPac b = Create.NewBPac(0x80000000u, ref n, "newBPac", null);
             b.Header.InsertLast(Create.NewEXOLHeaderParam("Name", "SETTINGS01", 0, ref n, "hp1", null));
@@ -94,7 +83,7 @@ namespace Tests.Interpreter
         [Fact]
         public void RowsAfterClearBodyFollowTheRuler()
         {
-            string path = Temp("Two.dpe", "[BPac]", "[Ruler]", "C0 X", "C1 I", "[Body]", "0 1 2 L ; old");
+            string path = ProfileTests.Temp("Two.dpe", "[BPac]", "[Ruler]", "C0 X", "C1 I", "[Body]", "0 1 2 L ; old");
             uint n = 0;
             BPac b = (BPac)Create.OpenReadEXOLDataFile(path, 0, ref n, "");
             b.Ruler.InsertLast(Create.NewBPacColumn("C2", "R", 0, ref n, "", null));
@@ -115,8 +104,8 @@ namespace Tests.Interpreter
         [Fact]
         public void UnreadableFilesGiveNull()
         {
-            foreach (string path in new[] { Temp("missing.dpe"), Temp("kind.dpe", "[Nothing]", "x 1"),
-                Temp("sect.dpe", "[VPac]", "[Ruler]", "C0 X") })
+            foreach (string path in new[] { ProfileTests.Temp("missing.dpe"), ProfileTests.Temp("kind.dpe", "[Nothing]", "x 1"),
+                ProfileTests.Temp("sect.dpe", "[VPac]", "[Ruler]", "C0 X") })
             {
                 uint of = 0;
                 Assert.Null(Create.OpenReadEXOLDataFile(path, 0, ref of, ""));

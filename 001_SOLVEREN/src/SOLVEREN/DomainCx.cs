@@ -8,12 +8,12 @@ namespace SOLVEREN
 		/// The virtual drive of the path is resolved against the domain; a plain path comes back
 		/// as it is.
 		/// </summary>
-		public unsafe String TransVirtPath(String path, uint inflags, ref uint outflags)
+		public String TransVirtPath(String path, uint inflags, ref uint outflags)
 		{
 			return TransVirt(path, inflags, ref outflags, false);
 		}
 
-		public unsafe String UnTransVirtPath(String path, uint inflags, ref uint outflags)
+		public String UnTransVirtPath(String path, uint inflags, ref uint outflags)
 		{
 			return TransVirt(path, inflags, ref outflags, true);
 		}

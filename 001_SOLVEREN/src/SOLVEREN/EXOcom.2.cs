@@ -59,13 +59,12 @@ namespace SOLVEREN
         /// <summary>
         /// Copies s into a 256-char buffer, cut to 255 chars and 0-terminated.
         /// </summary>
-        private static unsafe char* Copy(string s, char* buf)
+        private static unsafe void Copy(string s, char* buf)
             {
             int i = 0;
             for (; s != null && i < s.Length && i < 255; i++)
                 buf[i] = s[i];
             buf[i] = '\0';
-            return buf;
             }
 
         private static unsafe SOLVEREN_BinValue2 Text2(string s)

@@ -1,5 +1,3 @@
-using System;
-
 namespace SOLVEREN
 {
 	public partial class EXOlib

@@ -149,16 +149,16 @@ namespace AlleNix
                 m.Write(n, 0, n.Length);
                 if(extraHeader!=null)
                     m.Write(extraHeader, 0, extraHeader.Length);
-                if(!SendMsg(cb, m.ToArray()))
+                if(!SendMsg(cb, i8PLA, i8ELA, ELPort, m.ToArray(), pErrorCB))
                     return;
-                int pos = 0, fileno = -1, total = image.Length, done = 0;
+                int pos = 0, fileno = -1, total = image.Length;
                 string line;
                 while((line=ReadLine(image, ref pos))!=null)
                 {
                     string[] w = line.Split(new char[] { ' ', '=' }, 3);
                     if(w[0]=="P" || w[0]=="A")
                     {
-                        if(!SetAttr(w[0]=="P" ? SOLVEREN.EXOcom.C_PartAttrHeader : SOLVEREN.EXOcom.C_FileAttrHeader, int.Parse(w[1]), fileno, w[2]))
+                        if(!SetAttr(w[0]=="A", int.Parse(w[1]), fileno, w[2]))
                             return;
                         continue;
                     }
@@ -179,7 +179,7 @@ namespace AlleNix
                         BitConverter.GetBytes(fileno).CopyTo(msg, 3);
                         BitConverter.GetBytes(off).CopyTo(msg, 7);
                         Array.Copy(image, pos+off, msg, 11, k);
-                        if(!SendMsg(cb, msg))
+                        if(!SendMsg(cb, i8PLA, i8ELA, ELPort, msg, pErrorCB))
                             return;
                         off+=k;
                         pProgressCB.REPSProgress((double)(pos+off)/total);
@@ -201,11 +201,6 @@ namespace AlleNix
         /// <summary>
         /// Sends one message to controller PLA/ELA through the comm block; a failure is reported.
         /// </summary>
-        internal unsafe bool SendMsg(CECcrtb* cb, byte[] msg)
-        {
-            return SendMsg(cb, i8PLA, i8ELA, ELPort, msg, pErrorCB);
-        }
-
         internal static unsafe bool SendMsg(CECcrtb* cb, byte PLA, byte ELA, IntPtr port, byte[] msg, IREPSErrorCallback err)
         {
             ushort len = 0, ce = 0, me = 0;
@@ -221,32 +216,20 @@ namespace AlleNix
                 Module1.EXOlibIdleMsgQueue();
             if(Module1.QueryCrtbInfo(cb, null, &len, &ce, &me)!=0)
                 return true;
-            err.REPSErrorMessage("Controller "+PLA+":"+ELA+": "+new string(Module1.EXOcomGetErrTextW(ce, me)));
+            err.REPSErrorMessage("Controller "+PLA+":"+ELA+": "+SOLVEREN.EXOcom.GetErrText(ce, me));
             return false;
         }
 
         /// <summary>
-        /// Sets a partition (C_PartAttrHeader) or file (C_FileAttrHeader) attribute as text.
+        /// Sets an attribute of the partition, or of file fileno, as text; a failure is reported.
         /// </summary>
-        internal unsafe bool SetAttr(byte header, int attrno, int fileno, string text)
+        internal bool SetAttr(bool file, int attrno, int fileno, string text)
         {
-            EC_BinAddr a;
-            EC_Value v;
             uint outf = 0;
-            a.PLA=i8PLA;
-            a.ELA=i8ELA;
-            a.Header=header;
-            a.Sub=header==SOLVEREN.EXOcom.C_FileAttrHeader ? SOLVEREN.EXOcom.C_SetFileAttrS : SOLVEREN.EXOcom.C_SetPartAttrS;
-            a.PartNo=i8PartNo;
-            a.AttrNo=attrno;
-            a.FileNo=fileno;
-            int k = Math.Min(text.Length, 255);
-            for(int i = 0; i<k; i++)
-                v.S[i]=text[i];
-            v.S[k]='\0';
-            if(Module1.EXOcomSetValueOnPort((uint)ELPort, &a, &v, 0u, &outf, null)!=0)
+            if(file ? SOLVEREN.EXOcom.SetFileAttrS(i8PLA, i8ELA, i8PartNo, (uint)fileno, attrno, text, 0u, ref outf, "", (UIntPtr)(uint)ELPort)
+                    : SOLVEREN.EXOcom.SetPartAttrS(i8PLA, i8ELA, i8PartNo, attrno, text, 0u, ref outf, "", (UIntPtr)(uint)ELPort))
                 return true;
-            pErrorCB.REPSErrorMessage("Controller "+i8PLA+":"+i8ELA+": attribute "+attrno+": "+new string(Module1.EXOcomGetErrTextW((ushort)(outf&0xFF|(outf>>8)&0xFF00), (ushort)(outf>>8&0xFF))));
+            pErrorCB.REPSErrorMessage("Controller "+i8PLA+":"+i8ELA+": attribute "+attrno+": "+SOLVEREN.EXOcom.GetErrText((ushort)(outf&0xFF|(outf>>8)&0xFF00), (ushort)(outf>>8&0xFF)));
             return false;
         }
 

@@ -15,11 +15,10 @@ namespace DalmeTia
         private const byte C_ReadFileData = 1;
         private const int BlockSize = 128;
 
-        /// <summary>
-        /// The callbacks stay null until set.
-        /// </summary>
         public unsafe FileLoader()
         {
+            pErrorCB=ErrorDummy.Me();
+            pProgressCB=ProgressDummy.Me();
             bPLA=0;
             bELA=0;
             bPartNo=0;
@@ -34,23 +33,17 @@ namespace DalmeTia
         }
 
         /// <summary>
-        /// A null value is stored as the dummy, and the getter maps the dummy back to null.
+        /// REPSLoader's rule: a null value is stored as the dummy, and the getter maps the dummy back to null.
         /// </summary>
         public virtual IREPSErrorCallback ErrorCallback
         {
             get
             {
-                if(Object.ReferenceEquals(pErrorCB,ErrorDummy.Me()))
-                    return null;
-                else
-                    return pErrorCB;
+                return Object.ReferenceEquals(pErrorCB,ErrorDummy.Me()) ? null : pErrorCB;
             }
             set
             {
-                if(value==null)
-                    pErrorCB=ErrorDummy.Me();
-                else
-                    pErrorCB=value;
+                pErrorCB=value ?? ErrorDummy.Me();
             }
         }
 
@@ -58,17 +51,11 @@ namespace DalmeTia
         {
             get
             {
-                if(Object.ReferenceEquals(pProgressCB,ProgressDummy.Me()))
-                    return null;
-                else
-                    return pProgressCB;
+                return Object.ReferenceEquals(pProgressCB,ProgressDummy.Me()) ? null : pProgressCB;
             }
             set
             {
-                if(value==null)
-                    pProgressCB=ProgressDummy.Me();
-                else
-                    pProgressCB=value;
+                pProgressCB=value ?? ProgressDummy.Me();
             }
         }
 
@@ -134,7 +121,7 @@ namespace DalmeTia
                     BitConverter.GetBytes(pos).CopyTo(req,7);
                     if(!Request(req,reply,out ushort len,out ushort ce,out ushort me) || len<4)
                     {
-                        pErrorCB?.REPSErrorMessage("File "+FileNo+": "+EXOcom.GetErrText(ce,me));
+                        pErrorCB.REPSErrorMessage("File "+FileNo+": "+EXOcom.GetErrText(ce,me));
                         return false;
                     }
                     size=BitConverter.ToUInt32(reply,0);
@@ -143,15 +130,15 @@ namespace DalmeTia
                     if(file==null && (file=EXOfile.OpenWrite(new FilePath(FileName).MakeOSPath(),EXOfile.NoBackup,ref of,""))==null
                         || !file.WriteBuffer(block,(uint)n,0u,ref of))
                     {
-                        pErrorCB?.REPSErrorMessage("Can't write "+FileName+".");
+                        pErrorCB.REPSErrorMessage("Can't write "+FileName+".");
                         return false;
                     }
                     pos+=(uint)n;
-                    pProgressCB?.REPSProgress(size==0 ? 1.0 : (double)pos/size);
+                    pProgressCB.REPSProgress(size==0 ? 1.0 : (double)pos/size);
                 }
                 while(n>0 && pos<size);
                 if(pos!=size)
-                    pErrorCB?.REPSErrorMessage("File "+FileNo+" ended early.");
+                    pErrorCB.REPSErrorMessage("File "+FileNo+" ended early.");
                 return pos==size;
             }
             finally

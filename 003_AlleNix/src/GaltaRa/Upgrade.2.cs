@@ -135,7 +135,7 @@ namespace GaltaRa
         [ComVisible(true)]
         public virtual Int32 CompatibilityFlags { get { return VerPart(9, true); } }
 
-        private unsafe void DisposeInternal()
+        private void DisposeInternal()
         {
             FinalizeInternal();
             if(InternalImage!=null)

@@ -7,16 +7,9 @@ namespace Intp.Wrappers
 			Dispose(false);
 		}
 
-		/// <summary>
-		/// An autonomous wrapper deletes its interpreter handle; one held by a container leaves it
-		/// to the container.
-		/// </summary>
-		protected virtual unsafe void Dispose(bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
-			uint h = hIntp;
-			if (autonomus && h != 0)
-				Module1.EXOintpDeleteIntpHandle(&h);
-			autonomus = false;
+			WrapperSteps.DeleteHandle(hIntp, ref autonomus);
 		}
 	}
 }

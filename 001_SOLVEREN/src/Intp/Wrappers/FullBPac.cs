@@ -224,14 +224,12 @@ namespace Intp.Wrappers
 		/// Deletes every row. The body gets a new row template (item 0) as wide as the ruler, so
 		/// rows made afterwards by NewBPacRow fit the ruler.
 		/// </summary>
-		public unsafe void ClearBody()
+		public void ClearBody()
 		{
 			FullBPacBody b = (FullBPacBody)Body;
-			uint h;
 			if (b == null)
 				return;
-			while ((h = Module1.EXOintpGetIntpObjectByNum(b.hIntp, 0, null)) != 0)
-				Module1.EXOintpDeleteIntpObject(&h);
+			WrapperSteps.Clear(b.hIntp);
 			Module1.EXOintpInsertIntpObjectFirst(b.hIntp, Module1.EXOintpNewIntpObject((ushort)(Ruler.GetSize() + 3)));
 		}
 
@@ -243,12 +241,9 @@ namespace Intp.Wrappers
 		/// <summary>
 		/// An autonomous file deletes its interpreter handle with all its sections.
 		/// </summary>
-		private unsafe void Dispose(bool disposing)
+		private void Dispose(bool disposing)
 		{
-			uint h = hIntp;
-			if (autonomus && h != 0)
-				Module1.EXOintpDeleteIntpHandle(&h);
-			autonomus = false;
+			WrapperSteps.DeleteHandle(hIntp, ref autonomus);
 		}
 
 	}

@@ -60,17 +60,7 @@ namespace Intp.Wrappers
 			fixed (char* pl = line, pn = ObjName)
 			fixed (uint* po = &OutFlags)
 				ok = Module1.EXOintpReadCmdLineStringExW(pl, &h, InFlags, po, pn, null);
-			return Take(h, ok);
-		}
-
-		/// <summary>
-		/// Takes the handle a reader made; true when the reader succeeded.
-		/// </summary>
-		private bool Take(uint h, int ok)
-		{
-			hIntp = h;
-			autonomus = h != 0;
-			return ok != 0;
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}
 }

@@ -57,17 +57,7 @@ namespace Intp.Wrappers
 			fixed (char* pf = (string)new FilePath(File).MakeOSPath(), pn = ObjName)
 			fixed (uint* po = &OutFlags)
 				ok = Module1.EXOintpOpenReadModDirFileExW(pf, &h, InFlags, po, pn, null);
-			return Take(h, ok);
-		}
-
-		/// <summary>
-		/// Takes the handle a reader made; true when the reader succeeded.
-		/// </summary>
-		private bool Take(uint h, int ok)
-		{
-			hIntp = h;
-			autonomus = h != 0;
-			return ok != 0;
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}
 }

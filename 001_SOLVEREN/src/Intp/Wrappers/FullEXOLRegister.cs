@@ -57,7 +57,7 @@ namespace Intp.Wrappers
 			fixed (char* pf = (string)new FilePath(File).MakeOSPath(), pn = ObjName)
 			fixed (uint* po = &OutFlags)
 				ok = Module1.EXOintpOpenReadLoadMdlFileW(pf, &h, InFlags, po, pn, null);
-			return Take(h, ok);
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 
 		internal unsafe bool ReadEXOLRegisterString(string stream, uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr)
@@ -67,7 +67,7 @@ namespace Intp.Wrappers
 			fixed (char* ps = stream, pn = ObjName)
 			fixed (uint* po = &OutFlags)
 				ok = Module1.EXOintpReadLoadMdlStringW(ps, &h, InFlags, po, pn, null);
-			return Take(h, ok);
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 
 		internal unsafe bool ReadEXOLRegisterFile(EXOfile File, uint InFlags, ref uint OutFlags, string ObjName, IEXOintpError hErr)
@@ -77,17 +77,7 @@ namespace Intp.Wrappers
 			fixed (char* pn = ObjName)
 			fixed (uint* po = &OutFlags)
 				ok = Module1.EXOintpReadLoadMdlFileW(File.GetHandle(), &h, InFlags, po, pn, null);
-			return Take(h, ok);
-		}
-
-		/// <summary>
-		/// Takes the handle a reader made; true when the reader succeeded.
-		/// </summary>
-		private bool Take(uint h, int ok)
-		{
-			hIntp = h;
-			autonomus = h != 0;
-			return ok != 0;
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}
 }

@@ -99,9 +99,7 @@ namespace Intp.Wrappers
 		{
 			if (sl != 0)
 				Module1.EXOintpDeleteSectionList(&sl);
-			hIntp = h;
-			autonomus = h != 0;
-			return ok != 0;
+			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}
 }

@@ -197,13 +197,11 @@ namespace Intp.Wrappers
 		/// <summary>
 		/// Deletes every variable; the header stays.
 		/// </summary>
-		public unsafe void ClearVariables()
+		public void ClearVariables()
 		{
 			FullVarList v = (FullVarList)Variables;
-			uint h;
 			if (v != null)
-				while ((h = Module1.EXOintpGetIntpObjectByNum(v.hIntp, 0, null)) != 0)
-					Module1.EXOintpDeleteIntpObject(&h);
+				WrapperSteps.Clear(v.hIntp);
 		}
 
 		~FullVPac()
@@ -214,12 +212,9 @@ namespace Intp.Wrappers
 		/// <summary>
 		/// An autonomous file deletes its interpreter handle with all its sections.
 		/// </summary>
-		private unsafe void Dispose(bool disposing)
+		private void Dispose(bool disposing)
 		{
-			uint h = hIntp;
-			if (autonomus && h != 0)
-				Module1.EXOintpDeleteIntpHandle(&h);
-			autonomus = false;
+			WrapperSteps.DeleteHandle(hIntp, ref autonomus);
 		}
 	}
 }

@@ -2,7 +2,7 @@ namespace Intp.Wrappers
 {
 	/// <summary>
 	/// Steps the Full* wrappers share: the iterator step, attribute access, writing a text to a
-	/// file and the codepage checks.
+	/// file, the codepage checks, taking a reader's handle, clearing a list and Dispose.
 	/// </summary>
 	internal static unsafe class WrapperSteps
 	{
@@ -87,6 +87,48 @@ namespace Intp.Wrappers
 		{
 			fixed (uint* po = &OutFlags)
 				return Module1.EXOintpIs7bitAscii(hIntp, InFlags, po) != 0;
+		}
+
+		/// <summary>
+		/// Takes the handle h a reader made into a wrapper's hIntp and autonomus; true when the
+		/// reader succeeded.
+		/// </summary>
+		internal static bool Take(uint h, int ok, out uint hIntp, out bool autonomus)
+		{
+			hIntp = h;
+			autonomus = h != 0;
+			return ok != 0;
+		}
+
+		/// <summary>
+		/// Deletes every element of list hIntp.
+		/// </summary>
+		internal static void Clear(uint hIntp)
+		{
+			uint h;
+			while ((h = Module1.EXOintpGetIntpObjectByNum(hIntp, 0, null)) != 0)
+				Module1.EXOintpDeleteIntpObject(&h);
+		}
+
+		/// <summary>
+		/// Dispose of a list wrapper: an autonomous one deletes its interpreter handle; one held
+		/// by a container leaves it to the container.
+		/// </summary>
+		internal static void DeleteHandle(uint hIntp, ref bool autonomus)
+		{
+			if (autonomus && hIntp != 0)
+				Module1.EXOintpDeleteIntpHandle(&hIntp);
+			autonomus = false;
+		}
+
+		/// <summary>
+		/// Dispose of an element wrapper, as DeleteHandle for an interpreter object.
+		/// </summary>
+		internal static void DeleteObject(uint hIntp, ref bool autonomus)
+		{
+			if (autonomus && hIntp != 0)
+				Module1.EXOintpDeleteIntpObject(&hIntp);
+			autonomus = false;
 		}
 	}
 }
