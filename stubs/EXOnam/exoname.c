@@ -1,5 +1,5 @@
 /* Stand-in for EXOnam.dll (EXOname: the names of a project's controllers, packages and variables
- * to their EXOline addresses). EXOnameSupport reaches it by ordinal (#115 ... #148); the dllentry
+ * to their EXOline addresses). EXOnameSupport reaches it by ordinal (#126 ... #148); the dllentry
  * lines of ReadSaveSettingsVPac.exe.config (002's App.config) route them to the names below.
  *
  * A client (EXOnameRegClientW) is a 32-bit id for a project folder (backslashes read as '/'):
@@ -8,13 +8,11 @@
  *                                                 stand-in writes them (format at the top of
  *                                                 stubs/EXOintp/intp.c: [VPac], [Text] or [BPac])
  * Names compare without case. "controller.package" names a package by its file name, or by that name
- * without its extension; its Ln is the header's VLn (BlkSize, [Ruler] and [Body] lines give
- * EXOnameDPacNameToDPacProps its block size, columns and rows). "controller.variable" names a
+ * without its extension; its Ln is the header's VLn. "controller.variable" names a
  * variable of one of the controller's VPac or texts files ([Variables]; Name(i) is element i of an
  * array Name[n], in cell + i): its Ln, cell, type (L X I R $ H -> EXOcom.DataType 1 2 3 4 5 6) and
- * class (VPac 1, texts 4; BPac 3). A name without a controller part uses the client's default
- * module (EXOnameSetDefModule). A failed lookup returns 0 and sets one bit in OutFlags: 0x02 no such
- * controller, 0x04 no such package, 0x20 no such variable (0x01 two controllers with one address). */
+ * class (VPac 1, texts 4; BPac 3). A failed lookup returns 0 and sets one bit in OutFlags: 0x02 no
+ * such controller, 0x04 no such package, 0x20 no such variable. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <limits.h>
@@ -26,22 +24,20 @@
 #define ModuleNotFound 0x02u
 #define DPacNotFound 0x04u
 #define VariableNotFound 0x20u
-#define MultipleModules 0x01u
 
-typedef struct { uint32_t id; char *dir, *defmod; } client;
+typedef struct { uint32_t id; char *dir; } client;
 static client clients[64];
 static uint32_t lastid;
 static pthread_mutex_t mtx = PTHREAD_MUTEX_INITIALIZER;
 
-/* The client's folder and default module copied out (0 if the id is unknown). */
-static int client_get(uint32_t id, char *dir, char *defmod)
+/* The client's folder copied out (0 if the id is unknown). */
+static int client_get(uint32_t id, char *dir)
 {
     int ok = 0;
     pthread_mutex_lock(&mtx);
     for (int i = 0; i < 64; i++)
         if (id && clients[i].id == id) {
             snprintf(dir, PATH_MAX, "%s", clients[i].dir);
-            snprintf(defmod, 256, "%s", clients[i].defmod ? clients[i].defmod : "");
             ok = 1;
         }
     pthread_mutex_unlock(&mtx);
@@ -76,7 +72,7 @@ static int ctrl_addr(const char *cdir, unsigned *pla, unsigned *ela)
     return n == 2;
 }
 
-typedef struct { int cls; unsigned vln, blksize, cols, rows; int found, type; unsigned cell; } pkg;
+typedef struct { int cls; unsigned vln; int found, type; unsigned cell; } pkg;
 static const char typeletters[] = " LXIR$H";
 
 /* Reads package file path; with var set, looks for that variable in it. 0 if it is no package. */
@@ -98,9 +94,6 @@ static int pkg_read(const char *path, const char *var, pkg *p)
         }
         if (!p->cls) break;
         if (!sect && n >= 2 && !strcasecmp(a, "VLn")) p->vln = strtoul(b, NULL, 10);
-        else if (!sect && n >= 2 && !strcasecmp(a, "BlkSize")) p->blksize = strtoul(b, NULL, 10);
-        else if (sect == 'R') p->cols++;
-        else if (sect == 'B') p->rows++;
         else if (sect == 'V' && var && !p->found && n >= (p->cls == 4 ? 2 : 3)) {
             const char *cell = p->cls == 4 ? b : c, *br = strchr(a, '[');
             size_t k = br ? (size_t)(br - a) : strlen(a);
@@ -123,11 +116,10 @@ static int pkg_read(const char *path, const char *var, pkg *p)
  * Returns 0, or the OutFlags bit of the failure. */
 static uint32_t resolve(uint32_t h, const char *name, char *cdir, char *rest)
 {
-    char dir[PATH_MAX], defmod[256], ctrl[256];
+    char dir[PATH_MAX], ctrl[256];
     const char *dot = name ? strchr(name, '.') : NULL;
-    if (!name || !client_get(h, dir, defmod)) return ModuleNotFound;
+    if (!name || !client_get(h, dir)) return ModuleNotFound;
     snprintf(ctrl, sizeof ctrl, "%.*s", dot ? (int)(dot - name) : 0, name);
-    if (!dot) snprintf(ctrl, sizeof ctrl, "%s", defmod);
     snprintf(rest, 256, "%s", dot ? dot + 1 : name);
     return find_ci(dir, ctrl, cdir) ? 0 : ModuleNotFound;
 }
@@ -174,25 +166,11 @@ void EXOnameUnRegClient(uint32_t *hClient)
     pthread_mutex_lock(&mtx);
     for (int i = 0; i < 64; i++)
         if (*hClient && clients[i].id == *hClient) {
-            free(clients[i].dir); free(clients[i].defmod);
+            free(clients[i].dir);
             memset(&clients[i], 0, sizeof clients[i]);
         }
     pthread_mutex_unlock(&mtx);
     *hClient = 0;
-}
-
-int32_t EXOnameSetDefModule(uint32_t h, const wchar16 *module, uint32_t inFlags)
-{
-    int32_t ok = 0;
-    pthread_mutex_lock(&mtx);
-    for (int i = 0; i < 64; i++)
-        if (h && clients[i].id == h) {
-            free(clients[i].defmod);
-            clients[i].defmod = w16_to_utf8(module);
-            ok = 1;
-        }
-    pthread_mutex_unlock(&mtx);
-    return ok;
 }
 
 int32_t EXOnameObjNameToVarAddrWL(uint32_t h, const wchar16 *objName, uint8_t *pla, uint8_t *ela, uint32_t *ln,
@@ -231,41 +209,5 @@ int32_t EXOnameObjNameToDPacAddr(uint32_t h, const wchar16 *dpacName, uint16_t *
     if (!*outFlags) *outFlags = find_pkg(cdir, rest, &k);
     if (*outFlags) return 0;
     *pla = p; *ela = e; *ln = k.vln;
-    return 1;
-}
-
-int32_t EXOnameCtrlNameToCtrlAddr(uint32_t h, const char *ctrlName, uint16_t *pla, uint16_t *ela, uint32_t inFlags, uint32_t *outFlags)
-{
-    char cdir[PATH_MAX], rest[256], name[256];
-    unsigned p = 0, e = 0;
-    *pla = *ela = 0;
-    snprintf(name, sizeof name, "%s%s", ctrlName ? ctrlName : "", ctrlName && strchr(ctrlName, '.') ? "" : ".");
-    *outFlags = resolve(h, ctrlName ? name : NULL, cdir, rest);
-    if (!*outFlags && !ctrl_addr(cdir, &p, &e)) *outFlags = ModuleNotFound;
-    if (*outFlags) return 0;
-    *pla = p; *ela = e;
-    return 1;
-}
-
-int32_t EXOnameDPacNameToDPacProps(uint32_t h, uint16_t pla, uint16_t ela, const wchar16 *dpacName, uint16_t *ln,
-                                   uint32_t *rows, uint32_t *blkSz, uint32_t *cols, uint32_t inFlags, uint32_t *outFlags)
-{
-    char dir[PATH_MAX], defmod[256], cdir[PATH_MAX + 256], found[PATH_MAX + 256], *name = w16_to_utf8(dpacName);
-    unsigned p, e;
-    int n = 0;
-    pkg k;
-    DIR *d = client_get(h, dir, defmod) ? opendir(dir) : NULL;
-    struct dirent *en;
-    *ln = 0; *rows = *blkSz = *cols = 0;
-    while (d && (en = readdir(d))) {
-        snprintf(cdir, sizeof cdir, "%s/%s", dir, en->d_name);
-        if (en->d_name[0] != '.' && ctrl_addr(cdir, &p, &e) && p == pla && e == ela && n++ == 0)
-            snprintf(found, sizeof found, "%s", cdir);
-    }
-    if (d) closedir(d);
-    *outFlags = n == 0 ? ModuleNotFound : n > 1 ? MultipleModules : find_pkg(found, name ? name : "", &k);
-    free(name);
-    if (*outFlags) return 0;
-    *ln = k.vln; *rows = k.rows; *blkSz = k.blksize; *cols = k.cols;
     return 1;
 }

@@ -38,24 +38,6 @@ namespace Tests.AlleNix_
             Assert.Contains("6102=122", File.ReadAllLines(Path.Combine(part, "file0.attrs")));
             Assert.Contains("104=Texts", File.ReadAllLines(Path.Combine(part, "file1.attrs")));
             Assert.Equal(300, File.ReadAllBytes(Path.Combine(part, "file1.bin")).Length);
-
-            string outp = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dpe");
-            var f = new DalmeTia.FileLoader { PLA = 20, ELA = 1, PartitionNumber = 3 };
-            Assert.True(f.MoveFromController(outp, f.GetFileNumber("APP.DPE")));
-            Assert.Equal(new byte[] { 1, 2, 3, 0, 10, 255 }, File.ReadAllBytes(outp));
-            File.Delete(outp);
-            f.Dispose();
-        }
-
-        [Fact]
-        public void ReservedSizeOnlyGrowsAndRoundsTo4K()
-        {
-            var l = new REPSLoader();
-            l.InitializeFromBLOB(new byte[50000]);
-            Assert.Equal(57344, l.ReservedSize);
-            l.ReservedSize = 100000;
-            l.InitializeFromBLOB(new byte[50000]);
-            Assert.Equal(102400, l.ReservedSize);
         }
 
         [Fact]

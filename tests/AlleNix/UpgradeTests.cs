@@ -23,8 +23,8 @@ namespace Tests.AlleNix_
             var u = new Upgrade { PLA = 21, ELA = 1, PartitionNumber = 2, ErrorCallback = heard, ProgressCallback = heard };
             u.UpgradeFile = file;
             File.Delete(file);
-            Assert.Equal("4.2-1-3", u.ImageVer);
             Assert.Equal("EXOcompact", u.ModelName);
+            Assert.Equal("4.2-1-3", u.ImageVer);
             Assert.Equal(3021, u.EXOrealModel);
             Assert.Equal(2, u.HardwareVariant);
             Assert.Equal(0x11, u.CompatibilityFlags);

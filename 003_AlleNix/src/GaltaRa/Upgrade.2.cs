@@ -92,8 +92,17 @@ namespace GaltaRa
             }
             iEXOrealModel=BitConverter.ToInt32(h, 4);
             HWvariant=h[8];
-            sModel=Encoding.ASCII.GetString(h, 13, h.Length-13).Split('\0')[0];
+            sModel=ModelOf(img);
             return ref h[0];
+        }
+
+        /// <summary>
+        /// The model name in img's version header, or null when it holds none.
+        /// </summary>
+        internal static String ModelOf(AlleNix.REPSLoader img)
+        {
+            Byte[] h = img.ExtraHeader;
+            return h==null || h.Length<13 ? null : Encoding.ASCII.GetString(h, 13, h.Length-13).Split('\0')[0];
         }
 
         private unsafe Int32 VerPart(Int32 offset, Boolean int32)

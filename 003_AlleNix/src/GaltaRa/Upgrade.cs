@@ -217,6 +217,7 @@ namespace GaltaRa
                 }
                 else
                 {
+                    sModel=ModelOf(Image);
                     if(String.IsNullOrEmpty(sModel))
                     {
                         pErrorCB.REPSErrorMessage("Error reading the model.");
