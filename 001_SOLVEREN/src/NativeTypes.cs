@@ -46,8 +46,9 @@ internal struct SOLVEREN_BinAddr2 { public byte PLA, ELA, Class, Type, Ln; publi
 /// <summary>A value: L, X, I and H in H, R in R, S in S (UTF-16, 0-terminated).</summary>
 [StructLayout(LayoutKind.Sequential)]
 internal unsafe struct SOLVEREN_BinValue2 { public int H; public float R; public fixed char S[256]; }
-/// <summary>The native side of IEXOintpError.</summary>
-internal struct IIntpError { }
+/// <summary>The native side of IEXOintpError: its PutError and SetCurrentLine as function pointers (WrapperSteps.Error).</summary>
+[StructLayout(LayoutKind.Sequential)]
+internal struct IIntpError { public System.IntPtr PutError, SetCurrentLine; }
 
 /// <summary>Generation, version, branch, revision.</summary>
 [StructLayout(LayoutKind.Sequential)]

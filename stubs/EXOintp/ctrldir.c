@@ -21,7 +21,7 @@ static int number(const char *s)
 
 static const int col[] = { 0, 1, 2, 4, 5 };            /* a line's tokens: name PLA ELA title model */
 
-static inode *parse(char *text)
+static inode *parse(char *text, intp_err *err)
 {
     inode *dir = intp_new(K_CTRLDIR, 0);
     char *cur = text, *l, *t[6], *c;
@@ -29,6 +29,7 @@ static inode *parse(char *text)
         char *s = trim(l);
         if (!*s || *s == ';') continue;
         if (intp_tokens(s, t, 6, &c) != 5 || !number(t[1]) || !number(t[2])) {
+            intp_error(err, 1, "not a controller line: name PLA ELA title model");
             intp_delete(dir->id);
             return NULL;
         }
@@ -40,10 +41,11 @@ static inode *parse(char *text)
     return dir;
 }
 
-int EXOintpOpenReadModDirFileExW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, void *err)
+int EXOintpOpenReadModDirFileExW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, intp_err *err)
 {
     char *t = read_pathW(file, flags);
-    inode *n = t ? parse(t) : NULL;
+    inode *n = t ? parse(t, err) : NULL;
+    if (!t) intp_error(err, 0, "the file can't be read");
     free(t);
     return intp_finish(n, ph, out);
 }

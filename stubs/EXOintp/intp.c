@@ -14,7 +14,7 @@
  * letters, digits and '_', gives Name NAME (case kept) and Arg VALUE; any other one (the program's
  * path first) gives an empty Name and the whole text as Arg. E.g.
  *     "C:\Program Files\X\ReadSave.exe" /PLA=1 /ELA=2 /PORT=3 /PATH="C:\My Ctrl\A" /CNAME=A
- *         /DPAC=Setup.dpe,Alarm.dpe(Zone 1),WriteSettInd(5,12)
+ *         /DPAC=WriteSettInd(5,12),Setup.dpe,Alarm.dpe(Zone 1)
  *
  * EXOL data file (EXOintpOpenReadEXOLDataFileEx; EXOintpWriteToString of the file writes it):
  * the first line names the kind: [BPac], [VPac] or [Text]. Header parameters follow, one a line,
@@ -35,6 +35,8 @@
  * A texts file ([Text]) has the same [Variables] lines without the type letter; all are $ texts.
  */
 #include <ctype.h>
+#include <errno.h>
+#include <iconv.h>
 #include <pthread.h>
 #include <stdio.h>
 #include "intp.h"
@@ -161,6 +163,16 @@ HIDDEN void intp_set_name8(inode *n, const char *name, const char *comment)
     n->comment = utf8_to_w16(comment);
 }
 
+/* After a change of ruler: the row template (item 0 of the body of the BPac holding it) made anew,
+ * as wide as the ruler. */
+static void fit_template(inode *ruler)
+{
+    inode *f = intp_node(ruler->parent), *body = f && f->kind == K_BPAC ? intp_node(f->tail->child) : NULL;
+    if (!body || body->kind != K_BODY) return;
+    if (body->head) intp_delete(body->head->child);
+    intp_insert(body, NULL, 0, intp_new(K_OBJECT, ruler->count + 3)->id);
+}
+
 HIDDEN ipos *intp_insert(inode *list, ipos *pos, int before, uint32_t child)
 {
     inode *c = intp_node(child);
@@ -176,6 +188,7 @@ HIDDEN ipos *intp_insert(inode *list, ipos *pos, int before, uint32_t child)
     if (q->prev) q->prev->next = q; else list->head = q;
     if (q->next) q->next->prev = q; else list->tail = q;
     list->count++;
+    if (list->kind == K_RULER) fit_template(list);
     return q;
 }
 
@@ -191,6 +204,7 @@ HIDDEN void intp_remove(inode *list, ipos *pos)
     if (c) c->parent = 0;
     list->count--;
     free(pos);
+    if (list->kind == K_RULER) fit_template(list);
 }
 
 HIDDEN ipos *intp_at(inode *list, uint32_t index)
@@ -212,7 +226,8 @@ HIDDEN ipos *intp_find(inode *list, const wchar16 *name)
 {
     for (ipos *p = list ? list->head : NULL; p; p = p->next) {
         inode *c = intp_node(p->child);
-        if (c && w16ieq(c->nattr && !c->head ? c->attr[0] : c->name, name)) return p;
+        if (c && w16ieq(list->kind == K_BODY && c->nattr >= 2 ? c->attr[c->nattr - 2] : c->nattr && !c->head ? c->attr[0] : c->name, name))
+            return p;
     }
     return NULL;
 }
@@ -258,6 +273,8 @@ HIDDEN char *intp_read_file(const char *path)
     return out;
 }
 
+static __thread char *last_line;        /* a copy of the line intp_line gave last on the thread */
+
 HIDDEN char *intp_line(char **cur)
 {
     char *s = *cur, *e;
@@ -265,7 +282,18 @@ HIDDEN char *intp_line(char **cur)
     e = s + strcspn(s, "\r\n");
     *cur = *e == '\r' && e[1] == '\n' ? e + 2 : *e ? e + 1 : e;
     *e = 0;
+    free(last_line);
+    last_line = strdup(s);
     return s;
+}
+
+HIDDEN void intp_error(intp_err *err, int at_line, const char *msg)
+{
+    if (!err) return;
+    wchar16 *l = utf8_to_w16(at_line ? last_line : NULL), *m = utf8_to_w16(msg);
+    if (l) err->SetCurrentLine(l);
+    err->PutError(m, INTP_ERROR);
+    free(l); free(m);
 }
 
 HIDDEN int intp_tokens(char *line, char **tok, int max, char **comment)
@@ -408,20 +436,28 @@ __attribute__((constructor)) static void init_writers(void)
     intp_writers[K_CMDLINE] = write_cmdline;
 }
 
-/* The node's text (UTF-8 in text8, UTF-16 in text); 0 if it has none. */
-static int write_node(uint32_t h, uint32_t flags)
+/* The text the node writes (UTF-8, to be freed), NULL if it has none. */
+static char *written(inode *n, uint32_t flags)
 {
-    inode *n = intp_node(h);
-    if (!n || !intp_writers[n->kind]) return 0;
+    if (!n || !intp_writers[n->kind]) return NULL;
     ibuf b = { 0 };
     ibuf_add(&b, "");
     intp_lock();
     wflags = flags;
     intp_writers[n->kind](n, &b);
     intp_unlock();
+    return b.s;
+}
+
+/* The node's text (UTF-8 in text8, UTF-16 in text); 0 if it has none. */
+static int write_node(uint32_t h, uint32_t flags)
+{
+    inode *n = intp_node(h);
+    char *s = written(n, flags);
+    if (!s) return 0;
     free(n->text8); free(n->text);
-    n->text8 = b.s;
-    n->text = utf8_to_w16(b.s);
+    n->text8 = s;
+    n->text = utf8_to_w16(s);
     return 1;
 }
 
@@ -515,32 +551,41 @@ wchar16 *EXOintpWriteToStringExW(uint32_t h, uint32_t flags, uint32_t *out, wcha
 wchar16 *EXOintpWriteToStringW(uint32_t h) { return EXOintpWriteToStringExW(h, 0, NULL, NULL); }
 char *EXOintpWriteToString(uint32_t h) { return write_node(h, 0) ? intp_node(h)->text8 : NULL; }
 
-/* The highest character of the item's attributes and names. */
-static uint32_t max_char(inode *n)
+/* The checks look at all the text the item writes, comments included. */
+int16_t EXOintpIs7bitAscii(uint32_t h, uint32_t flags, uint32_t *out)
 {
-    uint32_t m = 0;
-    for (uint32_t i = 0; n && i <= n->nattr; i++) {
-        const wchar16 *s = i < n->nattr ? n->attr[i] : n->name;
-        for (; s && *s; s++) if (*s > m) m = *s;
-    }
-    for (ipos *p = n ? n->head : NULL; p; p = p->next) { uint32_t c = max_char(intp_node(p->child)); if (c > m) m = c; }
-    return m;
+    char *s = written(intp_node(h), 0), *p = s;
+    while (p && *p && !(*p & 0x80)) p++;
+    int r = !p || !*p;
+    free(s);
+    return r;
 }
-int16_t EXOintpIs7bitAscii(uint32_t h, uint32_t flags, uint32_t *out) { return max_char(intp_node(h)) < 0x80; }
-/* UTF-8 (65001) and UTF-16 (1200, 1201) hold everything; other codepages are taken as one byte a character. */
+
+/* Converted by iconv: 65001 as UTF-8, 1200 and 1201 as UTF-16LE and BE, code page n as CPn; one
+ * iconv does not know is IntpError. */
 int16_t EXOintpIsConvertableToCodepage(uint32_t h, uint32_t cp, uint32_t flags, uint32_t *out)
 {
-    return cp == 65001 || cp == 1200 || cp == 1201 || max_char(intp_node(h)) < 0x100;
+    char to[16], buf[1024], *s = written(intp_node(h), 0), *in = s, *o;
+    size_t inl = s ? strlen(s) : 0, ol, r = 0;
+    snprintf(to, sizeof to, cp == 65001 ? "UTF-8" : cp == 1200 ? "UTF-16LE" : cp == 1201 ? "UTF-16BE" : "CP%u", cp);
+    iconv_t cd = iconv_open(to, "UTF-8");
+    if (cd == (iconv_t)-1 && out) *out |= INTP_ERROR;
+    if (cd != (iconv_t)-1) {
+        do { o = buf; ol = sizeof buf; r = iconv(cd, &in, &inl, &o, &ol); } while (r == (size_t)-1 && errno == E2BIG);
+        iconv_close(cd);
+    }
+    free(s);
+    return cd != (iconv_t)-1 && r != (size_t)-1;
 }
 
 uint8_t eistrcmpeq(const wchar16 *a, const wchar16 *b) { return (uint8_t)w16ieq(a, b); }
 
 /* ---- command line ---- */
 
-int EXOintpReadCmdLineStringExW(const wchar16 *line, uint32_t *ph, uint32_t flags, uint32_t *out, wchar16 *name, void *err)
+int EXOintpReadCmdLineStringExW(const wchar16 *line, uint32_t *ph, uint32_t flags, uint32_t *out, wchar16 *name, intp_err *err)
 {
     char *s = w16_to_utf8(line), *p = s, *buf = malloc(s ? strlen(s) + 1 : 1);
-    if (!s) { free(buf); if (out) *out |= INTP_ERROR; return 0; }
+    if (!s) { free(buf); if (out) *out |= INTP_ERROR; intp_error(err, 0, "no command line"); return 0; }
     inode *cl = intp_new(K_CMDLINE, 0);
     for (;;) {
         while (*p == ' ' || *p == '\t') p++;
@@ -650,7 +695,7 @@ static int read_var(inode *vars, int text, char **t, int nt, char *comment, uint
     return 1;
 }
 
-static inode *read_exol(char *text, uint32_t flags)
+static inode *read_exol(char *text, uint32_t flags, intp_err *err)
 {
     char *cur = text, *l, *t[64], *comment;
     inode *f = NULL, *sec = NULL, *ruler = NULL;
@@ -661,7 +706,7 @@ static inode *read_exol(char *text, uint32_t flags)
             char *e = strchr(s, ']');
             if (!e) goto bad;
             *e = 0;
-            if (!f) { if (!(f = new_exol(s + 1))) return NULL; sec = intp_node(f->head->child); continue; }
+            if (!f) { if (!(f = new_exol(s + 1))) goto bad; sec = intp_node(f->head->child); continue; }
             wchar16 *w = utf8_to_w16(s + 1);
             ipos *p = f->head->next ? intp_find(f, w) : NULL;
             free(w);
@@ -670,7 +715,7 @@ static inode *read_exol(char *text, uint32_t flags)
             if (sec->kind == K_RULER) ruler = sec;
             continue;
         }
-        if (!f) return NULL;
+        if (!f) goto bad;
         int nt = intp_tokens(s, t, 64, &comment);
         if (sec->kind == K_HEADER || sec->kind == K_RULER) {
             if (nt < 1 || !t[0]) goto bad;
@@ -687,14 +732,10 @@ static inode *read_exol(char *text, uint32_t flags)
         } else if (!read_var(sec, f->kind == K_TEXT, t, nt, comment, flags))
             goto bad;
     }
-    if (f && f->kind == K_BPAC) {                       /* the row template as wide as the ruler */
-        inode *body = intp_node(f->tail->child);
-        intp_delete(body->head->child);
-        intp_insert(body, NULL, 0, intp_new(K_OBJECT, (ruler ? ruler->count : 0) + 3)->id);
-    }
-    return f;
+    if (f) return f;
 bad:
     if (f) intp_delete(f->id);
+    intp_error(err, l != NULL, l ? "not a line of this EXOL data file" : "no [BPac], [VPac] or [Text] line");
     return NULL;
 }
 
@@ -705,10 +746,11 @@ HIDDEN int intp_finish(inode *n, uint32_t *ph, uint32_t *out)
     return n != NULL;
 }
 
-int EXOintpOpenReadEXOLDataFileEx(const char *file, uint32_t *ph, uint32_t flags, uint32_t *out, const char *name, void *err)
+int EXOintpOpenReadEXOLDataFileEx(const char *file, uint32_t *ph, uint32_t flags, uint32_t *out, const char *name, intp_err *err)
 {
     char *text = intp_read_file(file);
-    inode *f = text ? read_exol(text, flags) : NULL;
+    inode *f = text ? read_exol(text, flags, err) : NULL;
+    if (!text) intp_error(err, 0, "the file can't be read");
     free(text);
     return intp_finish(f, ph, out);
 }

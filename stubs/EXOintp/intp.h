@@ -69,7 +69,8 @@ HIDDEN ipos *intp_insert(inode *list, ipos *pos, int before, uint32_t child);
 HIDDEN ipos *intp_append(inode *list, uint32_t child);
 HIDDEN void intp_remove(inode *list, ipos *pos);    /* detach only */
 HIDDEN ipos *intp_at(inode *list, uint32_t index);
-/* The child whose name (attribute 0 of an object, name of a list) equals name, ignoring case. */
+/* The child whose name (a body row's label, attribute 0 of another object, name of a list) equals
+ * name, ignoring case. */
 HIDDEN ipos *intp_find(inode *list, const wchar16 *name);
 HIDDEN int w16ieq(const wchar16 *a, const wchar16 *b);
 
@@ -87,6 +88,14 @@ HIDDEN void ibuf_tok(ibuf *b, const char *v);     /* a token as intp_tokens read
 HIDDEN void intp_write_line(inode *o, uint32_t from, uint32_t to, uint32_t comment, ibuf *b);
 /* Hands a reader's result back: the item's id in *ph, or 0 with IntpError in *out; 1 for an item. */
 HIDDEN int intp_finish(inode *n, uint32_t *ph, uint32_t *out);
+/* The native side of IEXOintpError a reader gets (NULL: none): its two methods, UTF-16 strings. */
+typedef struct {
+    int32_t (*PutError)(const wchar16 *msg, uint32_t attrs);
+    void (*SetCurrentLine)(const wchar16 *line);
+} intp_err;
+/* A failed read tells err (if any): SetCurrentLine with the line intp_line gave last on this
+ * thread when at_line is set, then PutError(msg, IntpError). */
+HIDDEN void intp_error(intp_err *err, int at_line, const char *msg);
 
 /* WriteToString: each kind's writer appends the node's text; other files set their kinds' entries
  * (e.g. from a constructor function). */
@@ -94,11 +103,11 @@ typedef void (*intp_writer)(inode *n, ibuf *b);
 extern HIDDEN intp_writer intp_writers[K_KINDS];
 
 /* Exports the C# wrappers already call and intp.c leaves to the other files of this folder (a
- * reader gives 1 and the new handle in *ph; on failure 0, *ph = 0 and INTP_ERROR in *out; err is
- * always NULL; names and values are found through intp_find and attribute 1):
+ * reader gives 1 and the new handle in *ph; on failure 0, *ph = 0 and INTP_ERROR in *out, and
+ * err is told why (intp_error); names and values are found through intp_find and attribute 1):
  *  profiles - a K_PROFILE list of K_SECTION lists (name, comment) of profile parameters:
  *    int EXOintpOpenReadProfileFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t seclist,
- *        uint32_t *out, const wchar16 *objname, void *err);
+ *        uint32_t *out, const wchar16 *objname, intp_err *err);
  *    int EXOintpReadProfileStringExW(const wchar16 *text, <the same>);
  *    int EXOintpReadProfileFileEx(FileHandle *f (EXOfile.dll's), <the same, objname UTF-8>);
  *    seclist 0 reads every section, else only those of a list made by
@@ -107,11 +116,11 @@ extern HIDDEN intp_writer intp_writers[K_KINDS];
  *    int EXOintpGetProfileSectionNameW(uint32_t section, wchar16 **name, wchar16 **comment);
  *  control directories - a K_CTRLDIR list of entries:
  *    int EXOintpOpenReadModDirFileExW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out,
- *        const wchar16 *objname, void *err);
+ *        const wchar16 *objname, intp_err *err);
  *  registers - a K_REGISTER list of K_REGSECTION lists (name; EXOintpGetEXOLSectionNameW, intp.c)
  *    of register files:
  *    int16_t EXOintpOpenReadLoadMdlFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out,
- *        const wchar16 *objname, void *err); EXOintpReadLoadMdlStringW(const wchar16 *text, <the same>);
+ *        const wchar16 *objname, intp_err *err); EXOintpReadLoadMdlStringW(const wchar16 *text, <the same>);
  *    EXOintpReadLoadMdlFileW(FileHandle *f, <the same>);
  *  token lists (TokenLists.cs): each call gives the next token of the text at *cur (a UTF-16 string
  *    kept until the next call of the same thread), moves *cur past it and its separator, sets *start

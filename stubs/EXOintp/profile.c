@@ -30,7 +30,7 @@ static int listed(inode *sl, const char *name)
     return r;
 }
 
-static inode *parse(char *text, uint32_t flags, uint32_t hsl, uint32_t *out)
+static inode *parse(char *text, uint32_t flags, uint32_t hsl, uint32_t *out, intp_err *err)
 {
     inode *pr = intp_new(K_PROFILE, 0), *sec = NULL, *sl = intp_node(hsl);
     char *cur = text, *l, *name, *c;
@@ -77,30 +77,32 @@ static inode *parse(char *text, uint32_t flags, uint32_t hsl, uint32_t *out)
         }
     return pr;
 bad:
+    intp_error(err, l != NULL, l ? "not a profile line: [section], name=value or ; comment" : "a listed section is missing");
     intp_delete(pr->id);
     return NULL;
 }
 
-static int read_text(char *t, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out)
+static int read_text(char *t, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, intp_err *err)
 {
-    inode *n = t ? parse(t, flags, sl, out) : NULL;
+    inode *n = t ? parse(t, flags, sl, out, err) : NULL;
+    if (!t) intp_error(err, 0, "the file can't be read");
     free(t);
     return intp_finish(n, ph, out);
 }
 
-int EXOintpOpenReadProfileFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const wchar16 *name, void *err)
+int EXOintpOpenReadProfileFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const wchar16 *name, intp_err *err)
 {
-    return read_text(read_pathW(file, flags), ph, flags, sl, out);
+    return read_text(read_pathW(file, flags), ph, flags, sl, out, err);
 }
 
-int EXOintpReadProfileStringExW(const wchar16 *s, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const wchar16 *name, void *err)
+int EXOintpReadProfileStringExW(const wchar16 *s, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const wchar16 *name, intp_err *err)
 {
-    return read_text(w16_to_utf8(s), ph, flags, sl, out);
+    return read_text(w16_to_utf8(s), ph, flags, sl, out, err);
 }
 
-int EXOintpReadProfileFileEx(void *fh, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const char *name, void *err)
+int EXOintpReadProfileFileEx(void *fh, uint32_t *ph, uint32_t flags, uint32_t sl, uint32_t *out, const char *name, intp_err *err)
 {
-    return read_text(read_exofile(fh, flags), ph, flags, sl, out);
+    return read_text(read_exofile(fh, flags), ph, flags, sl, out, err);
 }
 
 uint32_t EXOintpNewSectionList(void) { return intp_new(K_LIST, 0)->id; }

@@ -1,5 +1,7 @@
 /* Steps shared by the stand-in's readers of profiles, control directories and registers
- * (profile.c, ctrldir.c, register.c): where the text comes from, a missing file, section lines. */
+ * (profile.c, ctrldir.c, register.c): where the text comes from, a missing file, section lines.
+ * A read that fails tells its err why (intp_error): the broken line and a message, or that the
+ * file can't be read. */
 #ifndef READERS_H
 #define READERS_H
 #define _GNU_SOURCE                      /* dladdr */

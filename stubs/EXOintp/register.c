@@ -15,7 +15,7 @@
  * does not exist: see readers.h. Writing gives the same lines, a blank line between sections. */
 #include "readers.h"
 
-static inode *parse(char *text)
+static inode *parse(char *text, intp_err *err)
 {
     inode *reg = intp_new(K_REGISTER, 0), *sec = NULL;
     char *cur = text, *l, *t[3], *c, *name;
@@ -39,30 +39,32 @@ static inode *parse(char *text)
     }
     return reg;
 bad:
+    intp_error(err, 1, "not a register line: [section] or file [switches]");
     intp_delete(reg->id);
     return NULL;
 }
 
-static int16_t read_text(char *t, uint32_t *ph, uint32_t *out)
+static int16_t read_text(char *t, uint32_t *ph, uint32_t *out, intp_err *err)
 {
-    inode *n = t ? parse(t) : NULL;
+    inode *n = t ? parse(t, err) : NULL;
+    if (!t) intp_error(err, 0, "the file can't be read");
     free(t);
     return intp_finish(n, ph, out);
 }
 
-int16_t EXOintpOpenReadLoadMdlFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, void *err)
+int16_t EXOintpOpenReadLoadMdlFileW(const wchar16 *file, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, intp_err *err)
 {
-    return read_text(read_pathW(file, flags), ph, out);
+    return read_text(read_pathW(file, flags), ph, out, err);
 }
 
-int16_t EXOintpReadLoadMdlStringW(const wchar16 *s, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, void *err)
+int16_t EXOintpReadLoadMdlStringW(const wchar16 *s, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, intp_err *err)
 {
-    return read_text(w16_to_utf8(s), ph, out);
+    return read_text(w16_to_utf8(s), ph, out, err);
 }
 
-int16_t EXOintpReadLoadMdlFileW(void *fh, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, void *err)
+int16_t EXOintpReadLoadMdlFileW(void *fh, uint32_t *ph, uint32_t flags, uint32_t *out, const wchar16 *name, intp_err *err)
 {
-    return read_text(read_exofile(fh, flags), ph, out);
+    return read_text(read_exofile(fh, flags), ph, out, err);
 }
 
 static void write_regsection(inode *n, ibuf *b)

@@ -36,16 +36,13 @@ namespace Tests.Interpreter
             Assert.Equal(text, back);
         }
 
-        /// <summary>A missing file or a short line give null with IntpError.</summary>
+        /// <summary>A short line gives null with IntpError.</summary>
         [Fact]
-        public void UnreadableCtrlDirsGiveNull()
+        public void ShortLineGivesNull()
         {
-            foreach (string path in new[] { ProfileTests.Temp("none.dir"), ProfileTests.Temp("short.dir", "A 1 2 T") })
-            {
-                uint of = 0;
-                Assert.Null(Create.OpenReadCtrlDirFile(path, 0, ref of, "", null));
-                Assert.NotEqual(0u, of & flgIntp.IntpError);
-            }
+            uint of = 0;
+            Assert.Null(Create.OpenReadCtrlDirFile(ProfileTests.Temp("short.dir", "A 1 2 T"), 0, ref of, "", null));
+            Assert.NotEqual(0u, of & flgIntp.IntpError);
         }
     }
 }

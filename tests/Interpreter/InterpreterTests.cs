@@ -12,12 +12,12 @@ namespace Tests.Interpreter
         {
             uint of = 0;
             CmdLine cl = Create.ReadCmdLineString("\"C:\\Program Files\\X\\ReadSave.exe\" /PLA=1 /ela=2 /PORT=3 "
-                + "/PATH=\"C:\\My Ctrl\\A\" /CNAME=A /DPAC=Setup.dpe,Alarm.dpe(Zone 1),WriteSettInd(5,12)", 0, ref of, "", null);
+                + "/PATH=\"C:\\My Ctrl\\A\" /CNAME=A /DPAC=WriteSettInd(5,12),Setup.dpe,Alarm.dpe(Zone 1)", 0, ref of, "", null);
             var got = new List<string>();
             foreach (CmdLineParam p in cl)
                 got.Add(p.Name + "=" + p.Arg);
             Assert.Equal(new[] { "=C:\\Program Files\\X\\ReadSave.exe", "PLA=1", "ela=2", "PORT=3", "PATH=C:\\My Ctrl\\A",
-                "CNAME=A", "DPAC=Setup.dpe,Alarm.dpe(Zone 1),WriteSettInd(5,12)" }, got);
+                "CNAME=A", "DPAC=WriteSettInd(5,12),Setup.dpe,Alarm.dpe(Zone 1)" }, got);
         }
 
         /// <summary>002 reads a VPac's variables: an array expands, only element (0) has the comment.</summary>
@@ -43,7 +43,8 @@ namespace Tests.Interpreter
                 Assert.Equal("Greeting $ 0 20 Hello first text", v.Name + " " + v.Type + " " + v.CellNo + " " + v.StrLen + " " + v.Value + " " + v.Comment);
         }
 
-        /// <summary>004's steps: header Name, VLn, BlkSize; column C0 of type X; ClearBody; rows; write; read back.</summary>
+        /// <summary>004's steps: header Name, VLn, BlkSize; column C0 of type X; ClearBody; rows; write; read back.
+        /// Then a second column: a row made without ClearBody fits it and is found by its label; ClearBody drops the rows.</summary>
         [Fact]
         public void BPacBuiltAs004BuildsItReadsBackRowForRow()
         {
@@ -77,27 +78,23 @@ namespace Tests.Interpreter
             foreach (BPacRow r in back.Body)
                 rows.Add(r.RowNo + " " + r.GetByNum(0) + " " + r.Label + " " + r.Comment);
             Assert.Equal(new[] { "0 0x40 … Signature 'S' (10 bytes); \"quoted\"", "1 0x41 … Row 1", "2 0x42 … Row 2" }, rows);
-        }
 
-        /// <summary>A row made after ClearBody is as wide as the ruler, whatever the body held before.</summary>
-        [Fact]
-        public void RowsAfterClearBodyFollowTheRuler()
-        {
-            string path = ProfileTests.Temp("Two.dpe", "[BPac]", "[Ruler]", "C0 X", "C1 I", "[Body]", "0 1 2 L ; old");
-            uint n = 0;
-            BPac b = (BPac)Create.OpenReadEXOLDataFile(path, 0, ref n, "");
-            b.Ruler.InsertLast(Create.NewBPacColumn("C2", "R", 0, ref n, "", null));
+            b.Ruler.InsertLast(Create.NewBPacColumn("C1", "I", 0, ref n, "", null));
+            BPacRow s = b.Body.NewBPacRow(0, ref n, "", null);
+            s.RowNo = 3;
+            s.SetAt(0, "0x43");
+            s.SetAt(1, "7");
+            s.Label = "Stop";
+            b.Body.InsertLast(s);
+            string text = null;
+            Assert.True(b.Write(ref text));
+            Assert.EndsWith("\n3 0x43 7 Stop\n", text);
+            BPacRowIterator at = null;
+            Assert.Equal(3, b.Body.GetByName("stop", ref at).RowNo);
+            Assert.Null(b.Body.GetByName("1", ref at));
             b.ClearBody();
-            BPacRow r = b.Body.NewBPacRow(0, ref n, "", null);
-            r.SetAt(2, "2.5");
-            b.Body.InsertLast(r);
-            Assert.Equal(6, r.GetSize());
-            Assert.Equal("…", r.Label);
-            Assert.Equal(-1, r.RowNo);
-            int rows = 0;
-            foreach (BPacRow x in b.Body)
-                rows++;
-            Assert.Equal(1, rows);
+            s = b.Body.NewBPacRow(0, ref n, "", null);
+            Assert.Equal("5 … -1 1", s.GetSize() + " " + s.Label + " " + s.RowNo + " " + b.Body.GetSize());   // only the template left
         }
 
         /// <summary>A missing file, one of no known kind, and a bad section give null with OutFlags set.</summary>

@@ -22,7 +22,7 @@ namespace Tests.Interpreter
         static readonly string[] Ini = { "; settings", "[Network] ; the port", "Port=COM1 ; first port", "Path=\"C:\\a;b\"",
             "Unset=...", "", "[Old]", "X=1" };
 
-        /// <summary>Walk, find regardless of case, change, insert, remove, write and read back.</summary>
+        /// <summary>Walk, find regardless of case, change, insert, remove, write and read back; check the text's code page.</summary>
         [Fact]
         public void ProfileReadChangedWrittenReadsBack()
         {
@@ -62,6 +62,11 @@ namespace Tests.Interpreter
             Assert.Equal(2, Create.ReadProfileFile(f, null, 0, ref of, "", null).GetSize());
             f.Close();
             Assert.Equal("9600", Create.ReadProfileString(text, null, 0, ref of, "", null).GetByName("network", ref si)["BAUD"]);
+
+            Assert.True(p.Is7bitAscii(0, ref of));
+            Assert.False(Create.ReadProfileString("[A] ; ä\nX=1", null, 0, ref of, "", null).Is7bitAscii(0, ref of));
+            Assert.True(Create.ReadProfileString("[A]\nX=€", null, 0, ref of, "", null).IsConvertableToCodepage(1252, 0, ref of));
+            Assert.False(Create.ReadProfileString("[A]\nX=é", null, 0, ref of, "", null).IsConvertableToCodepage(1251, 0, ref of));
         }
 
         /// <summary>Only the listed sections are read; a listed one that is missing is flagged, an error if asked.</summary>
@@ -83,7 +88,8 @@ namespace Tests.Interpreter
             Assert.NotEqual(0u, of & flgIntp.IntpError);
         }
 
-        /// <summary>A missing file is an error, or with the prompt mode an empty profile; a broken line is an error.</summary>
+        /// <summary>A missing file is an error, or with the prompt mode an empty profile; a broken line is an error
+        /// that reaches the reader's IEXOintpError.</summary>
         [Fact]
         public void MissingFileModesAndParseErrors()
         {
@@ -97,12 +103,19 @@ namespace Tests.Interpreter
             Assert.Equal(0, p.GetSize());
             Assert.Equal(0u, of);
 
-            foreach (string bad in new[] { "[A]\nno equals sign" })
-            {
-                of = 0;
-                Assert.Null(Create.ReadProfileString(bad, null, 0, ref of, "", null));
-                Assert.NotEqual(0u, of & flgIntp.IntpError);
-            }
+            of = 0;
+            var errors = new Errors();
+            Assert.Null(Create.ReadProfileString("[A]\nno equals sign", null, 0, ref of, "", errors));
+            Assert.NotEqual(0u, of & flgIntp.IntpError);
+            Assert.Matches(@"^no equals sign\|.+", errors.Got);
+        }
+
+        /// <summary>An IEXOintpError that keeps what it is told: the line, '|', the message.</summary>
+        class Errors : IEXOintpError
+        {
+            public string Got = "";
+            public int PutError(string msg, uint attrs) { Got += msg; return 0; }
+            public void SetCurrentLine(string line) { Got += line + "|"; }
         }
     }
 }

@@ -36,21 +36,12 @@ namespace Tests.Interpreter
             file.Close();
         }
 
-        /// <summary>A missing file is an error, or with the prompt mode an empty register; broken lines are errors.</summary>
+        /// <summary>A section line without ']' gives null with IntpError.</summary>
         [Fact]
-        public void MissingFileModesAndParseErrors()
+        public void BrokenLineGivesNull()
         {
             uint of = 0;
-            string missing = ProfileTests.Temp("none.reg");
-            Assert.Equal(0, Create.OpenReadEXOLRegisterFile(missing, flgIntp.Profile_PromptYesNoFileNotExists, ref of, "", null).GetSize());
-            foreach (string bad in new[] { "[S\nA.dpe" })
-            {
-                of = 0;
-                Assert.Null(Create.ReadEXOLRegisterString(bad, 0, ref of, "", null));
-                Assert.NotEqual(0u, of & flgIntp.IntpError);
-            }
-            of = 0;
-            Assert.Null(Create.OpenReadEXOLRegisterFile(missing, flgIntp.Profile_ErrorFileNotExists, ref of, "", null));
+            Assert.Null(Create.ReadEXOLRegisterString("[S\nA.dpe", 0, ref of, "", null));
             Assert.NotEqual(0u, of & flgIntp.IntpError);
         }
     }

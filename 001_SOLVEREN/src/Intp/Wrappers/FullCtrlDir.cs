@@ -54,9 +54,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0;
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* pf = (string)new FilePath(File).MakeOSPath(), pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpOpenReadModDirFileExW(pf, &h, InFlags, po, pn, null);
+				ok = Module1.EXOintpOpenReadModDirFileExW(pf, &h, InFlags, po, pn, e.Ptr);
 			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}

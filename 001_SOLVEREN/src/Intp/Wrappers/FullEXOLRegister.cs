@@ -54,9 +54,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0;
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* pf = (string)new FilePath(File).MakeOSPath(), pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpOpenReadLoadMdlFileW(pf, &h, InFlags, po, pn, null);
+				ok = Module1.EXOintpOpenReadLoadMdlFileW(pf, &h, InFlags, po, pn, e.Ptr);
 			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 
@@ -64,9 +65,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0;
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* ps = stream, pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpReadLoadMdlStringW(ps, &h, InFlags, po, pn, null);
+				ok = Module1.EXOintpReadLoadMdlStringW(ps, &h, InFlags, po, pn, e.Ptr);
 			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 
@@ -74,9 +76,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0;
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpReadLoadMdlFileW(File.GetHandle(), &h, InFlags, po, pn, null);
+				ok = Module1.EXOintpReadLoadMdlFileW(File.GetHandle(), &h, InFlags, po, pn, e.Ptr);
 			return WrapperSteps.Take(h, ok, out hIntp, out autonomus);
 		}
 	}

@@ -55,9 +55,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0, sl = SectionList(seclist);
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* pf = (string)new FilePath(File).MakeOSPath(), pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpOpenReadProfileFileW(pf, &h, InFlags, sl, po, pn, null);
+				ok = Module1.EXOintpOpenReadProfileFileW(pf, &h, InFlags, sl, po, pn, e.Ptr);
 			return Take(h, sl, ok);
 		}
 
@@ -65,9 +66,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0, sl = SectionList(seclist);
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (char* ps = stream, pn = ObjName)
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpReadProfileStringExW(ps, &h, InFlags, sl, po, pn, null);
+				ok = Module1.EXOintpReadProfileStringExW(ps, &h, InFlags, sl, po, pn, e.Ptr);
 			return Take(h, sl, ok);
 		}
 
@@ -75,9 +77,10 @@ namespace Intp.Wrappers
 		{
 			uint h = 0, sl = SectionList(seclist);
 			int ok;
+			using (var e = new WrapperSteps.Error(hErr))
 			fixed (byte* pn = WrapperSteps.U8(ObjName))
 			fixed (uint* po = &OutFlags)
-				ok = Module1.EXOintpReadProfileFileEx(File.GetHandle(), &h, InFlags, sl, po, (sbyte*)pn, null);
+				ok = Module1.EXOintpReadProfileFileEx(File.GetHandle(), &h, InFlags, sl, po, (sbyte*)pn, e.Ptr);
 			return Take(h, sl, ok);
 		}
 

@@ -1,8 +1,10 @@
 namespace Intp.Wrappers
 {
+	using System.Runtime.InteropServices;
+
 	/// <summary>
 	/// Steps the Full* wrappers share: the iterator step, attribute access, writing a text to a
-	/// file, the codepage checks, taking a reader's handle, clearing a list and Dispose.
+	/// file, the codepage checks, taking a reader's handle and hErr, clearing a list and Dispose.
 	/// </summary>
 	internal static unsafe class WrapperSteps
 	{
@@ -129,6 +131,37 @@ namespace Intp.Wrappers
 			if (autonomus && hIntp != 0)
 				Module1.EXOintpDeleteIntpObject(&hIntp);
 			autonomus = false;
+		}
+
+		/// <summary>
+		/// The native side of a reader's hErr, for the native read made inside its using: Ptr,
+		/// null for a null hErr. The delegates behind the function pointers live until Dispose.
+		/// </summary>
+		internal sealed class Error : System.IDisposable
+		{
+			private delegate int PutErrorFn([MarshalAs(UnmanagedType.LPWStr)] string msg, uint attrs);
+			private delegate void SetCurrentLineFn([MarshalAs(UnmanagedType.LPWStr)] string line);
+			private readonly PutErrorFn put;
+			private readonly SetCurrentLineFn line;
+			internal readonly IIntpError* Ptr;
+
+			internal Error(SOLVEREN.IEXOintpError hErr)
+			{
+				if (hErr == null)
+					return;
+				put = hErr.PutError;
+				line = hErr.SetCurrentLine;
+				Ptr = (IIntpError*)Marshal.AllocHGlobal(sizeof(IIntpError));
+				Ptr->PutError = Marshal.GetFunctionPointerForDelegate(put);
+				Ptr->SetCurrentLine = Marshal.GetFunctionPointerForDelegate(line);
+			}
+
+			public void Dispose()
+			{
+				Marshal.FreeHGlobal((System.IntPtr)Ptr);
+				System.GC.KeepAlive(put);
+				System.GC.KeepAlive(line);
+			}
 		}
 	}
 }

@@ -126,9 +126,10 @@ namespace SOLVEREN.EXOintp1
             uint h = 0;
             int ok;
             char* kind = null;
+            using (var e = new WrapperSteps.Error(hErr))
             fixed (byte* pf = WrapperSteps.U8(new FilePath(File).MakeOSPath()), pn = WrapperSteps.U8(ObjName))
             fixed (uint* po = &OutFlags)
-                ok = Module1.EXOintpOpenReadEXOLDataFileEx((sbyte*)pf, &h, InFlags, po, (sbyte*)pn, null);
+                ok = Module1.EXOintpOpenReadEXOLDataFileEx((sbyte*)pf, &h, InFlags, po, (sbyte*)pn, e.Ptr);
             if (ok == 0 || h == 0)
                 return null;
             Module1.EXOintpGetEXOLSectionNameW(h, &kind);
