@@ -310,13 +310,16 @@ uint32_t EXOcomReleasePort(uint32_t p)
     return 0;
 }
 
-/* The comm-error predicates, under the names Module1 gives them. Configuration errors are the
- * plain codes NoChannel, NoComPort, ErrOpenCom, ComSharing and NullChannel. */
+/* The comm-error predicates, under the names Module1 gives them. The codes from NoChannel (3) to
+ * 15 that are not a single bit are plain numbers, decided by value before any bit is tested.
+ * Configuration errors are the plain codes NoChannel, NoComPort, ErrOpenCom, ComSharing and
+ * NullChannel; of the plain codes only NoEoM2 and TooLong2 come from a controller that answered. */
+static int plain(uint16_t ce) { return ce >= 3 && ce < 16 && (ce & (ce - 1)); }
 static int config_err(uint16_t ce) { return ce == 3 || ce == 5 || ce == 6 || ce == 7 || ce == 12; }
-uint8_t IsCharLower(uint16_t ce) { return ce == 0; }                                            /* CEIsOK */
-uint8_t IsCharUpper(uint16_t ce) { return ce && !(ce & CERRM_ModErr) && !config_err(ce); }      /* IsPointInRetry */
-uint8_t IsCharDigit(uint16_t ce) { return !config_err(ce) && !(ce & (CERRM_NoAnsw | 8)); }     /* CtrlExists */
-uint8_t IsCharAlpha(uint16_t ce) { return config_err(ce); }                                    /* ConfigError */
+uint8_t IsCharLower(uint16_t ce) { return ce == 0; }                                                       /* CEIsOK */
+uint8_t IsCharUpper(uint16_t ce) { return plain(ce) ? !config_err(ce) : ce && !(ce & CERRM_ModErr); }      /* IsPointInRetry */
+uint8_t IsCharDigit(uint16_t ce) { return plain(ce) ? ce == 14 || ce == 15 : !(ce & (CERRM_NoAnsw | 8)); } /* CtrlExists */
+uint8_t IsCharAlpha(uint16_t ce) { return config_err(ce); }                                                /* ConfigError */
 
 /* The comm block. CloneCrtb runs the request at once, so ReleaseCrtb finds it done. */
 static void put32(uint8_t *p, uint32_t u) { for (int i = 0; i < 4; i++) p[i] = (uint8_t)(u >> 8 * i); }

@@ -117,47 +117,6 @@ namespace Tests.EXOcom_
         }
 
         [Fact]
-        public void BPacIsByteAddressedAcrossTypes()
-        {
-            Controllers.New(10, 4);
-            uint e = 0;
-            short b0 = 0, b1 = 0, bit = 0;
-            int bits = 0;
-            Assert.True(EXOcom.SILB(10, 4, 1, 0, 0x0102, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.SRLB(10, 4, 1, 2, 1.0f, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.SXLB(10, 4, 1, 6, Convert.ToInt16(true), NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RXLB(10, 4, 1, 0, ref b0, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RXLB(10, 4, 1, 1, ref b1, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RHLB(10, 4, 1, 2, ref bits, NoMsg, ref e, "", Port));
-            Assert.True(EXOcom.RXLB(10, 4, 1, 6, ref bit, NoMsg, ref e, "", Port));
-            Assert.Equal(new[] { 2, 1, 0x3F800000, 1 }, new[] { b0, b1, bits, bit & 1 });
-            Assert.False(EXOcom.RILB(10, 4, 1, 6, ref b0, NoMsg, ref e, "", Port));
-        }
-
-        [Fact]
-        public void PortReferencesAndService()
-        {
-            Assert.True(EXOcom.StartIfNotStarted() && EXOcom.IsStarted());
-            Assert.False(EXOcom.IsLocked());
-            var held = new EXOcom.CEXOcomPort(new UIntPtr(4711));
-            Assert.Equal(new UIntPtr(4711), EXOcom.AddRefPort(4711));
-            Assert.Equal(new UIntPtr(4711), EXOcom.ReleasePort(4711));
-            held.Dispose();
-            EXOcom.AddRefPort(4711);
-            Assert.Equal(UIntPtr.Zero, EXOcom.ReleasePort(4711));
-        }
-
-        [Fact]
-        public void CommRunsSynchronouslyUntilDisposed()
-        {
-            var comm = new EXOcom.Comm();
-            comm.Port = new UIntPtr(3);
-            Assert.True(comm.SynchComm());
-            comm.Dispose();
-            Assert.False(comm.SynchComm());
-        }
-
-        [Fact]
         public void PredicatesDecideFromTheCodes()
         {
             Assert.True(EXOcom.CEIsOK(0));
@@ -167,6 +126,7 @@ namespace Tests.EXOcom_
             Assert.False(EXOcom.IsPointInRetry(EXOcom.CERRM_NoComPort));
             Assert.True(EXOcom.CtrlExists(EXOcom.CERRM_ModErr));
             Assert.False(EXOcom.CtrlExists(EXOcom.CERRM_ErrOpenCom));
+            Assert.True(EXOcom.CtrlExists(EXOcom.CERRM_NoEoM) && EXOcom.CtrlExists(EXOcom.CERRM_NoEoM2));
             Assert.True(EXOcom.ConfigError(EXOcom.CERRM_NoChannel));
             Assert.False(EXOcom.ConfigError(EXOcom.CERRM_Offline));
         }

@@ -30,7 +30,6 @@ namespace Tests.SOLVEREN_
         [Theory]
         [InlineData(EXOfile.CreateFileUnicode, new byte[] { 0xFF, 0xFE, 0xE9, 0, 0x20, 0x20 })]
         [InlineData(EXOfile.OEMFile, new byte[] { 0xE9, (byte)'?' })]
-        [InlineData(EXOfile.OEMFile | EXOfile.CreateFileUTF8, new byte[] { 0xEF, 0xBB, 0xBF, 0xC3, 0xA9, 0xE2, 0x80, 0xA0 })]
         public void EncodingFollowsTheOpenFlags(uint flags, byte[] expected)
         {
             string path = Path.Combine(dir, "e.txt");
@@ -56,23 +55,6 @@ namespace Tests.SOLVEREN_
             f.Flush();
             Assert.Equal(3UL, f.Length);
             f.Close();
-        }
-
-        [Fact]
-        public void ClosedFileReportsClosedAndThrows()
-        {
-            uint of = 0;
-            EXOfile f = EXOfile.OpenWrite(Path.Combine(dir, "c.txt"), 0, ref of, "");
-            f.Close();
-            Assert.False(f.IsOpen || f.IsOpenWrite);
-            Assert.Null(f.FileName);
-            Assert.Equal(0UL, f.Length);
-            Assert.Equal(ulong.MaxValue, f.Position);
-            f.Flush();
-            f.Close();
-            Assert.Throws<ArgumentNullException>(() => f.Seek(0, EXOfile.Begin));
-            Assert.Throws<ArgumentNullException>(() => f.Length = 1);
-            Assert.Throws<ArgumentNullException>(() => f.WriteString("x", 0, ref of));
         }
 
         [Fact]

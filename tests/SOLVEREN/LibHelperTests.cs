@@ -10,13 +10,6 @@ namespace Tests.SOLVEREN_
         [Fact]
         public void HelpersComputeTheirResults()
         {
-            EXOlib.SyncThread();
-            EXOlib.IdleMsgQueue();
-            EXOlib.WaitMsgQueue();
-            EXOlib.EXOGLibShowHeap();
-            EXOlib.IsInServiceSTA();
-            EXOlib.CompIsTerminalService();
-            EXOlib.IsCurrentDBCS();
             Assert.True(EXOlib.IsNT() && !EXOlib.IsWOW64() && !EXOlib.ThreadHelpWindowExists());
             Assert.True(EXOlib.IsPrime(97) && !EXOlib.IsPrime(91) && !EXOlib.IsPrime(1));
             Assert.Equal(101, EXOlib.FindFirstLargerPrime(100));

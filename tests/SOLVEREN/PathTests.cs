@@ -31,12 +31,17 @@ namespace Tests.SOLVEREN_
             Assert.Equal(1u, of);
             string root = Path.Combine(Path.GetTempPath(), "prj");
             cx.Domain = new Project(root + "/");
+            DomainCx other = new DomainCx();
+            other.Domain = new Project(root + "2");
+            new DefaultCx().Domain = new Project(root + "0");
             Assert.Equal("/plain/a.txt", cx.TransVirtPath("/plain/a.txt", 0, ref of));
             Assert.Equal(root + "/set/a.json", cx.TransVirtPath(@"DOMAIN:\set\a.json", 0, ref of));
-            Assert.Equal(root + "/set/a.json", DefaultCx.TransVirtPath(@"domain:\set\a.json", 0, ref of));
+            Assert.Equal(root + "2/set/a.json", other.TransVirtPath(@"DOMAIN:\set\a.json", 0, ref of));
+            Assert.Equal(root + "0/set/a.json", DefaultCx.TransVirtPath(@"domain:\set\a.json", 0, ref of));
             Assert.Equal(@"DOMAIN:\set\a.json", cx.UnTransVirtPath(root + "/set/a.json"));
             Assert.Equal(root + "x/a", DefaultCx.UnTransVirtPath(root + "x/a", 0, ref of));
             Assert.Equal("project domain: " + root, cx.Description);
+            Assert.Equal("project domain: " + root + "2", other.Description);
         }
     }
 }

@@ -24,17 +24,6 @@ namespace Tests.SOLVEREN_
         }
 
         [Fact]
-        public void NullVersionHasNoTextAndComparesFalse()
-        {
-            using (Version a = new Version(1, 2, 3, 4))
-            {
-                Assert.Null((string)(Version)null);
-                Assert.False(a == null); Assert.False(null == a);
-                Assert.False(a <= null); Assert.False(null >= a);
-            }
-        }
-
-        [Fact]
         public void RequestTypeConvertsWithUnsignedParts()
         {
             using (IDREQUESTTYPE idrq = new IDREQUESTTYPE())

@@ -5,40 +5,52 @@ namespace SOLVEREN
 	public partial class DomainCx
 	{
 		/// <summary>
-		/// The virtual drive of the path is resolved against the domain; a plain path comes back
-		/// as it is.
+		/// The virtual drive of the path is resolved against the instance's domain; a plain path
+		/// comes back as it is.
 		/// </summary>
-		public String TransVirtPath(String path, uint inflags, ref uint outflags)
+		public unsafe String TransVirtPath(String path, uint inflags, ref uint outflags)
 		{
-			return TransVirt(path, inflags, ref outflags, false);
+			return TransVirt(nativeContext, path, inflags, ref outflags, false);
 		}
 
-		public String UnTransVirtPath(String path, uint inflags, ref uint outflags)
+		public unsafe String UnTransVirtPath(String path, uint inflags, ref uint outflags)
 		{
-			return TransVirt(path, inflags, ref outflags, true);
+			return TransVirt(nativeContext, path, inflags, ref outflags, true);
 		}
 
 		/// <summary>
-		/// Makes the domain the one that the context-free translation resolves against.
+		/// Sets the domain in the instance's own context, made on the first call; until then the
+		/// instance translates against the process-wide default.
 		/// </summary>
-		protected unsafe void SetDomain(tDomain d)
+		protected virtual unsafe void SetDomain(tDomain d)
 		{
 			uint of = 0;
+			CVirtClientCx* cx = nativeContext;
 			fixed (char* p = d.ELPath())
 			{
-				Module1.SOLVERENSetVirtDomainW(d.ELCxType(), p, d.GetDomainFlags(), &of);
+				Module1.SOLVERENSetVirtContextDomainW(d.ELCxType(), p, &cx, d.GetDomainFlags(), &of);
 			}
+			nativeContext = cx;
 			currentDomain = d;
 		}
 
-		internal static unsafe String TransVirt(String path, uint inflags, ref uint outflags, bool untrans)
+		unsafe ~DomainCx()
+		{
+			if (nativeContext != null) Module1.SOLVERENReleaseVirtContextDomain(nativeContext);
+		}
+
+		/// <summary>
+		/// A null context translates against the process-wide default.
+		/// </summary>
+		internal static unsafe String TransVirt(CVirtClientCx* cx, String path, uint inflags, ref uint outflags, bool untrans)
 		{
 			if (path == null) return null;
 			uint of = 0;
 			char* res;
 			fixed (char* p = path)
 			{
-				res = untrans ? Module1.SOLVERENUnTransVirtDriveW(p, inflags, &of) : Module1.SOLVERENTransVirtDriveW(p, inflags, &of);
+				if (cx == null) res = untrans ? Module1.SOLVERENUnTransVirtDriveW(p, inflags, &of) : Module1.SOLVERENTransVirtDriveW(p, inflags, &of);
+				else res = untrans ? Module1.SOLVERENUnTransContextVirtDriveW(cx, p, inflags, &of) : Module1.SOLVERENTransContextVirtDriveW(cx, p, inflags, &of);
 			}
 			outflags = of;
 			return res != null ? new string(res) : null;
