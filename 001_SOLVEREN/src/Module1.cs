@@ -121,27 +121,27 @@ internal class Module1
 	/// Cdecl means the caller removes the arguments. Do not change it to StdCall without checking
 	/// the export.
 	/// </summary>
-	[DllImport("ole32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("ole32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
 
-	[DllImport("ole32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("ole32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("ole32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
@@ -379,7 +379,7 @@ internal class Module1
 	/// The result is zero-filled. If p0 * p1 would overflow, null is returned rather than a short
 	/// block.
 	/// </summary>
-	[DllImport("RPCRT4.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* calloc(uint p0, uint p1);
@@ -1071,7 +1071,7 @@ internal class Module1
 	/// The bit word is passed by address so the change is made in place. p1 selects which bit is
 	/// released.
 	/// </summary>
-	[DllImport("KERNEL32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void SOLVERENInterlockedDeallocateBit(uint* p0, int p1);
@@ -1080,7 +1080,7 @@ internal class Module1
 	/// The word is changed in place through the pointer. It must stay at a fixed address for the
 	/// duration of the call.
 	/// </summary>
-	[DllImport("KERNEL32.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SOLVERENInterlockedAllocateBit(uint* p0);
@@ -1120,7 +1120,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int EXOlibIsNT();
 
-	[DllImport("DBGHELP.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOlib.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void EXOGLibShowHeap();
@@ -1789,7 +1789,7 @@ internal class Module1
 	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0hx@std@@QAE@PAD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern StringHandle* AssignStringFromWide(StringHandle* p0, char* p1);
+	public unsafe static extern StringHandle* AssignStringFromWide(StringHandle* p0, sbyte* p1);
 
 	/// <summary>
 	/// This is a destructor. It frees what the object owns but not the object's own storage.
@@ -1805,7 +1805,7 @@ internal class Module1
 	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?c_str@hx@std@@QBEPBDXZ", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern char* GetStringBuffer(StringHandle* p0);
+	public unsafe static extern sbyte* GetStringBuffer(StringHandle* p0);
 
 	/// <summary>
 	/// This is a constructor into caller-supplied storage. It must be paired with FreeIterator.
@@ -1845,12 +1845,12 @@ internal class Module1
 	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern exception* ResetException(exception* p0);
+	public unsafe static extern exception* ResetException(exception* p0, exception* p1);
 
 	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "??0exception@std@@QAE@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern exception* AssignExceptionText(exception* p0, sbyte** p1);
+	public unsafe static extern exception* AssignExceptionText(exception* p0, sbyte* p1);
 
 	/// <summary>
 	/// This is a copy constructor into caller storage. FreeException must run on p0 afterwards.
@@ -1973,7 +1973,7 @@ internal class Module1
 	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?assign@qt@std@@QAE?BV012@PBD@Z", CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern NativeSlotA* AssignArrayText(NativeSlotA* p0, char* p1);
+	public unsafe static extern NativeSlotA* AssignArrayText(NativeSlotA* p0, sbyte* p1);
 
 	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2010,12 +2010,12 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int FileWatchRegClient(uint* p0, uint p1, uint* p2, uint p3, uint p4, uint* p5, sbyte* p6);
 
-	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?format@?$MFC80_SERIES@D@@SAPADPADI@Z", CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "?format@?$MFC80_SERIES@D@@SAPADPADI@Z", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern char* GetComWrapperText(ComWrapperHandle* p0);
+	public unsafe static extern sbyte* GetComWrapperText(sbyte* p0, uint p1);
 
-	[DllImport("MSVCR80.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int FileWatchGetWatchTag(uint p0, uint* p1);
@@ -2492,7 +2492,7 @@ internal class Module1
 	/// <summary>
 	/// The managed string and Exception parameters are marshalled to native form for this call.
 	/// </summary>
-	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aex", CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCRT.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Ansi, EntryPoint = "aew", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportManagedError(string p0, Exception p1);

@@ -20,8 +20,11 @@ namespace Tests.AlleNix_
             b.StoreImageFile(file);
 
             var heard = new Heard();
-            var u = new Upgrade { PLA = 21, ELA = 1, PartitionNumber = 2, ErrorCallback = heard, ProgressCallback = heard };
+            var u = new Upgrade { PartitionNumber = 2, ErrorCallback = heard, ProgressCallback = heard };
             u.UpgradeFile = file;
+            // The address may follow the file: Load uses the one set last.
+            u.PLA = 21;
+            u.ELA = 1;
             File.Delete(file);
             Assert.Equal("EXOcompact", u.ModelName);
             Assert.Equal("4.2-1-3", u.ImageVer);

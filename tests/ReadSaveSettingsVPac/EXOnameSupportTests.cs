@@ -30,7 +30,9 @@ namespace Tests.ReadSaveSettingsVPac_
         [Fact]
         public void VariableIsResolvedWrittenAndReadBack()
         {
-            EXOnameSupport.RegisterEXOnameClient(Path.Combine(Project("nam2"), "R12"));
+            string dir = Path.Combine(Project("nam2"), "R12");
+            File.WriteAllLines(Path.Combine(dir, "Ctrl", "Params.dpe"), new[] { "[BPac]", "VLn 30", "[Variables]", "Count I 5 ... 0" });
+            EXOnameSupport.RegisterEXOnameClient(dir);
             try
             {
                 var v = EXOnameSupport.GetVariableItem(null, "Ctrl", "Temp(2)");
@@ -41,6 +43,11 @@ namespace Tests.ReadSaveSettingsVPac_
                 var r = EXOnameSupport.ReadControllerVariable(v);
                 Assert.Equal(EXOnameSupport.CommStatus.OK, r.ReadStatus);
                 Assert.Equal("21.5", r.ValueAsString);
+                // An INT of a BPac reads back from the class it was written to.
+                var c = EXOnameSupport.GetVariableItem(null, "Ctrl", "Count");
+                Assert.Equal(EXOcom.DataClass.BPac, c.DataClass);
+                Assert.Equal(EXOnameSupport.CommStatus.OK, EXOnameSupport.WriteControllerVariable(c, "7").WriteStatus);
+                Assert.Equal("7", EXOnameSupport.ReadControllerVariable(c).ValueAsString);
             }
             finally { EXOnameSupport.UnregisterEXOnameClient(); }
         }

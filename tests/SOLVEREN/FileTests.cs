@@ -54,6 +54,11 @@ namespace Tests.SOLVEREN_
             f.Length = 3;
             f.Flush();
             Assert.Equal(3UL, f.Length);
+            // Sizes and offsets past the native 32-bit range are refused, not cut short.
+            Assert.Throws<OverflowException>(() => f.Length = 1UL << 32);
+            Assert.Throws<OverflowException>(() => f.Position = 1UL << 31);
+            Assert.Throws<OverflowException>(() => f.Seek(1L << 32, EXOfile.Begin));
+            Assert.Equal(3UL, f.Length);
             f.Close();
         }
 

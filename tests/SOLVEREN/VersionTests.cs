@@ -21,6 +21,12 @@ namespace Tests.SOLVEREN_
                 Assert.False(a >= b); Assert.True(a >= same); Assert.True(b >= a);
                 Assert.True(a == same); Assert.False(a == b);
             }
+            // A second Dispose frees nothing, so two new versions get records of their own.
+            Version once = new Version(9, 0, 0, 0);
+            once.Dispose();
+            once.Dispose();
+            using (Version c = new Version(1, 0, 0, 0), d = new Version(2, 0, 0, 0))
+                Assert.Equal("1.0.0.0", c.ToString());
         }
 
         [Fact]

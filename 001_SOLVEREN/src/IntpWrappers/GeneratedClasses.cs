@@ -121,8 +121,13 @@ namespace IntpWrappers
       /// </summary>
       protected unsafe Boolean TakeOwnership()
       {
-          if (hIntp != 0 && Module1.EXOintpCopyIntpObject(hIntp, 0, (int*)0, (int*)0) == 0)
-              return false;
+          if (hIntp != 0)
+          {
+              UInt32 copy = Module1.EXOintpCopyIntpObject(hIntp, 0, (int*)0, (int*)0);
+              if (copy == 0)
+                  return false;
+              hIntp = copy;
+          }
           return (hIntp != 0);
       }
 	
@@ -175,6 +180,11 @@ namespace IntpWrappers
           {
               return autonomus;
           }
+          set
+          {
+              if (value && !autonomus)
+                  autonomus = TakeOwnership();
+          }
       }
 
       public void Dispose()
@@ -186,6 +196,11 @@ namespace IntpWrappers
 	
    public sealed class FullProfileParam: OwnedProfileParam
    {
+      internal FullProfileParam(UInt32 hIntp)
+      {
+          this.hIntp = hIntp;
+      }
+
       public sealed override IStringEnumerator GetEnumerator()
       {
           return new ObjIterator(hIntp);
@@ -214,8 +229,13 @@ namespace IntpWrappers
       /// </summary>
       protected unsafe Boolean TakeOwnership()
       {
-          if (hIntp != 0 && Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0) == 0)
-              return false;
+          if (hIntp != 0)
+          {
+              UInt32 copy = Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0);
+              if (copy == 0)
+                  return false;
+              hIntp = copy;
+          }
           return (hIntp != 0);
       }
       public override int GetSize()
@@ -349,8 +369,13 @@ namespace IntpWrappers
 
       protected unsafe Boolean TakeOwnership()
       {
-          if (hIntp != 0 && Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0) == 0)
-              return false;
+          if (hIntp != 0)
+          {
+              UInt32 copy = Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0);
+              if (copy == 0)
+                  return false;
+              hIntp = copy;
+          }
           return (hIntp != 0);
       }
       public override int GetSize()
@@ -490,8 +515,13 @@ namespace IntpWrappers
 
       protected unsafe Boolean TakeOwnership()
       {
-          if (hIntp != 0 && Module1.EXOintpCopyIntpObject(hIntp, 0, (int*)0, (int*)0) == 0)
-              return false;
+          if (hIntp != 0)
+          {
+              UInt32 copy = Module1.EXOintpCopyIntpObject(hIntp, 0, (int*)0, (int*)0);
+              if (copy == 0)
+                  return false;
+              hIntp = copy;
+          }
           return (hIntp != 0);
       }
 	
@@ -538,6 +568,11 @@ namespace IntpWrappers
           {
               return autonomus;
           }
+          set
+          {
+              if (value && !autonomus)
+                  autonomus = TakeOwnership();
+          }
       }
 
       public void Dispose()
@@ -573,8 +608,13 @@ namespace IntpWrappers
 
       protected unsafe Boolean TakeOwnership()
       {
-          if (hIntp != 0 && Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0) == 0)
-              return false;
+          if (hIntp != 0)
+          {
+              UInt32 copy = Module1.EXOintpCopyIntpHandle(hIntp, 0, (int*)0, (int*)0);
+              if (copy == 0)
+                  return false;
+              hIntp = copy;
+          }
           return (hIntp != 0);
       }
       public override int GetSize()

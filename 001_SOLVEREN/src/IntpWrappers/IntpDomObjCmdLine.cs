@@ -154,8 +154,12 @@ public abstract class CmdLineParamBase : ImplCmdLineParam
         uint hIntp_copy = hIntp;
 
         if ( hIntp_copy != 0 )
-            if ( Module1.EXOintpCopyIntpObject ( hIntp_copy, 0, null, null ) == 0 )
+        {
+            hIntp_copy = Module1.EXOintpCopyIntpObject ( hIntp_copy, 0, null, null );
+            if ( hIntp_copy == 0 )
                 return false;
+            hIntp = hIntp_copy;
+        }
 
         return hIntp != 0;
     }
@@ -290,8 +294,12 @@ public abstract class CmdLineBase : ImplCmdLine
         uint hIntp_copy = hIntp;
 
         if ( hIntp_copy != 0 )
-            if ( Module1.EXOintpCopyIntpHandle ( hIntp_copy, 0, null, null ) == 0 )
+        {
+            hIntp_copy = Module1.EXOintpCopyIntpHandle ( hIntp_copy, 0, null, null );
+            if ( hIntp_copy == 0 )
                 return false;
+            hIntp = hIntp_copy;
+        }
 
         return hIntp != 0;
     }

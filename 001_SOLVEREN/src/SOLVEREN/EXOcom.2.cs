@@ -174,6 +174,12 @@ namespace SOLVEREN
             }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        public static bool RILL(byte PLA, byte ELA, byte Ln, int Cell, ref short val, uint InFlags, ref uint OutFlags, string ObjName, UIntPtr port)
+            {
+            return Get(PLA, ELA, Ln, Cell, DataClass.Local, DataType.Integer, out SOLVEREN_BinValue2 v, 1u, InFlags, ref OutFlags, ObjName, port) && Keep(ref val, (short)v.H);
+            }
+
+        [return: MarshalAs(UnmanagedType.U1)]
         public static bool RHLL(byte PLA, byte ELA, byte Ln, int Cell, ref int val, uint InFlags, ref uint OutFlags, string ObjName, UIntPtr port)
             {
             return Get(PLA, ELA, Ln, Cell, DataClass.Local, DataType.Huge, out SOLVEREN_BinValue2 v, 1u, InFlags, ref OutFlags, ObjName, port) && Keep(ref val, v.H);

@@ -116,7 +116,7 @@ namespace SOLVEREN
                 FileHandle* p = this.handle;
                 if ( p == null )
                     throw new ArgumentNullException("EXOfile object is closed.");
-                Module1.EXOfileSetFileLength(p, (uint)value);
+                Module1.EXOfileSetFileLength(p, checked((uint)value));
             }
         }
 
@@ -143,7 +143,7 @@ namespace SOLVEREN
                 if ( p == null )
                     throw new ArgumentNullException("EXOfile object is closed.");
 
-                Module1.EXOfileSeek(p, (int)value, Begin);
+                Module1.EXOfileSeek(p, checked((int)value), Begin);
             }
         }
 
@@ -154,7 +154,7 @@ namespace SOLVEREN
             FileHandle* p = this.handle;
             if ( p == null )
                 throw new ArgumentNullException("EXOfile object is closed.");
-            return Module1.EXOfileSeek(p, (int)pos, from);
+            return Module1.EXOfileSeek(p, checked((int)pos), from);
         }
 
         unsafe public void SetAttributes(uint InFlags)

@@ -28,8 +28,9 @@ public partial class FileWatch : IDisposable
 
           if (wr != null && wr.IsAlive)
           {
-            FileWatchedItem wi = (FileWatchedItem)itemReference.Target;
-            wi.OnFWChange(this, (UIntPtr)tag);
+            FileWatchedItem wi = (FileWatchedItem)wr.Target;
+            if (wi != null)
+              wi.OnFWChange(this, (UIntPtr)tag);
           }
         }
           catch (System.InvalidOperationException)

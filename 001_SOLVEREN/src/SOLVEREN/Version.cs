@@ -66,6 +66,7 @@ namespace SOLVEREN
         private unsafe void DisposeNative()
         {
             Module1.delete(versionPointer);
+            versionPointer = null;
         }
         private unsafe void FinalizeNative()
         {
@@ -205,7 +206,8 @@ namespace SOLVEREN
         }
 
         /// <summary>
-        /// Both paths free the same native record. The pointer is left unchanged afterwards.
+        /// Both paths free the same native record. Dispose clears the pointer, so a second Dispose
+        /// frees nothing.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -24,6 +24,7 @@ using System;
                 // The helper goes to aaf before its memory is deleted, so this order must stay.
                 Module1.aaf(du);
                 Module1.delete((void*)du);
+                native = null;
             }
         }
         /// <summary>

@@ -44,9 +44,8 @@ namespace ReadSaveSettingsVPac
             uint error = 0;
             Ln = 0;
             SOLVEREN.EXOcom.GetFileAttrH(PLA, ELA, (byte)activePartition, (int)fileno, 6102, ref Ln, 0x80000000u, ref error, "", port);
-            // Values above 256 or equal to 0 are rejected. Ln of 256 still passes this check, and
-            // Convert.ToByte then throws an OverflowException.
-            if (Ln > 256 || Ln == 0)
+            // Values above 255 or equal to 0 are rejected.
+            if (Ln > 255 || Ln == 0)
                 return false;
             else
             {
@@ -73,9 +72,8 @@ namespace ReadSaveSettingsVPac
             {
                 bool res = SolverenConfig.Support.EXOnameSupport.GetFileLn(path, filename, controllerName, out Ln);
             }
-            // Same range rule as GetLn: 1 to 255 is accepted, and 256 passes the check but
-            // overflows in Convert.ToByte.
-            if (Ln > 256 || Ln == 0)
+            // Same range rule as GetLn: 1 to 255 is accepted.
+            if (Ln > 255 || Ln == 0)
                 return false;
             else
             {
@@ -813,6 +811,8 @@ namespace ReadSaveSettingsVPac
                             retVal = WriteFileBuffer(ms.GetBuffer(), (uint)ms.Length, file);
                             file.Close();
                         }
+                        else
+                            retVal = false;
 
                         jsonWriter.Close();
                         sw.Close();
@@ -841,13 +841,16 @@ namespace ReadSaveSettingsVPac
                     return json;
                 }
 
-                System.IO.StreamReader fileStreamReader = new System.IO.StreamReader(file);
+                using (System.IO.StreamReader fileStreamReader = new System.IO.StreamReader(file))
+                {
                 Jayrock.Json.JsonTextReader jsonReader = new Jayrock.Json.JsonTextReader(fileStreamReader);
-                // The cast throws if the top-level JSON value is not an object.
+                // The cast throws if the top-level JSON value is not an object; the file is closed
+                // all the same.
                 json = (Jayrock.Json.JsonObject)Jayrock.Json.Conversion.JsonConvert.Import(jsonReader);
 
                 jsonReader.Close();
                 fileStreamReader.Close();
+                }
             }
             return json;
         }

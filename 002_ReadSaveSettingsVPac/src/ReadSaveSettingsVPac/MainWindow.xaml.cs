@@ -134,7 +134,7 @@ namespace ReadSaveSettingsVPac
                         int pTo = DPacs.IndexOf("(", pFrom) + 1;
                         int pTo2 = DPacs.IndexOf(")", pTo);
                         WriteSettIndAddr = DPacs.Substring(pTo, pTo2 - pTo);
-                        DPacs = DPacs.Remove(pFrom, (pTo2 + 2) - pFrom);
+                        DPacs = DPacs.Remove(pFrom, Math.Min(pTo2 + 2, DPacs.Length) - pFrom).TrimEnd(',');
                     }
 
                     DPacName = DPacs.Split(','); // Split into own dpac's
@@ -244,6 +244,7 @@ namespace ReadSaveSettingsVPac
                         catch
                         {
                             MessageBox.Show("Something went wrong reading the DPac \"" + DPacName[n] + "\"");
+                            myVariablesSave.Clear();
                             Enablebuttons();
                             return;
                         }
@@ -312,7 +313,7 @@ namespace ReadSaveSettingsVPac
             catch (Exception x)
             {
                 MessageBox.Show("Something went wrong!\r\n\r\n" + x.ToString());
-                return;
+                Enablebuttons();
             }
 
             TextBox.Text = "Status: Idle";
@@ -422,6 +423,8 @@ namespace ReadSaveSettingsVPac
                     catch
                     {
                         MessageBox.Show("Something went wrong reading the DPac \"" + DPacName[n] + "\"");
+                        myVariablesLoad.Clear();
+                        myVariablesSave.Clear();
                         Enablebuttons();
                         return;
                     }
@@ -431,6 +434,7 @@ namespace ReadSaveSettingsVPac
                 // package failure was already reported.
                 if (myVariablesSave.Count == 0)
                 {
+                    myVariablesLoad.Clear();
                     Enablebuttons();
                     return;
                 }
@@ -485,6 +489,7 @@ namespace ReadSaveSettingsVPac
                 myVariablesLoad.Clear();
                 myVariablesSave.Clear();
                 MessageBox.Show("Something went wrong!\r\n\r\n" + x.ToString());
+                Enablebuttons();
                 return;
             }
 

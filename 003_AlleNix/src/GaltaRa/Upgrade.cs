@@ -77,6 +77,10 @@ namespace GaltaRa
             if(InternalImage!=null)
             {
                 InternalImage.ProgressCallback=pProgressCB;
+                // The image loads to the address set now, also when it was read before PLA and ELA.
+                InternalImage.PLA=bPLA;
+                InternalImage.ELA=bELA;
+                InternalImage.EXOlinePort=iEXOlinePort;
 
                 // ErrTrap passes messages on to pErrorCB and records that an error happened.
                 ErrTrap rc = new ErrTrap(pErrorCB);
@@ -252,8 +256,7 @@ namespace GaltaRa
 
         /// <summary>
         /// Callbacks and boost are set before reading, so errors and progress while reading reach
-        /// the caller. PLA, ELA and the port are copied at this moment, so later changes to them do
-        /// not reach this image.
+        /// the caller. PLA, ELA and the port are copied at this moment; Load copies them again.
         /// </summary>
         internal AlleNix.REPSLoader InternalUpgradeFileLoad(String s)
         {

@@ -20,13 +20,15 @@ namespace CommonFunctions
 					success = false;
 					// The stream is opened per attempt, so an append that failed after a partial
 					// write can repeat the message on the next try.
-					System.IO.FileStream file = new System.IO.FileStream(FileName, fileMode, fileAccess);
-					System.IO.StreamWriter writer = new System.IO.StreamWriter(file, encoding);
+					using (System.IO.FileStream file = new System.IO.FileStream(FileName, fileMode, fileAccess))
+					using (System.IO.StreamWriter writer = new System.IO.StreamWriter(file, encoding))
+					{
 					writer.WriteLine(msg);
 					writer.Flush();
 					// flush - The changes made in the output stream of the file writer object are getting written to the FileWriter.
 					writer.Close();
 					file.Close();
+					}
 					success = true;
 				}
 				catch(Exception ex)

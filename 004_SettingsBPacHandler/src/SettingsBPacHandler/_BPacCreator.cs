@@ -816,6 +816,8 @@ namespace SettingsBPacHandler
                                 // characters. The conversion per character happens later in
                                 // CharToOEMIntValue.
                                 Common.ConvAnsiToOem(strValue);
+                                if (strValue.Length > bd.getMaxSizeStr())
+                                    strValue = strValue.Substring(0, bd.getMaxSizeStr());
 
                                 tableRow = bpacFile.Body.NewBPacRow(0, ref numErrors, "AlignFill", null);
                                 tableRow.RowNo = rowCntr++;
@@ -838,9 +840,8 @@ namespace SettingsBPacHandler
                                 tableRow.SetAt(0, hexString);
                                 bpacFile.Body.InsertLast(tableRow);
 
-                                // The current length is the text's length, not capped at the
-                                // maximum. If the text is longer than the maximum, only the first
-                                // MaxSize characters are written.
+                                // The current length is the text's length; a text longer than
+                                // the maximum was cut to its first MaxSize characters above.
                                 tableRow = bpacFile.Body.NewBPacRow(0, ref numErrors, "currLen_lsb", null);
                                 tableRow.RowNo = rowCntr++;
                                 tableRow.Comment = "CurrentLength1 LSB (" + strValue.Length + ")";
@@ -1130,7 +1131,8 @@ namespace SettingsBPacHandler
                 #endregion Body
 
                 // KELL FLUSH AT THE END, hogy kiírja filebe újra...
-                bpacFile.WriteToFile(fileName, 0, ref numErrors, "theComBpac", 0);
+                if (!bpacFile.WriteToFile(fileName, 0, ref numErrors, "theComBpac", 0))
+                    retVal = false;
                 
                 
                 bpacFile = null;

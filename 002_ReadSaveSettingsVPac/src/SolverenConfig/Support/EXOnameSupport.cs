@@ -137,11 +137,12 @@ namespace SolverenConfig.Support
 
         /// <summary>
         /// Indexed by the numeric SOLVERENDataClass value returned from the native lookup, so element
-        /// order must follow that enum; QPac (2) is mapped to VPac.
+        /// order must follow that enum; QPac (2) is mapped to VPac, and CodeFile (6), which EXOcom
+        /// has no class for, to wild.
         /// </summary>
         public static EXOcom.DataClass[] ToEXOcomDataClass = new EXOcom.DataClass[] 
                                                                 {EXOcom.DataClass.wild,
-                                                                EXOcom.DataClass.VPac,EXOcom.DataClass.VPac,EXOcom.DataClass.BPac,EXOcom.DataClass.Text,EXOcom.DataClass.Local };
+                                                                EXOcom.DataClass.VPac,EXOcom.DataClass.VPac,EXOcom.DataClass.BPac,EXOcom.DataClass.Text,EXOcom.DataClass.Local,EXOcom.DataClass.wild };
 
         #endregion const, fields & structs
 
@@ -492,8 +493,13 @@ namespace SolverenConfig.Support
             switch (variableItem.DataType)
             {
                 case EXOcom.DataType.Integer: //3
-                    // The INT read always uses the VPac call, whatever the data class.
-                    retValue = EXOcom.RIVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    // Read from the class it is written to: VPac, Local or BPac.
+                    if (variableItem.DataClass == EXOcom.DataClass.VPac)
+                        retValue = EXOcom.RIVP((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    else if (variableItem.DataClass == EXOcom.DataClass.Local)
+                        retValue = EXOcom.RILL((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    else if (variableItem.DataClass == EXOcom.DataClass.BPac)
+                        retValue = EXOcom.RILB((byte)variableItem.PLA, (byte)variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.IValue.ToString();
                     break;
                 case EXOcom.DataType.Index: //2
