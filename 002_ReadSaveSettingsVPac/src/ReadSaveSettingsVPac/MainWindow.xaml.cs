@@ -271,7 +271,8 @@ namespace ReadSaveSettingsVPac
              
                 try
                 {
-                    Common.CreateVariablesJson(dlg.FileName, myVariablesSave);
+                    if (!Common.CreateVariablesJson(dlg.FileName, myVariablesSave))
+                        throw new IOException(dlg.FileName);
                 }
                 catch
                 {
