@@ -843,13 +843,12 @@ namespace ReadSaveSettingsVPac
 
                 using (System.IO.StreamReader fileStreamReader = new System.IO.StreamReader(file))
                 {
-                Jayrock.Json.JsonTextReader jsonReader = new Jayrock.Json.JsonTextReader(fileStreamReader);
-                // The cast throws if the top-level JSON value is not an object; the file is closed
-                // all the same.
-                json = (Jayrock.Json.JsonObject)Jayrock.Json.Conversion.JsonConvert.Import(jsonReader);
+                    Jayrock.Json.JsonTextReader jsonReader = new Jayrock.Json.JsonTextReader(fileStreamReader);
+                    // The cast throws if the top-level JSON value is not an object; the file is
+                    // closed all the same.
+                    json = (Jayrock.Json.JsonObject)Jayrock.Json.Conversion.JsonConvert.Import(jsonReader);
 
-                jsonReader.Close();
-                fileStreamReader.Close();
+                    jsonReader.Close();
                 }
             }
             return json;

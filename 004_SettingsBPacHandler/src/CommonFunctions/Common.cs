@@ -23,11 +23,9 @@ namespace CommonFunctions
 					using (System.IO.FileStream file = new System.IO.FileStream(FileName, fileMode, fileAccess))
 					using (System.IO.StreamWriter writer = new System.IO.StreamWriter(file, encoding))
 					{
-					writer.WriteLine(msg);
-					writer.Flush();
-					// flush - The changes made in the output stream of the file writer object are getting written to the FileWriter.
-					writer.Close();
-					file.Close();
+						writer.WriteLine(msg);
+						writer.Flush();
+						// flush - The changes made in the output stream of the file writer object are getting written to the FileWriter.
 					}
 					success = true;
 				}
