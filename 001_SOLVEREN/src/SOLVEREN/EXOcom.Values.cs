@@ -75,7 +75,7 @@ namespace SOLVEREN
             buf[i] = '\0';
             }
 
-        private static unsafe SOLVEREN_BinValue2 Text2(string s)
+        private static unsafe SOLVEREN_BinValue2 TextValue(string s)
             {
             SOLVEREN_BinValue2 v = default(SOLVEREN_BinValue2);
             Copy(s, v.S);
@@ -237,7 +237,7 @@ namespace SOLVEREN
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SSLV(byte PLA, byte ELA, byte Ln, int Cell, DataClass Class, string val, uint n, uint InFlags, ref uint OutFlags, string ObjName, UIntPtr port)
             {
-            return Set(PLA, ELA, Ln, Cell, Class, DataType.String, Text2(val), n, InFlags, ref OutFlags, ObjName, port);
+            return Set(PLA, ELA, Ln, Cell, Class, DataType.String, TextValue(val), n, InFlags, ref OutFlags, ObjName, port);
             }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -415,9 +415,9 @@ namespace SOLVEREN
             /// <summary>
             /// Both branches unlock the same way, so finalization and Dispose behave alike.
             /// </summary>
-            protected virtual void Dispose(bool overwrite_)
+            protected virtual void Dispose(bool disposing)
             {
-                if (overwrite_)
+                if (disposing)
                     Unlock();
                 else
                     Unlock();
@@ -439,9 +439,9 @@ namespace SOLVEREN
         /// <summary>
         /// Only the disposing path calls Close. The other path limits itself to ReleaseHandle.
         /// </summary>
-        protected virtual void Dispose(bool overwrite_)
+        protected virtual void Dispose(bool disposing)
         {
-            if (overwrite_)
+            if (disposing)
                 Close();
             else
                 ReleaseHandle();

@@ -26,7 +26,7 @@ namespace SOLVEREN
                 fw.FWCallback(tag);
         }
 
-        private unsafe void strap(string path, UIntPtr tag, FileWatchedItem obj)
+        private unsafe void AddItem(string path, UIntPtr tag, FileWatchedItem obj)
         {
             if (obj != null)
                 itemReference = new WeakReference(obj);
@@ -46,7 +46,7 @@ namespace SOLVEREN
                 watches[item] = this;
         }
 
-        private void agf()
+        private void RemoveItem()
         {
             Module1.FileWatchRemoveItem(hWatch);
             lock (watches)

@@ -44,17 +44,17 @@ public partial class FileWatch : IDisposable
     public FileWatch(string path)
     {
         // The default tag is zero and no item is tracked.
-        strap(path, (UIntPtr)0, null);
+        AddItem(path, (UIntPtr)0, null);
     }
 
     public FileWatch(string path, UIntPtr tag)
     {
-        strap(path, tag, null);
+        AddItem(path, tag, null);
     }
 
     public FileWatch(string path, UIntPtr tag, FileWatchedItem obj)
     {
-        strap(path, tag, obj);
+        AddItem(path, tag, obj);
     }
 
     public string FileName
@@ -80,9 +80,9 @@ public partial class FileWatch : IDisposable
 
     protected virtual void Dispose(bool b)
     {
-        // agf runs only when called with true.
+        // The item is removed only when called with true.
         if (b)
-            agf();
+            RemoveItem();
     }
     public void Dispose()
     {
