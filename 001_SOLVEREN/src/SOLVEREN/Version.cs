@@ -23,44 +23,44 @@ namespace SOLVEREN
         {
             get
             {
-                return (ushort)*((int*)versionPointer);
+                return (ushort)versionPointer->generation;
             }
             set
             {
-                *((int*)versionPointer) = value;
+                versionPointer->generation = value;
             }
         }
         public unsafe ushort version
         {
             get
             {
-                return (ushort)(((int*)versionPointer)[1]);
+                return (ushort)versionPointer->version;
             }
             set
             {
-                ((int*)versionPointer)[1] = value;
+                versionPointer->version = value;
             }
         }
         public unsafe ushort branch
         {
             get
             {
-                return (ushort)(((int*)versionPointer)[2]);
+                return (ushort)versionPointer->branch;
             }
             set
             {
-                ((int*)versionPointer)[2] = value;
+                versionPointer->branch = value;
             }
         }
         public unsafe ushort revision
         {
             get
             {
-                return (ushort)(((int*)versionPointer)[3]);
+                return (ushort)versionPointer->revision;
             }
             set
             {
-                ((int*)versionPointer)[3] = value;
+                versionPointer->revision = value;
             }
         }
         private unsafe void DisposeNative()
@@ -87,18 +87,13 @@ namespace SOLVEREN
         {
             // Returns false unless both operands convert to a non-null string and both hold a
             // non-null native pointer. Only then is the native check called.
-            Version param_1 = v1;
-            System.String ptr_param_1 = (System.String)param_1;
-            if (ptr_param_1 != null && v1.versionPointer != null)
+            if ((System.String)v1 != null && v1.versionPointer != null)
             {
-                Version param_2 = v2;
-                System.String ptr_param_2 = (System.String)param_2;
-                if (ptr_param_2 != null)
+                if ((System.String)v2 != null)
                 {
-                    CVersion* param_ptrV_p = v2.versionPointer;
-                    if (param_ptrV_p != null)
+                    if (v2.versionPointer != null)
                     {
-                        return Module1.VersionsAreCompatible(v1.versionPointer, param_ptrV_p);
+                        return Module1.VersionsAreCompatible(v1.versionPointer, v2.versionPointer);
                     }
                 }
             }
@@ -112,18 +107,13 @@ namespace SOLVEREN
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool operator <(Version v1, Version v2)
         {
-            Version param_1 = v1;
-            System.String ptr_param_1 = (System.String)param_1;
-            if (ptr_param_1 != null && v1.versionPointer != null)
+            if ((System.String)v1 != null && v1.versionPointer != null)
             {
-                Version param_2 = v2;
-                System.String ptr_param_2 = (System.String)param_2;
-                if (ptr_param_2 != null)
+                if ((System.String)v2 != null)
                 {
-                    CVersion* param_ptrV_p = v2.versionPointer;
-                    if (param_ptrV_p != null)
+                    if (v2.versionPointer != null)
                     {
-                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsLess(v1.versionPointer, v2.versionPointer) != 0;
                     }
                 }
             }
@@ -133,18 +123,13 @@ namespace SOLVEREN
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool operator <=(Version v1, Version v2)
         {
-            Version param_1 = v1;
-            System.String ptr_param_1 = (System.String)param_1;
-            if (ptr_param_1 != null && v1.versionPointer != null)
+            if ((System.String)v1 != null && v1.versionPointer != null)
             {
-                Version param_2 = v2;
-                System.String ptr_param_2 = (System.String)param_2;
-                if (ptr_param_2 != null)
+                if ((System.String)v2 != null)
                 {
-                    CVersion* param_ptrV_p = v2.versionPointer;
-                    if (param_ptrV_p != null)
+                    if (v2.versionPointer != null)
                     {
-                        return Module1.VersionIsLessOrEqual(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsLessOrEqual(v1.versionPointer, v2.versionPointer) != 0;
                     }
                 }
             }
@@ -154,18 +139,13 @@ namespace SOLVEREN
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool operator >(Version v1, Version v2)
         {
-            Version param_1 = v1;
-            System.String ptr_param_1 = (System.String)param_1;
-            if (ptr_param_1 != null && v1.versionPointer != null)
+            if ((System.String)v1 != null && v1.versionPointer != null)
             {
-                Version param_2 = v2;
-                System.String ptr_param_2 = (System.String)param_2;
-                if (ptr_param_2 != null)
+                if ((System.String)v2 != null)
                 {
-                    CVersion* param_ptrV_p = v2.versionPointer;
-                    if (param_ptrV_p != null)
+                    if (v2.versionPointer != null)
                     {
-                        return Module1.VersionIsGreater(v1.versionPointer, param_ptrV_p) != 0;
+                        return Module1.VersionIsGreater(v1.versionPointer, v2.versionPointer) != 0;
                     }
                 }
             }
@@ -175,18 +155,13 @@ namespace SOLVEREN
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool operator >=(Version v1, Version v2)
         {
-            Version param_1 = v1;
-            System.String ptr_param_1 = (System.String)param_1;
-            if (ptr_param_1 != null && v1.versionPointer != null)
+            if ((System.String)v1 != null && v1.versionPointer != null)
             {
-                Version param_2 = v2;
-                System.String ptr_param_2 = (System.String)param_2;
-                if (ptr_param_2 != null)
+                if ((System.String)v2 != null)
                 {
-                    CVersion* param_ptrV_p = v2.versionPointer;
-                    if (param_ptrV_p != null)
+                    if (v2.versionPointer != null)
                     {
-                        return Module1.VersionIsLess(v1.versionPointer, param_ptrV_p) == 0;
+                        return Module1.VersionIsLess(v1.versionPointer, v2.versionPointer) == 0;
                     }
                 }
             }
@@ -195,12 +170,10 @@ namespace SOLVEREN
 
         public override unsafe int GetHashCode()
         {
-            CVersion* param_This = versionPointer;
-
             // With generation 1, version 2, branch 3 and revision 4, this gives
             // ((3*256+4)*256+1)*256+2 = 50594050. Parts above 255 overlap their neighbours, so
             // distinct versions can share a hash.
-            uint hash = (uint)(((((int*)param_This)[2] * 256 + ((int*)param_This)[3]) * 256 + *((int*)param_This)) * 256 + ((int*)param_This)[1]);
+            uint hash = (uint)(((versionPointer->branch * 256 + versionPointer->revision) * 256 + versionPointer->generation) * 256 + versionPointer->version);
             // Rotates the 32-bit value left by 13 bits.
             return (int)(hash << 13 | hash >> 19);
         }
