@@ -24,10 +24,10 @@ namespace SOLVEREN
 
         public static unsafe implicit operator Version(IDREQUESTTYPE idrq)
         {
-            global::IDREQUESTTYPE* reference = (global::IDREQUESTTYPE*)((void*)idrq.Handle);
+            global::IDREQUESTTYPE* reference = (global::IDREQUESTTYPE*)idrq.Handle;
             // Offsets 2, 4, 6 and 8 hold the version parts as 16-bit values, so each becomes an
             // int from 0 to 65535 and Version never gets a negative part.
-            return new Version((int)(*(ushort*)((ulong)(UIntPtr)reference + 2uL)), (int)(*(ushort*)((ulong)(UIntPtr)reference + 4uL)), (int)(*(ushort*)((ulong)(UIntPtr)reference + 6uL)), (int)(*(ushort*)((ulong)(UIntPtr)reference + 8uL)));
+            return new Version(*(ushort*)((byte*)reference + 2), *(ushort*)((byte*)reference + 4), *(ushort*)((byte*)reference + 6), *(ushort*)((byte*)reference + 8));
         }
 
         public unsafe IDREQUESTTYPE()
@@ -58,12 +58,12 @@ namespace SOLVEREN
         public unsafe ushort GetVariant()
         {
             // Reads need a non-zero Handle.
-            return *(ushort*)((ulong)(UIntPtr)((void*)Handle) + 10uL);
+            return *(ushort*)((byte*)Handle + 10);
         }
 
         public unsafe ushort GetLanguage()
         {
-            return *(ushort*)((ulong)(UIntPtr)((void*)Handle) + 12uL);
+            return *(ushort*)((byte*)Handle + 12);
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -23,7 +23,7 @@ using System;
             {
                 // The helper goes to aaf before its memory is deleted, so this order must stay.
                 Module1.aaf(du);
-                Module1.delete((void*)du);
+                Module1.delete(du);
                 native = null;
             }
         }
@@ -48,7 +48,7 @@ using System;
                this.req = req;
             }
            unsafe void ClearRequest()
-           { req = (EXOlib.IEXOlibHTTPHit*)0; }
+           { req = null; }
            /// <summary>
            /// Disposing a Hit only clears its pointer; the native request itself is not released
            /// here.
@@ -56,7 +56,7 @@ using System;
            protected unsafe void Dispose(bool b)
            {
               if (b)
-                req = (EXOlib.IEXOlibHTTPHit*)0;
+                req = null;
            }
            public void Dispose()
            {
