@@ -4,7 +4,7 @@ using SOLVEREN.EXOintp1;
 
 namespace Intp.Wrappers
 {
-	public sealed class FullProfile : ProfileSectionBase2
+	public sealed class FullProfile : ProfileWithSections
 	{
 		internal FullProfile()
 		{

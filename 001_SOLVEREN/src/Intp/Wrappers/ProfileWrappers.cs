@@ -616,4 +616,55 @@ public abstract partial class DisposableProfile : ProfileBase, IDisposable
         GC.SuppressFinalize(this);
     }
 };
+
+public abstract class ProfileWithSections : DisposableProfile
+{
+    /// <summary>
+    /// Wraps the handle stored at pos in a new FullSection. Sections hold nested handles, so
+    /// the Handle family of native calls is used here, not the Object one.
+    /// </summary>
+    internal unsafe FullSection GetSubObjAt(__POSITION* pos)
+    {
+        return new FullSection(Module1.EXOintpGetIntpHandleAt(hIntp, pos));
+    }
+
+    /// <summary>
+    /// Insertion follows the same order as the other containers. The owner property is set
+    /// first, the handle is inserted natively, and then autonomus is cleared. After that, owner
+    /// reads false and this profile holds the handle.
+    /// </summary>
+    public override unsafe ProfileSectionIterator InsertFirst(ProfileSection p)
+    {
+        p.owner = true;
+        __POSITION* it = Module1.EXOintpInsertIntpHandleFirst(hIntp, ((ProfileSectionBase)p).hIntp );
+        ((DisposableProfileSection)p).autonomus = false;
+        return new ProfileSectionsIterator((FullProfile)this, it);
+    }
+    
+    public override unsafe ProfileSectionIterator InsertLast(ProfileSection p)
+    {
+        p.owner = true;
+        __POSITION* it = Module1.EXOintpInsertIntpHandleLast(hIntp, ((ProfileSectionBase)p).hIntp );
+        ((DisposableProfileSection)p).autonomus = false;
+        return new ProfileSectionsIterator((FullProfile)this, it);
+    }
+    
+    public override unsafe ProfileSectionIterator InsertBefore(ProfileSectionIterator pos, ProfileSection p)
+    {
+        p.owner = true;
+        // pos must be a ProfileSectionsIterator whose position comes from this profile. Any
+        // other iterator type makes the cast throw.
+        __POSITION* it = Module1.EXOintpInsertIntpHandleBefore(hIntp, ((ProfileSectionsIterator)pos).pos, ((ProfileSectionBase)p).hIntp );
+        ((DisposableProfileSection)p).autonomus = false;
+        return new ProfileSectionsIterator((FullProfile)this, it);
+    }
+    
+    public override unsafe ProfileSectionIterator InsertAfter(ProfileSectionIterator pos, ProfileSection p)
+    {
+        p.owner = true;
+        __POSITION* it = Module1.EXOintpInsertIntpHandleAfter(hIntp, ((ProfileSectionsIterator)pos).pos, ((ProfileSectionBase)p).hIntp );
+        ((DisposableProfileSection)p).autonomus = false;
+        return new ProfileSectionsIterator((FullProfile)this, it);
+    }
+}
 }
