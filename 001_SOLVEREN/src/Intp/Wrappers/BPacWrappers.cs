@@ -124,7 +124,7 @@ namespace Intp.Wrappers
 			str = str2;
 			// Returns true only when the written text differs from the undefined marker; the text
 			// is stored in str either way.
-			return str2.CompareTo("…")!=0 ? true : false;
+			return str2.CompareTo(flgIntp.UndefinedAttr)!=0 ? true : false;
 		}
 
 		public override unsafe BPacColumnIterator GetEnumerator()
@@ -310,7 +310,7 @@ namespace Intp.Wrappers
 			{	str2 = new string(Module1.EXOintpWriteToStringW(hIntp));
 			}
 			str = str2;
-			return str2.CompareTo("…")!=0 ? true : false;
+			return str2.CompareTo(flgIntp.UndefinedAttr)!=0 ? true : false;
 		}
 
 		public override unsafe BPacRowIterator GetEnumerator()

@@ -192,7 +192,7 @@ namespace Intp.Wrappers
         {
             string text = new string(Module1.EXOintpWriteToStringW(hIntp));
             str = text;
-            return text.CompareTo("…") != 0;
+            return text.CompareTo(SOLVEREN.EXOintp1.flgIntp.UndefinedAttr) != 0;
         }
 
         /// <summary>

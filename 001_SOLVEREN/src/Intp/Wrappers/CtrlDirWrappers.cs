@@ -36,14 +36,14 @@ namespace Intp.Wrappers
         }
 
         /// <summary>
-        /// Returns false when the written text equals the "…" literal, and the out string is set
+        /// Returns false when the written text equals the undefined marker, and the out string is set
         /// even then, so callers must check the return value before using str.
         /// </summary>
         public override unsafe bool Write(ref string str)
         {
             string text = new string(Module1.EXOintpWriteToStringW(hIntp));
             str = text;
-            return text.CompareTo("…") != 0;
+            return text.CompareTo(SOLVEREN.EXOintp1.flgIntp.UndefinedAttr) != 0;
         }
 
         /// <summary>

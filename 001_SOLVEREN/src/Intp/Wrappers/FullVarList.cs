@@ -45,7 +45,7 @@ namespace Intp.Wrappers
 			fixed (uint* po = &OutFlags)
 			fixed (char* pn = ObjName)
 				str = new string(Module1.EXOintpWriteToStringExW(hIntp, InFlags, po, pn));
-			return str.CompareTo("…") != 0;
+			return str.CompareTo(flgIntp.UndefinedAttr) != 0;
 		}
 
 		public override bool WriteToFile(string FileName, uint InFlags, ref uint OutFlags, string ObjName, uint Codepage)

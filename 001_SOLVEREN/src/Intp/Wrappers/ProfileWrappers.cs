@@ -389,7 +389,7 @@ public abstract class ProfileSectionBase : ImplSection
         str = val;
 
         // success when write was successful and does not contains an error message
-        return val.CompareTo ("…") != 0;
+        return val.CompareTo (flgIntp.UndefinedAttr) != 0;
     }
 
     /// <summary>
@@ -578,7 +578,7 @@ public abstract class ProfileBase : ImplProfile
         str = val;
 
         // success when write was successful and does not contains an error message
-        return val.CompareTo ("…") != 0;
+        return val.CompareTo (flgIntp.UndefinedAttr) != 0;
     }
 
     /// <summary>

@@ -265,7 +265,7 @@ namespace Intp.Wrappers
             // comparison below then sees "".
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLRegFileIterator GetEnumerator()
         {
@@ -384,7 +384,7 @@ namespace Intp.Wrappers
         {
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLRegSectionIterator GetEnumerator()
         {
@@ -640,7 +640,7 @@ namespace Intp.Wrappers
             // compared literal.
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLHeaderParamIterator GetEnumerator()
         {

@@ -143,7 +143,7 @@ public abstract class IntpVarList : ImplVarList {
 		str = s;
 		// The native writer returns a fixed marker string on failure; any other text, including an
 		// empty one, counts as success, and str receives the result either way.
-		return s.CompareTo("…") != 0;
+		return s.CompareTo(flgIntp.UndefinedAttr) != 0;
 	}
 
 	public override unsafe VariableIterator GetEnumerator()
