@@ -107,7 +107,7 @@ public abstract class IntpCtrlDirCntrl : ImplCtrlDirCntrl {
 		// Index wraps through the ushort cast in the same way as for variables.
 		char *p = Module1.EXOintpGetAttributeByNumW(hIntp, (ushort)Index);
 		if (p != null) {
-			return new string((char *)p);
+			return new string(p);
 		}
 		else {
 			return null;

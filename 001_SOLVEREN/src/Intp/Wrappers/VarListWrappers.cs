@@ -69,7 +69,7 @@ public abstract class IntpVariable : ImplVariable {
 		if (p != null) {
 			// The text is copied into a managed string, so the result stays valid after the native
 			// buffer changes.
-			return new string((char *)p);
+			return new string(p);
 		}
 		else {
 			// Null means the attribute does not exist, unlike ClearAt, which stores the undefined
