@@ -16,12 +16,12 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected unsafe bool TakeOwnership()
 		{
-			uint n;
+			uint h;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
-				if(n==0)
+			{	h=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
+				if(h==0)
 					return false;
-				hIntp=n;
+				hIntp=h;
 			}
 			// A zero handle never gets copied, so this returns false for it.
 			return hIntp!=0 ? true : false;
@@ -102,12 +102,12 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected unsafe bool TakeOwnership()
 		{
-			uint n;
+			uint h;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
-				if(n==0)
+			{	h=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
+				if(h==0)
 					return false;
-				hIntp=n;
+				hIntp=h;
 			}
 			return hIntp!=0 ? true : false;
 		}
@@ -199,12 +199,12 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected unsafe bool TakeOwnership()
 		{
-			uint n;
+			uint h;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
-				if(n==0)
+			{	h=Module1.EXOintpCopyIntpObject(hIntp,0,null,null);
+				if(h==0)
 					return false;
-				hIntp=n;
+				hIntp=h;
 			}
 			return hIntp!=0 ? true : false;
 		}
@@ -290,12 +290,12 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected unsafe bool TakeOwnership()
 		{
-			uint n;
+			uint h;
 			if(hIntp!=0)
-			{	n=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
-				if(n==0)
+			{	h=Module1.EXOintpCopyIntpHandle(hIntp,0,null,null);
+				if(h==0)
 					return false;
-				hIntp=n;
+				hIntp=h;
 			}
 			return hIntp!=0 ? true : false;
 		}

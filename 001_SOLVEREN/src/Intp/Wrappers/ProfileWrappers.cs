@@ -488,14 +488,14 @@ public abstract class ProfileSectionContainer : DisposableProfileSection
         p.owner = true;
 
         // insert the object
-        __POSITION* I = Module1.EXOintpInsertIntpObjectBefore(hIntp,
+        __POSITION* it = Module1.EXOintpInsertIntpObjectBefore(hIntp,
             ( ( SectionParamIterator ) pos).pos, ( ( ProfileParamBase ) p ).hIntp);
 
         // the wrapper is no more the owner
         ( ( DisposableProfileParam ) p ).autonomus = false;
 
         // return a wrapper class of this iterator
-        return new SectionParamIterator ( ( FullSection ) this, I);
+        return new SectionParamIterator ( ( FullSection ) this, it);
     }
 
     /// <summary>
@@ -507,14 +507,14 @@ public abstract class ProfileSectionContainer : DisposableProfileSection
         p.owner = true;
 
         // insert the object
-        __POSITION* I = Module1.EXOintpInsertIntpObjectAfter(hIntp,
+        __POSITION* it = Module1.EXOintpInsertIntpObjectAfter(hIntp,
             ( ( SectionParamIterator ) pos).pos, ( ( ProfileParamBase ) p ).hIntp);
 
         // the wrapper is no more the owner
         ( ( DisposableProfileParam ) p ).autonomus = false;
 
         // return a wrapper class of this iterator
-        return new SectionParamIterator ( ( FullSection ) this, I);
+        return new SectionParamIterator ( ( FullSection ) this, it);
     }
 };
 

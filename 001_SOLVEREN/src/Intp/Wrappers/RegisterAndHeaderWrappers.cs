@@ -149,16 +149,16 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
                 // Files use the Object copy call, while the container bases use the Handle copy
                 // call. Using the wrong family would apply the call to the wrong kind of native
                 // entity.
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -239,13 +239,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -364,13 +364,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -541,13 +541,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -618,13 +618,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
