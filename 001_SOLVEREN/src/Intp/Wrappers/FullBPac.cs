@@ -132,10 +132,9 @@ namespace Intp.Wrappers
 					pRuler = new FullBPacRuler(hRulerIntp);
 
 					hBodyIntp = Module1.EXOintpGetNextIntpHandle(this.hIntp, null);
-					var b = new FullBPacBody(hBodyIntp);
-					pBody = b;
+					pBody = new FullBPacBody(hBodyIntp);
 
-					return b;
+					return pBody;
 				}
 				return null;
 			}

@@ -42,23 +42,21 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				System.UInt32 it;
-				FullEXOLHeader EXOLHeader;
+				System.UInt32 h;
 				unsafe {
 			if (pHeader != null)
 				return pHeader;
-			it=hIntp;
-			if (it==0)
+			h=hIntp;
+			if (h==0)
 				return null;
-			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+			if (Module1.EXOintpGetIntpHandleSize(h)!=2)
 				return null;
 			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
-			EXOLHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
-			pHeader=EXOLHeader;
-			it=Module1.EXOintpGetNextIntpHandle(hIntp,null);
+			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
+			h=Module1.EXOintpGetNextIntpHandle(hIntp,null);
 			// This list is built without a data class, unlike the package wrapper.
-			pBody=new FullVarList(it);
-			return EXOLHeader;
+			pBody=new FullVarList(h);
+			return pHeader;
 					}
 			}
 		}
@@ -67,29 +65,27 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				System.UInt32 it;
-				FullVarList b;
+				System.UInt32 h;
 				unsafe {
 			if (pBody != null)
 				return pBody;
-			it=hIntp;
-			if (it==0)
+			h=hIntp;
+			if (h==0)
 				return null;
-			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+			if (Module1.EXOintpGetIntpHandleSize(h)!=2)
 				return null;
 			// Resetting first makes the two GetNext calls return the header and then the body in
 			// that order.
 			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
 			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
-			b=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,null));
-			pBody=b;
-			return b;
+			pBody=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,null));
+			return pBody;
 					}
 			}
 			set
 			{
 				FullVarList p;
-				System.UInt32 it;
+				System.UInt32 h;
 				p=value as FullVarList;
 				if (p != null) {
 			// The old list must exist as an object before it can be detached.
@@ -105,13 +101,13 @@ namespace Intp.Wrappers
 			// The detached list takes ownership of its native handle.
 			pBody.autonomus=true;
 			pBody.owner=true;
-			it=p.hIntp;
+			h=p.hIntp;
 			// A replacement list is tagged as Text. Values that are not a FullVarList change
 			// nothing.
 			p.ClassInfo=EXOcom.DataClass.Text;
 			pBody=p;
 			unsafe
-							{Module1.EXOintpInsertIntpHandleLast(hIntp,it);}
+							{Module1.EXOintpInsertIntpHandleLast(hIntp,h);}
 		}
 			}
 		}
@@ -119,21 +115,21 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool Write(ref string str)
 		{
-			sbyte* @string;
-			System.UInt32 it;
-			it=hIntp;
-			if (it==0)
+			sbyte* text;
+			System.UInt32 h;
+			h=hIntp;
+			if (h==0)
 			{
 				str=null;
 				return false;
 			}
-			@string=Module1.EXOintpWriteToString(it);
-			if (@string == null)
+			text=Module1.EXOintpWriteToString(h);
+			if (text == null)
 			{
 				str=null;
 				return false;
 			}
-			str=new string(@string);
+			str=new string(text);
 			return true;
 		}
 

@@ -42,28 +42,26 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				System.UInt32 it;
-				FullEXOLHeader EXOLHeader;
+				System.UInt32 h;
 				unsafe {
 			// Header and body are cached together. One traversal fills both, so a later call to
 			// either getter returns the cached object.
 			if (pHeader != null)
 				return pHeader;
-			it=hIntp;
-			if (it==0)
+			h=hIntp;
+			if (h==0)
 				return null;
 			// A handle with any other child count is not treated as header plus body, and the
 			// getter returns null.
-			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+			if (Module1.EXOintpGetIntpHandleSize(h)!=2)
 				return null;
 			// The position is reset first so that the next two GetNext calls yield the header and
 			// then the body, whatever iteration came before.
 			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
-			EXOLHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
-			pHeader=EXOLHeader;
-			it=Module1.EXOintpGetNextIntpHandle(hIntp,null);
-			pBody=new FullVarList(it,EXOcom.DataClass.VPac);
-			return EXOLHeader;
+			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
+			h=Module1.EXOintpGetNextIntpHandle(hIntp,null);
+			pBody=new FullVarList(h,EXOcom.DataClass.VPac);
+			return pHeader;
 					}
 			}
 		}
@@ -72,27 +70,25 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				System.UInt32 it;
-				FullVarList b;
+				System.UInt32 h;
 				unsafe {
 			if (pBody != null)
 				return pBody;
-			it=hIntp;
-			if (it==0)
+			h=hIntp;
+			if (h==0)
 				return null;
-			if (Module1.EXOintpGetIntpHandleSize(it)!=2)
+			if (Module1.EXOintpGetIntpHandleSize(h)!=2)
 				return null;
 			Module1.EXOintpResetIntpHandlePos(hIntp,0,null);
 			pHeader=new FullEXOLHeader(Module1.EXOintpGetNextIntpHandle(hIntp,null));
-			b=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,null),EXOcom.DataClass.VPac);
-			pBody=b;
-			return b;
+			pBody=new FullVarList(Module1.EXOintpGetNextIntpHandle(hIntp,null),EXOcom.DataClass.VPac);
+			return pBody;
 					}
 			}
 			set
 			{
 				FullVarList p;
-				System.UInt32 it;
+				System.UInt32 h;
 				p=value as FullVarList;
 				if (p != null) {
 			// This fills pBody so that the old list object exists to be detached.
@@ -109,13 +105,13 @@ namespace Intp.Wrappers
 			// longer holds it.
 			pBody.autonomus=true;
 			pBody.owner=true;
-			it=p.hIntp;
+			h=p.hIntp;
 			// The new list is tagged as a package body. A value that is not a FullVarList is
 			// ignored.
 			p.ClassInfo=EXOcom.DataClass.VPac;
 			pBody=p;
 			unsafe
-							{Module1.EXOintpInsertIntpHandleLast(hIntp,it);}
+							{Module1.EXOintpInsertIntpHandleLast(hIntp,h);}
 		}
 			}
 		}
@@ -123,21 +119,21 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool Write(ref string str)
 		{
-			sbyte* @string;
-			System.UInt32 it;
-			it=hIntp;
-			if (it==0)
+			sbyte* text;
+			System.UInt32 h;
+			h=hIntp;
+			if (h==0)
 			{
 				str=null;
 				return false;
 			}
-			@string=Module1.EXOintpWriteToString(it);
-			if (@string == null)
+			text=Module1.EXOintpWriteToString(h);
+			if (text == null)
 			{
 				str=null;
 				return false;
 			}
-			str=new string(@string);
+			str=new string(text);
 			return true;
 		}
 
