@@ -200,7 +200,7 @@ namespace Intp.Wrappers
         /// </summary>
         public override unsafe SOLVEREN.EXOintp1.CmdLineParamIterator GetEnumerator()
         {
-            return new CmdLineParamsIterator((FullCmdLine)(object)this, unchecked((__POSITION*)(-1)));
+            return new CmdLineParamsIterator((FullCmdLine)this, unchecked((__POSITION*)(-1)));
         }
     }
 
@@ -240,7 +240,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectFirst(hIntp, ((CmdLineParamBase)p).hIntp);
             ((OwnedCmdLineParamBase)p).autonomus = false;
-            return new CmdLineParamsIterator((FullCmdLine)(object)this, position);
+            return new CmdLineParamsIterator((FullCmdLine)this, position);
         }
 
         public override unsafe SOLVEREN.EXOintp1.CmdLineParamIterator InsertLast(SOLVEREN.EXOintp1.CmdLineParam p)
@@ -248,7 +248,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectLast(hIntp, ((CmdLineParamBase)p).hIntp);
             ((OwnedCmdLineParamBase)p).autonomus = false;
-            return new CmdLineParamsIterator((FullCmdLine)(object)this, position);
+            return new CmdLineParamsIterator((FullCmdLine)this, position);
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectBefore(hIntp, ((CmdLineParamsIterator)pos).pos, ((CmdLineParamBase)p).hIntp);
             ((OwnedCmdLineParamBase)p).autonomus = false;
-            return new CmdLineParamsIterator((FullCmdLine)(object)this, position);
+            return new CmdLineParamsIterator((FullCmdLine)this, position);
         }
 
         public override unsafe SOLVEREN.EXOintp1.CmdLineParamIterator InsertAfter(SOLVEREN.EXOintp1.CmdLineParamIterator pos, SOLVEREN.EXOintp1.CmdLineParam p)
@@ -268,7 +268,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectAfter(hIntp, ((CmdLineParamsIterator)pos).pos, ((CmdLineParamBase)p).hIntp);
             ((OwnedCmdLineParamBase)p).autonomus = false;
-            return new CmdLineParamsIterator((FullCmdLine)(object)this, position);
+            return new CmdLineParamsIterator((FullCmdLine)this, position);
         }
     }
 }

@@ -52,9 +52,9 @@ namespace Intp.Wrappers
         /// </summary>
         public override unsafe SOLVEREN.EXOintp1.CtrlDirCntrlIterator GetEnumerator()
         {
-            // Casting through object to FullCtrlDir assumes the runtime type is FullCtrlDir; any
+            // The cast to FullCtrlDir assumes the runtime type is FullCtrlDir; any
             // other subclass makes this cast throw InvalidCastException.
-            return new CtrlDirEntryIterator((FullCtrlDir)(object)this, unchecked((__POSITION*)(-1)));
+            return new CtrlDirEntryIterator((FullCtrlDir)this, unchecked((__POSITION*)(-1)));
         }
     }
 
@@ -95,7 +95,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectFirst(hIntp, ((IntpCtrlDirCntrl)p).hIntp);
             ((OwnedIntpCtrlDirCntrl)p).autonomus = false;
-            return new CtrlDirEntryIterator((FullCtrlDir)(object)this, position);
+            return new CtrlDirEntryIterator((FullCtrlDir)this, position);
         }
 
         public override unsafe SOLVEREN.EXOintp1.CtrlDirCntrlIterator InsertLast(SOLVEREN.EXOintp1.CtrlDirCntrl p)
@@ -103,7 +103,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectLast(hIntp, ((IntpCtrlDirCntrl)p).hIntp);
             ((OwnedIntpCtrlDirCntrl)p).autonomus = false;
-            return new CtrlDirEntryIterator((FullCtrlDir)(object)this, position);
+            return new CtrlDirEntryIterator((FullCtrlDir)this, position);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectBefore(hIntp, ((CtrlDirEntryIterator)pos).pos, ((IntpCtrlDirCntrl)p).hIntp);
             ((OwnedIntpCtrlDirCntrl)p).autonomus = false;
-            return new CtrlDirEntryIterator((FullCtrlDir)(object)this, position);
+            return new CtrlDirEntryIterator((FullCtrlDir)this, position);
         }
 
         public override unsafe SOLVEREN.EXOintp1.CtrlDirCntrlIterator InsertAfter(SOLVEREN.EXOintp1.CtrlDirCntrlIterator pos, SOLVEREN.EXOintp1.CtrlDirCntrl p)
@@ -123,7 +123,7 @@ namespace Intp.Wrappers
             p.owner = true;
             __POSITION* position = Module1.EXOintpInsertIntpObjectAfter(hIntp, ((CtrlDirEntryIterator)pos).pos, ((IntpCtrlDirCntrl)p).hIntp);
             ((OwnedIntpCtrlDirCntrl)p).autonomus = false;
-            return new CtrlDirEntryIterator((FullCtrlDir)(object)this, position);
+            return new CtrlDirEntryIterator((FullCtrlDir)this, position);
         }
     }
 }
