@@ -256,7 +256,7 @@ namespace Intp.Wrappers
         
         /// <summary>
         /// str is always assigned the native text, even when the method returns false. The result
-        /// is false only when that text equals the literal compared against below.
+        /// is false only when that text equals the undefined marker.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public override unsafe bool Write(ref string str)
@@ -637,7 +637,7 @@ namespace Intp.Wrappers
         public override unsafe bool Write(ref string str)
         {
             // str always receives the text. The result is false only when the text equals the
-            // compared literal.
+            // undefined marker.
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
             return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
