@@ -14,16 +14,16 @@ public abstract class ImplCtrlDirCntrl : CtrlDirCntrl {
 
 	public virtual unsafe string Name {
 		get {
-			// The cast through FullCtrlDirCntrl means these properties only work on
+			// The cast to FullCtrlDirCntrl means these properties only work on
 			// FullCtrlDirCntrl instances; any other subclass throws InvalidCastException.
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 0);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 0);
 			// A missing name comes back as the undefined marker text, never null, unlike GetByNum.
 			return p != null ? new string(p) : new string(Module1.EXOintp_UndefinedAttrW);
 		}
 	}
 	public virtual unsafe byte PLA {
 		get {
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 1);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 1);
 			// The number is parsed with _wtoi and truncated to a byte, so 300 becomes 44; a
 			// missing attribute gives 0.
 			if (p != null) return (byte)Module1._wtoi(p); else return 0;
@@ -31,7 +31,7 @@ public abstract class ImplCtrlDirCntrl : CtrlDirCntrl {
 	}
 	public virtual unsafe byte ELA {
 		get {
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 2);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 2);
 			if (p != null) return (byte)Module1._wtoi(p); else return 0;
 		}
 	}
@@ -39,19 +39,19 @@ public abstract class ImplCtrlDirCntrl : CtrlDirCntrl {
 		get {
 			// The title is attribute 4 and the comment attribute 3, so property order differs from
 			// index order.
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 4);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 4);
 			return p != null ? new string(p) : new string(Module1.EXOintp_UndefinedAttrW);
 		}
 	}
 	public virtual unsafe string Model {
 		get {
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 5);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 5);
 			return p != null ? new string(p) : new string(Module1.EXOintp_UndefinedAttrW);
 		}
 	}
 	public virtual unsafe string Comment {
 		get {
-			char *p = Module1.EXOintpGetAttributeByNumW(((IntpCtrlDirCntrl)(FullCtrlDirCntrl)this).hIntp, 3);
+			char *p = Module1.EXOintpGetAttributeByNumW(((FullCtrlDirCntrl)this).hIntp, 3);
 			return p != null ? new string(p) : new string(Module1.EXOintp_UndefinedAttrW);
 		}
 	}
