@@ -49,11 +49,8 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				FullEXOLHeader p = pHeader;
+				if (pHeader!=null) return pHeader;
 
-				if (p!=null) return p;
-
-				uint hIntp=this.hIntp;
 				// The package handle must hold exactly three sub-handles, read in the order
 				// header, ruler, body; otherwise null is returned.
 				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
@@ -85,11 +82,8 @@ namespace Intp.Wrappers
 		{
 			get
 			{
-				FullBPacRuler p = pRuler;
+				if (pRuler!=null) return pRuler;
 
-				if (p!=null) return p;
-
-				uint hIntp=this.hIntp;
 				// Same split as in Header; keep the three getters in step.
 				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
 				{
@@ -118,7 +112,6 @@ namespace Intp.Wrappers
 			{
 				if (pBody!=null) return pBody;
 
-				uint hIntp=this.hIntp;
 				if ((hIntp!=0) && (Module1.EXOintpGetIntpHandleSize(hIntp) == 3))
 				{
 					uint hHeaderIntp, hBodyIntp, hRulerIntp;
@@ -143,8 +136,6 @@ namespace Intp.Wrappers
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool Write(ref string str)
 		{
-			uint hIntp=this.hIntp;
-
 			// str is always set, to null on every failure.
 			if (hIntp==0)
 			{
