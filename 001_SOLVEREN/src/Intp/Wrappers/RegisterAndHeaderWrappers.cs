@@ -5,59 +5,6 @@ using SOLVEREN.EXOintp1;
 
 namespace Intp.Wrappers
 {
-    public abstract class ProfileSectionBase2 : DisposableProfile
-    {
-        /// <summary>
-        /// Wraps the handle stored at pos in a new FullSection. Sections hold nested handles, so
-        /// the Handle family of native calls is used here, not the Object one.
-        /// </summary>
-        internal unsafe FullSection GetSubObjAt(__POSITION* pos)
-        {
-            return new FullSection(Module1.EXOintpGetIntpHandleAt(hIntp, pos));
-        }
-
-        /// <summary>
-        /// Insertion follows the same order as the other containers. The owner property is set
-        /// first, the handle is inserted natively, and then autonomus is cleared. After that, owner
-        /// reads false and this profile holds the handle.
-        /// </summary>
-        public override unsafe ProfileSectionIterator InsertFirst(ProfileSection p)
-        {
-            p.owner = true;
-            __POSITION* it = Module1.EXOintpInsertIntpHandleFirst(hIntp, ((ProfileSectionBase)p).hIntp );
-            ((DisposableProfileSection)p).autonomus = false;
-            return new ProfileSectionsIterator((FullProfile)this, it);
-        }
-        
-        public override unsafe ProfileSectionIterator InsertLast(ProfileSection p)
-        {
-            p.owner = true;
-            __POSITION* it = Module1.EXOintpInsertIntpHandleLast(hIntp, ((ProfileSectionBase)p).hIntp );
-            ((DisposableProfileSection)p).autonomus = false;
-            return new ProfileSectionsIterator((FullProfile)this, it);
-        }
-        
-        public override unsafe ProfileSectionIterator InsertBefore(ProfileSectionIterator pos, ProfileSection p)
-        {
-            p.owner = true;
-            // pos must be a ProfileSectionsIterator whose position comes from this profile. Any
-            // other iterator type makes the cast throw.
-            __POSITION* it = Module1.EXOintpInsertIntpHandleBefore(hIntp, ((ProfileSectionsIterator)pos).pos, ((ProfileSectionBase)p).hIntp );
-            ((DisposableProfileSection)p).autonomus = false;
-            return new ProfileSectionsIterator((FullProfile)this, it);
-        }
-        
-        public override unsafe ProfileSectionIterator InsertAfter(ProfileSectionIterator pos, ProfileSection p)
-        {
-            p.owner = true;
-            __POSITION* it = Module1.EXOintpInsertIntpHandleAfter(hIntp, ((ProfileSectionsIterator)pos).pos, ((ProfileSectionBase)p).hIntp );
-            ((DisposableProfileSection)p).autonomus = false;
-            return new ProfileSectionsIterator((FullProfile)this, it);
-        }
-        
-    }
-    
-    
     public abstract class ImplEXOLRegFile : EXOLRegFile
     {
         public abstract bool owner { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
@@ -202,16 +149,16 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
                 // Files use the Object copy call, while the container bases use the Handle copy
                 // call. Using the wrong family would apply the call to the wrong kind of native
                 // entity.
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -292,13 +239,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -309,7 +256,7 @@ namespace Intp.Wrappers
         
         /// <summary>
         /// str is always assigned the native text, even when the method returns false. The result
-        /// is false only when that text equals the literal compared against below.
+        /// is false only when that text equals the undefined marker.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public override unsafe bool Write(ref string str)
@@ -318,7 +265,7 @@ namespace Intp.Wrappers
             // comparison below then sees "".
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLRegFileIterator GetEnumerator()
         {
@@ -417,13 +364,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -437,7 +384,7 @@ namespace Intp.Wrappers
         {
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLRegSectionIterator GetEnumerator()
         {
@@ -594,13 +541,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpObject( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -671,13 +618,13 @@ namespace Intp.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         protected unsafe bool TakeOwnership()
         {
-            uint _H;
+            uint h;
             if(hIntp != 0)
             {
-                _H = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
-                if( _H == 0)
+                h = Module1.EXOintpCopyIntpHandle( hIntp, 0, null, null);
+                if( h == 0)
                     return false;
-                hIntp = _H;
+                hIntp = h;
             }
             return (hIntp!= 0);
         }
@@ -690,10 +637,10 @@ namespace Intp.Wrappers
         public override unsafe bool Write(ref string str)
         {
             // str always receives the text. The result is false only when the text equals the
-            // compared literal.
+            // undefined marker.
             string strtmp = new string( Module1.EXOintpWriteToStringW( hIntp));
             str = strtmp;
-            return (strtmp.CompareTo("…") != 0);
+            return (strtmp.CompareTo(flgIntp.UndefinedAttr) != 0);
         }
         public override unsafe EXOLHeaderParamIterator GetEnumerator()
         {
