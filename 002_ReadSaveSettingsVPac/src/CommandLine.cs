@@ -23,31 +23,25 @@ class CommandLine
             switch (cl.Name.ToUpperInvariant())
             {
                 case "PLA":
-                    var pla = cl.Arg;
                     // byte.Parse throws on a missing, non-numeric or out-of-range (above 255)
                     // argument, which aborts construction.
-                    Pla = byte.Parse(pla);
+                    Pla = byte.Parse(cl.Arg);
                     break;
                 case "ELA":
-                    var ela = cl.Arg;
-                    Ela = byte.Parse(ela);
+                    Ela = byte.Parse(cl.Arg);
                     break;
                 case "PORT":
-                    var port = cl.Arg;
                     // uint.Parse throws on negative or non-numeric input.
-                    Port = uint.Parse(port);
+                    Port = uint.Parse(cl.Arg);
                     break;
                 case "PATH":
-                    var path = cl.Arg;
-                    Path = path;
+                    Path = cl.Arg;
                     break;
                 case "CNAME":
-                    var cname = cl.Arg;
-                    CName = cname;
+                    CName = cl.Arg;
                     break;
                 case "DPAC":
-                    var dpac = cl.Arg;
-                    Dpac = dpac;
+                    Dpac = cl.Arg;
                     break;
             }
         }
