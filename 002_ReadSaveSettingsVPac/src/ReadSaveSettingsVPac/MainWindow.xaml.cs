@@ -105,25 +105,25 @@ namespace ReadSaveSettingsVPac
 
                 InitializeComponent();
                 // Using old parser functions to read command line parameters
-                uint dp = 0;
-                // Command line parsing is done by the SOLVEREN interpreter; cl2 then exposes address,
+                uint outFlags = 0;
+                // Command line parsing is done by the SOLVEREN interpreter; commandLine then exposes address,
                 // port, name, path and package list.
-                SOLVEREN.EXOintp1.CmdLine cl = SOLVEREN.EXOintp1.Create.ReadCmdLineString(Environment.CommandLine.Trim(), 0, ref dp, "", null);
-                CommandLine cl2 = new CommandLine(cl);
-                PLA = cl2.Pla;
-                ELA = cl2.Ela;
-                PORT = (UIntPtr)cl2.Port;
-                controllerName = cl2.CName;
-                ControllerPath = cl2.Path;
+                SOLVEREN.EXOintp1.CmdLine cmdLine = SOLVEREN.EXOintp1.Create.ReadCmdLineString(Environment.CommandLine.Trim(), 0, ref outFlags, "", null);
+                CommandLine commandLine = new CommandLine(cmdLine);
+                PLA = commandLine.Pla;
+                ELA = commandLine.Ela;
+                PORT = (UIntPtr)commandLine.Port;
+                controllerName = commandLine.CName;
+                ControllerPath = commandLine.Path;
                 tempPath = Path.GetTempPath();
                 // mainPath stays null if the controller folder does not exist; the folder fallback
                 // in the save and load loops then builds paths from a null prefix.
                 if(Directory.Exists(ControllerPath))
                     mainPath = Directory.GetParent(ControllerPath).ToString();
 
-                if (cl2.Dpac != null)
+                if (commandLine.Dpac != null)
                 {
-                    DPacs = cl2.Dpac; // Dpac names from SOLVEREN command
+                    DPacs = commandLine.Dpac; // Dpac names from SOLVEREN command
 
                     // Extract address if found.
                     if (DPacs.ToLower().Contains("writesettind("))
