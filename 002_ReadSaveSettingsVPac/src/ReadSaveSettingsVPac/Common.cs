@@ -43,7 +43,7 @@ namespace ReadSaveSettingsVPac
             fileLoader.Dispose();
             uint error = 0;
             Ln = 0;
-            SOLVEREN.EXOcom.GetFileAttrH(PLA, ELA, (byte)activePartition, (int)fileno, 6102, ref Ln, 0x80000000u, ref error, "", port);
+            SOLVEREN.EXOcom.GetFileAttrH(PLA, ELA, (byte)activePartition, (int)fileno, 6102, ref Ln, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
             // Values above 255 or equal to 0 are rejected.
             if (Ln > 255 || Ln == 0)
                 return false;
@@ -330,9 +330,9 @@ namespace ReadSaveSettingsVPac
             
             // The active partition is read first because the revision and build queries below are
             // addressed to it. The same field also sets the partition used by the file loader.
-            SOLVEREN.EXOcom.RILV(PLA, ELA, 241, 88, ref activePartition, 0x80000000u, ref error, "", port);
-            SOLVEREN.EXOcom.GetPartAttrS(PLA, ELA, (byte)activePartition, 109, ref revision, 0x80000000u, ref error, "", port);
-            SOLVEREN.EXOcom.GetPartAttrH(PLA, ELA, (byte)activePartition, 7001, ref build, 0x80000000u, ref error, "", port);
+            SOLVEREN.EXOcom.RILV(PLA, ELA, 241, 88, ref activePartition, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
+            SOLVEREN.EXOcom.GetPartAttrS(PLA, ELA, (byte)activePartition, 109, ref revision, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
+            SOLVEREN.EXOcom.GetPartAttrH(PLA, ELA, (byte)activePartition, 7001, ref build, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
         }
         /// <summary>
         /// Reads every variable into its item. Items that fail, or that come after a stop, are
@@ -360,52 +360,52 @@ namespace ReadSaveSettingsVPac
                         {
                             case "LV":
                                 bool lValue = false;
-                                SOLVEREN.EXOcom.RLVP(PLA, ELA, v.ln, v.cell, ref lValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RLVP(PLA, ELA, v.ln, v.cell, ref lValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.lValue = lValue;
                                 break;
                             case "LB":
                                 short lbValue = 0;
-                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref lbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref lbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.lValue = ((lbValue & 0x01) == 0x0001);
                                 break;
                             case "XV":
                                 short xValue = 0;
-                                SOLVEREN.EXOcom.RXLV(PLA, ELA, v.ln, v.cell, ref xValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLV(PLA, ELA, v.ln, v.cell, ref xValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.xValue = xValue;
                                 break;
                             case "XB":
                                 short xbValue = 0;
-                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref xbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref xbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.xValue = xbValue;
                                 break;
                             case "IV":
                                 short iValue = 0;
-                                SOLVEREN.EXOcom.RILV(PLA, ELA, v.ln, v.cell, ref iValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RILV(PLA, ELA, v.ln, v.cell, ref iValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.iValue = iValue;
                                 break;
                             case "IB":
                                 short ibValue = 0;
-                                SOLVEREN.EXOcom.RILB(PLA, ELA, v.ln, v.cell, ref ibValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RILB(PLA, ELA, v.ln, v.cell, ref ibValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.iValue = ibValue;
                                 break;
                             case "RV":
                                 float rValue = 0;
-                                SOLVEREN.EXOcom.RRVP(PLA, ELA, v.ln, v.cell, ref rValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RRVP(PLA, ELA, v.ln, v.cell, ref rValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.rValue = rValue;
                                 break;
                             case "RB":
                                 float rbValue = 0;
-                                SOLVEREN.EXOcom.RRLB(PLA, ELA, v.ln, v.cell, ref rbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RRLB(PLA, ELA, v.ln, v.cell, ref rbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.rValue = rbValue;
                                 break;
                             case "HV":
                                 int hValue = 0;
-                                SOLVEREN.EXOcom.RHLV(PLA, ELA, v.ln, v.cell, ref hValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RHLV(PLA, ELA, v.ln, v.cell, ref hValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.hValue = hValue;
                                 break;
                             case "HB":
                                 int hbValue = 0;
-                                SOLVEREN.EXOcom.RHLB(PLA, ELA, v.ln, v.cell, ref hbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RHLB(PLA, ELA, v.ln, v.cell, ref hbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.hValue = hbValue;
                                 break;
                             case "$V":
@@ -415,11 +415,11 @@ namespace ReadSaveSettingsVPac
                                 // not sent.
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                     else
                                         error = 1;
                                 else
-                                    SOLVEREN.EXOcom.RSLV(PLA, ELA, v.ln, v.cell, ref sValue, 0x80000000u, ref error, "", port);
+                                    SOLVEREN.EXOcom.RSLV(PLA, ELA, v.ln, v.cell, ref sValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 v.sValue = sValue;
                                 break;
                         }
@@ -481,7 +481,7 @@ namespace ReadSaveSettingsVPac
                         {
                             case "LV":
                                 bool lValue = false;
-                                SOLVEREN.EXOcom.RLVP(PLA, ELA, v.ln, v.cell, ref lValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RLVP(PLA, ELA, v.ln, v.cell, ref lValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.lValue != lValue)
                                 {
                                     NotSameValue = true;
@@ -490,7 +490,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "LB":
                                 short lbValue = 0;
-                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref lbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref lbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 bool tlbValue = ((lbValue & 0x01) == 0x0001);
                                 if (v.lValue != tlbValue)
                                 {
@@ -500,7 +500,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "XV":
                                 short xValue = 0;
-                                SOLVEREN.EXOcom.RXLV(PLA, ELA, v.ln, v.cell, ref xValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLV(PLA, ELA, v.ln, v.cell, ref xValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.xValue != xValue)
                                 {
                                     NotSameValue = true;
@@ -509,7 +509,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "XB":
                                 short xbValue = 0;
-                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref xbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RXLB(PLA, ELA, v.ln, v.cell, ref xbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.xValue != xbValue)
                                 {
                                     NotSameValue = true;
@@ -518,7 +518,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "IV":
                                 short iValue = 0;
-                                SOLVEREN.EXOcom.RILV(PLA, ELA, v.ln, v.cell, ref iValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RILV(PLA, ELA, v.ln, v.cell, ref iValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.iValue != iValue)
                                 {
                                     NotSameValue = true;
@@ -527,7 +527,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "IB":
                                 short ibValue = 0;
-                                SOLVEREN.EXOcom.RILB(PLA, ELA, v.ln, v.cell, ref ibValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RILB(PLA, ELA, v.ln, v.cell, ref ibValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.iValue != ibValue)
                                 {
                                     NotSameValue = true;
@@ -536,7 +536,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "RV":
                                 float rValue = 0;
-                                SOLVEREN.EXOcom.RRVP(PLA, ELA, v.ln, v.cell, ref rValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RRVP(PLA, ELA, v.ln, v.cell, ref rValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 // Floats are compared for exact equality, so a value that changed
                                 // only in its last bit counts as different.
                                 if (v.rValue != rValue)
@@ -547,7 +547,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "RB":
                                 float rbValue = 0;
-                                SOLVEREN.EXOcom.RRLB(PLA, ELA, v.ln, v.cell, ref rbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RRLB(PLA, ELA, v.ln, v.cell, ref rbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.rValue != rbValue)
                                 {
                                     NotSameValue = true;
@@ -556,7 +556,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "HV":
                                 int hValue = 0;
-                                SOLVEREN.EXOcom.RHLV(PLA, ELA, v.ln, v.cell, ref hValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RHLV(PLA, ELA, v.ln, v.cell, ref hValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.hValue != hValue)
                                 {
                                     NotSameValue = true;
@@ -565,7 +565,7 @@ namespace ReadSaveSettingsVPac
                                 break;
                             case "HB":
                                 int hbValue = 0;
-                                SOLVEREN.EXOcom.RHLB(PLA, ELA, v.ln, v.cell, ref hbValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.RHLB(PLA, ELA, v.ln, v.cell, ref hbValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.hValue != hbValue)
                                 {
                                     NotSameValue = true;
@@ -576,11 +576,11 @@ namespace ReadSaveSettingsVPac
                                 string sValue = "";
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.RSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, ref sValue, 1, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                     else
                                         error = 1;
                                 else
-                                    SOLVEREN.EXOcom.RSLV(PLA, ELA, v.ln, v.cell, ref sValue, 0x80000000u, ref error, "", port);
+                                    SOLVEREN.EXOcom.RSLV(PLA, ELA, v.ln, v.cell, ref sValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 if (v.sValue != sValue)
                                 {
                                     NotSameValue = true;
@@ -642,44 +642,44 @@ namespace ReadSaveSettingsVPac
                         switch (v.type.ToUpper())
                         {
                             case "LV":
-                                SOLVEREN.EXOcom.SLVP(PLA, ELA, v.ln, v.cell, v.lValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SLVP(PLA, ELA, v.ln, v.cell, v.lValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "LB":
                                 // The bool is sent as 0 or 1.
-                                SOLVEREN.EXOcom.SXLB(PLA, ELA, v.ln, v.cell, Convert.ToInt16(v.lValue), 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SXLB(PLA, ELA, v.ln, v.cell, Convert.ToInt16(v.lValue), SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "XV":
-                                SOLVEREN.EXOcom.SXLV(PLA, ELA, v.ln, v.cell, v.xValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SXLV(PLA, ELA, v.ln, v.cell, v.xValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "XB":
-                                SOLVEREN.EXOcom.SXLB(PLA, ELA, v.ln, v.cell, v.xValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SXLB(PLA, ELA, v.ln, v.cell, v.xValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "IV":
-                                SOLVEREN.EXOcom.SILV(PLA, ELA, v.ln, v.cell, v.iValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SILV(PLA, ELA, v.ln, v.cell, v.iValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "IB":
-                                SOLVEREN.EXOcom.SILB(PLA, ELA, v.ln, v.cell, v.iValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SILB(PLA, ELA, v.ln, v.cell, v.iValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "RV":
-                                SOLVEREN.EXOcom.SRVP(PLA, ELA, v.ln, v.cell, v.rValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SRVP(PLA, ELA, v.ln, v.cell, v.rValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "RB":
-                                SOLVEREN.EXOcom.SRLB(PLA, ELA, v.ln, v.cell, v.rValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SRLB(PLA, ELA, v.ln, v.cell, v.rValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "HV":
-                                SOLVEREN.EXOcom.SHLV(PLA, ELA, v.ln, v.cell, v.hValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SHLV(PLA, ELA, v.ln, v.cell, v.hValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "HB":
-                                SOLVEREN.EXOcom.SHLB(PLA, ELA, v.ln, v.cell, v.hValue, 0x80000000u, ref error, "", port);
+                                SOLVEREN.EXOcom.SHLB(PLA, ELA, v.ln, v.cell, v.hValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                             case "$V":
                                 if (v.ln == 1)
                                     if (v.cell < 256)
-                                        SOLVEREN.EXOcom.SSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, v.sValue, 1, 0x80000000u, ref error, "", port);
+                                        SOLVEREN.EXOcom.SSLV(PLA, ELA, (byte)v.cell, 0, SOLVEREN.EXOcom.DataClass.Text, v.sValue, 1, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                     else
                                         error = 1;
                                 else
-                                    SOLVEREN.EXOcom.SSLV(PLA, ELA, v.ln, v.cell, v.sValue, 0x80000000u, ref error, "", port);
+                                    SOLVEREN.EXOcom.SSLV(PLA, ELA, v.ln, v.cell, v.sValue, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                                 break;
                         }
 
@@ -719,7 +719,7 @@ namespace ReadSaveSettingsVPac
                     string Address = variable.Split(',')[1];
                     byte LnNum = Convert.ToByte(Ln);
                     byte AddressNum = Convert.ToByte(Address);
-                    SOLVEREN.EXOcom.SLVP(PLA, ELA, LnNum, AddressNum, indication, 0x80000000u, ref error, "", port);
+                    SOLVEREN.EXOcom.SLVP(PLA, ELA, LnNum, AddressNum, indication, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
                     if (error != 0)
                     {
                         MessageBox.Show("Can't write the write indication variable");

@@ -357,8 +357,8 @@ namespace SolverenConfig.Support
                 ushort thePla;
                 ushort theEla;
 
-                // The DPac is looked up by its full name "controller.dpac"; the same 0x8000_0000
-                // flag value is passed on every lookup and bus call in this class.
+                // The DPac is looked up by its full name "controller.dpac"; every lookup in this
+                // class passes the flag 0x8000_0000, the value its bus calls pass as EXOcom.NoMsg.
                 ret = EXOnameObjNameToDPacAddr(ClientHandle, controllerName+"."+ DPacName, out thePla, out theEla, out LN, 0x8000_0000, out OutFlags);
             }
             catch (Exception) { ret = 0; }
@@ -495,28 +495,28 @@ namespace SolverenConfig.Support
                 case EXOcom.DataType.Integer: //3
                     // Read from the class it is written to: VPac, Local or BPac.
                     if (variableItem.DataClass == EXOcom.DataClass.VPac)
-                        retValue = EXOcom.RIVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RIVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.Local)
-                        retValue = EXOcom.RILL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RILL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.BPac)
-                        retValue = EXOcom.RILB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RILB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.IValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.IValue.ToString();
                     break;
                 case EXOcom.DataType.Index: //2
                     // Only VPac, Local and BPac classes are handled; for any other class nothing
                     // is read and retValue stays false.
                     if (variableItem.DataClass == EXOcom.DataClass.VPac)
-                        retValue = EXOcom.RXVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RXVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.Local)
-                        retValue = EXOcom.RXLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RXLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.BPac)
-                        retValue = EXOcom.RXLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RXLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.XValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
 
                     readItem.ValueAsString = readItem.XValue.ToString();
                     break;
 
                 case EXOcom.DataType.Real: //4
-                    retValue = EXOcom.RRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.RValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    retValue = EXOcom.RRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.RValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     // Non-finite values get fixed markers that WriteControllerVariable accepts
                     // back, so a read value can be written again unchanged.
                     if (Single.IsNaN(readItem.RValue))
@@ -535,7 +535,7 @@ namespace SolverenConfig.Support
                     break;
 
                 case EXOcom.DataType.Logic: //1
-                    retValue = EXOcom.RLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.LValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    retValue = EXOcom.RLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.LValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     // Logic values are shown as "1"/"0", both of which the write path accepts.
                     if (readItem.LValue)
                         readItem.ValueAsString = "1";
@@ -545,18 +545,18 @@ namespace SolverenConfig.Support
 
                 case EXOcom.DataType.Huge://6
                     if (variableItem.DataClass == EXOcom.DataClass.VPac)
-                        retValue = EXOcom.RHLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RHLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.Local)
-                        retValue = EXOcom.RHLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RHLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     else if (variableItem.DataClass == EXOcom.DataClass.BPac)
-                        retValue = EXOcom.RHLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.RHLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, ref readItem.HValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.HValue.ToString();
                     break;
 
                 case EXOcom.DataType.String: //5
                     // The string read receives the data class, so this one call serves every
                     // class.
-                    retValue = EXOcom.RSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, ref readItem.SValue, 1, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                    retValue = EXOcom.RSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, ref readItem.SValue, 1, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     readItem.ValueAsString = readItem.SValue;
                     break;
 
@@ -638,15 +638,15 @@ namespace SolverenConfig.Support
                         // the result counts as a failed write.
                         if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
-                            retValue = EXOcom.SIVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SIVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
-                            retValue = EXOcom.SILL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SILL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
-                            retValue = EXOcom.SILB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SILB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                     }
                     else
@@ -661,15 +661,15 @@ namespace SolverenConfig.Support
                     {
                         if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
-                            retValue = EXOcom.SXVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SXVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
-                            retValue = EXOcom.SXLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SXLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
-                            retValue = EXOcom.SXLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SXLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, i_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                     }
                     else
@@ -693,19 +693,19 @@ namespace SolverenConfig.Support
                         // machine's byte order.
                         var bytes = new byte[] { 0xff, 0xff, 0xff, 0xff };
                         r_value = BitConverter.ToSingle(bytes, 0);
-                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (newValue.ToUpper() == "NEGINF!")
                     {
                         var bytes = new byte[] { 0x00, 0x00, 0x80, 0xff };
                         r_value = BitConverter.ToSingle(bytes, 0);
-                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (newValue.ToUpper() == "POSINF!")
                     {
                         var bytes = new byte[] { 0x00, 0x00, 0x80, 0x7f };
                         r_value = BitConverter.ToSingle(bytes, 0);
-                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else
                     {
@@ -713,7 +713,7 @@ namespace SolverenConfig.Support
                         // parentheses.
                         if (Single.TryParse(newValue, style, provider, out r_value))
                         {
-                            retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SRVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, r_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else
                         {
@@ -729,12 +729,12 @@ namespace SolverenConfig.Support
                     if (newValue == "0" || newValue.ToUpper() == "FALSE" || newValue.ToUpper() == "NO" || newValue.ToUpper() == "OFF")
                     {
                         l_value = false;
-                        retValue = EXOcom.SLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, l_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, l_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (newValue == "1" || newValue.ToUpper() == "TRUE" || newValue.ToUpper() == "YES" || newValue.ToUpper() == "ON")
                     {
                         l_value = true;
-                        retValue = EXOcom.SLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, l_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SLVP(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, l_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else
                     {
@@ -748,15 +748,15 @@ namespace SolverenConfig.Support
                     {
                         if (variableItem.DataClass == EXOcom.DataClass.VPac)
                         {
-                            retValue = EXOcom.SHLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SHLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.Local)
                         {
-                            retValue = EXOcom.SHLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SHLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                         else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                         {
-                            retValue = EXOcom.SHLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                            retValue = EXOcom.SHLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, h_value, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                         }
                     }
                     else
@@ -771,20 +771,20 @@ namespace SolverenConfig.Support
                     // leaves nothing written.
                     if (variableItem.DataClass == EXOcom.DataClass.VPac)
                     {
-                        retValue = EXOcom.SSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (variableItem.DataClass == EXOcom.DataClass.Local)
                     {
 
-                        retValue = EXOcom.SSLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SSLL(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (variableItem.DataClass == EXOcom.DataClass.BPac)
                     {
-                        retValue = EXOcom.SSLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SSLB(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, newValue, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     else if (variableItem.DataClass == EXOcom.DataClass.Text)
                     {
-                        retValue = EXOcom.SSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, newValue, 1, 0x8000_0000, ref OutFlags, "", UIntPtr.Zero);
+                        retValue = EXOcom.SSLV(variableItem.PLA, variableItem.ELA, (byte)variableItem.LN, (int)variableItem.Addr, variableItem.DataClass, newValue, 1, EXOcom.NoMsg, ref OutFlags, "", UIntPtr.Zero);
                     }
                     break;
             }
