@@ -143,41 +143,41 @@ namespace ReadSaveSettingsVPac
                     switch (v.type.ToUpper())
                     {
                         case "LV":
-                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Logic, v.lValue);
+                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Logic, v.lValue);
                             break;
                         case "LB":
-                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Logic, v.lValue);
+                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Logic, v.lValue);
                             break;
                         case "XV":
-                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Index, v.xValue);
+                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Index, v.xValue);
                             break;
                         case "XB":
-                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Index, v.xValue);
+                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Index, v.xValue);
                             break;
                         case "IV":
-                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Integer, v.iValue);
+                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Integer, v.iValue);
                             break;
                         case "IB":
-                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Integer, v.iValue);
+                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Integer, v.iValue);
                             break;
                         case "RV":
-                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Real, v.rValue);
+                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Real, v.rValue);
                             break;
                         case "RB":
-                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Real, v.rValue);
+                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Real, v.rValue);
                             break;
                         case "HV":
-                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Huge, v.hValue);
+                            AddResult = BpacWrite.AddNewVariableRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Huge, v.hValue);
                             break;
                         case "HB":
-                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, (short)v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Huge, v.hValue);
+                            AddResult = BpacWrite.AddNewVariableBitRightDataTypes(v.name, v.ln, (short)v.cell, SettingsBPacHandler.Bpac_DataType.Huge, v.hValue);
                             break;
                         case "$V":
                             // A string of Ln 1, the texts package, is stored under Ln 127, the number the controller gives it.
                             if (v.ln == 1)
                                 AddResult = BpacWrite.AddNewVariableStringRightDataTypes(v.name, 127, (short)v.cell, v.sValue, v.sLength);
                             else
-                                AddResult = BpacWrite.AddNewVariableStringRightDataTypes(v.name, (short)v.ln, (short)v.cell, v.sValue, v.sLength);
+                                AddResult = BpacWrite.AddNewVariableStringRightDataTypes(v.name, v.ln, (short)v.cell, v.sValue, v.sLength);
                             break;
                     }
                     if (!AddResult)
