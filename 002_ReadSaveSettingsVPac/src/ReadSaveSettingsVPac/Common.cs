@@ -70,7 +70,7 @@ namespace ReadSaveSettingsVPac
             }
             else
             {
-                bool res = SolverenConfig.Support.EXOnameSupport.GetFileLn(path, filename, controllerName, out Ln);
+                SolverenConfig.Support.EXOnameSupport.GetFileLn(path, filename, controllerName, out Ln);
             }
             // Same range rule as GetLn: 1 to 255 is accepted.
             if (Ln > 255 || Ln == 0)
@@ -737,7 +737,6 @@ namespace ReadSaveSettingsVPac
         #region JSON
         internal static bool CreateVariablesJson(string path, List<VariableItem> vars)
         {
-            bool retVal = true;
             if (string.IsNullOrWhiteSpace(path) || vars == null)
             {
                 return false;
@@ -779,8 +778,7 @@ namespace ReadSaveSettingsVPac
             }
             json["Variables"] = jsonArray;
 
-            retVal = Common.WriteJSONfile(json, path, true);
-            return retVal;
+            return Common.WriteJSONfile(json, path, true);
         }
 
         internal static bool WriteJSONfile(Jayrock.Json.JsonObject json, string path, bool prettyPrint = false)
