@@ -800,7 +800,7 @@ namespace ReadSaveSettingsVPac
                         SOLVEREN.EXOfile file;
                         EnsureDirectory(path);
                         // The flags are the same ones that GetFileEncodingInflag uses for UTF8.
-                        file = SOLVEREN.EXOfile.OpenWrite(path, 0x20200000u, ref error, "");
+                        file = SOLVEREN.EXOfile.OpenWrite(path, SOLVEREN.EXOfile.CreateFileUTF8, ref error, "");
                         if (file != null)
                         {
                             // GetBuffer returns the whole internal array, which may be longer than
@@ -961,9 +961,9 @@ namespace ReadSaveSettingsVPac
         {
             SOLVEREN.EXOlib.SyncThread();
 
-            uint outFlags = 0x10000000u;
+            uint inFlags = SOLVEREN.EXOfile.PromptAbortRetryIgnoreOnErr;
             uint error = 0;
-            return solverenFile.WriteBuffer(content, length, outFlags, ref error);
+            return solverenFile.WriteBuffer(content, length, inFlags, ref error);
         }
         #endregion
         #region FileSystem.EnsureDirectory
@@ -1015,9 +1015,9 @@ namespace ReadSaveSettingsVPac
             SOLVEREN.EXOlib.SyncThread();
             path = TranslatePath(path);
 
-            uint outFlags = GetFileEncodingInflag(encoding);
+            uint inFlags = GetFileEncodingInflag(encoding);
             uint error = 0;
-            SOLVEREN.EXOfile solverenFile = SOLVEREN.EXOfile.OpenWrite(path, outFlags, ref error, "");
+            SOLVEREN.EXOfile solverenFile = SOLVEREN.EXOfile.OpenWrite(path, inFlags, ref error, "");
             if (solverenFile != null)
             {
                 bool res = WriteFileString(content, solverenFile);
@@ -1034,9 +1034,9 @@ namespace ReadSaveSettingsVPac
         {
             SOLVEREN.EXOlib.SyncThread();
 
-            uint outFlags = 0x10000000u;
+            uint inFlags = SOLVEREN.EXOfile.PromptAbortRetryIgnoreOnErr;
             uint error = 0;
-            return solverenFile.WriteString(content, outFlags, ref error);
+            return solverenFile.WriteString(content, inFlags, ref error);
         }
         #endregion
 
@@ -1065,13 +1065,13 @@ namespace ReadSaveSettingsVPac
                 case FileEncoding.Ascii:
                     // Ascii and OEM map to the same flag, so GetOutflagFileEncoding reports OEM as
                     // Ascii.
-                    return 0x08000000u;
+                    return SOLVEREN.EXOfile.AsciiFile;
                 case FileEncoding.OEM:
-                    return 0x08000000u;
+                    return SOLVEREN.EXOfile.OEMFile;
                 case FileEncoding.UTF8:
-                    return 0x20200000u;
+                    return SOLVEREN.EXOfile.CreateFileUTF8;
                 case FileEncoding.UTF16:
-                    return 0x00200000u;
+                    return SOLVEREN.EXOfile.CreateFileUnicode;
                 default:
                     return 0;
             }
