@@ -20,17 +20,17 @@ static class ReadSettings
             bool ok = false, l = false; short x = 0; float r = 0; int h = 0; string s = "", shown = "";
             switch (v.Type)
             {
-                case "L": ok = EXOcom.RLVP(pla, ela, ln, v.CellNo, ref l, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "L": ok = EXOcom.RLVP(pla, ela, ln, v.CellNo, ref l, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableRightDataTypes(v.Name, ln, (short)v.CellNo, Bpac_DataType.Logic, l); shown = l.ToString(); break;
-                case "X": ok = EXOcom.RXLV(pla, ela, ln, v.CellNo, ref x, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "X": ok = EXOcom.RXLV(pla, ela, ln, v.CellNo, ref x, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableRightDataTypes(v.Name, ln, (short)v.CellNo, Bpac_DataType.Index, x); shown = x.ToString(); break;
-                case "I": ok = EXOcom.RILV(pla, ela, ln, v.CellNo, ref x, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "I": ok = EXOcom.RILV(pla, ela, ln, v.CellNo, ref x, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableRightDataTypes(v.Name, ln, (short)v.CellNo, Bpac_DataType.Integer, x); shown = x.ToString(); break;
-                case "R": ok = EXOcom.RRVP(pla, ela, ln, v.CellNo, ref r, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "R": ok = EXOcom.RRVP(pla, ela, ln, v.CellNo, ref r, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableRightDataTypes(v.Name, ln, (short)v.CellNo, Bpac_DataType.Real, r); shown = r.ToString(System.Globalization.CultureInfo.InvariantCulture); break;
-                case "H": ok = EXOcom.RHLV(pla, ela, ln, v.CellNo, ref h, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "H": ok = EXOcom.RHLV(pla, ela, ln, v.CellNo, ref h, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableRightDataTypes(v.Name, ln, (short)v.CellNo, Bpac_DataType.Huge, h); shown = h.ToString(); break;
-                case "$": ok = EXOcom.RSLV(pla, ela, ln, v.CellNo, ref s, 0x80000000u, ref err, "", UIntPtr.Zero)
+                case "$": ok = EXOcom.RSLV(pla, ela, ln, v.CellNo, ref s, EXOcom.NoMsg, ref err, "", UIntPtr.Zero)
                                && bpac.AddNewVariableStringRightDataTypes(v.Name, ln, (short)v.CellNo, s, v.StrLen); shown = s; break;
             }
             Console.WriteLine(ok ? $"{v.Name} ({v.Type}, Ln {ln}, cell {v.CellNo}) = {shown}" : $"{v.Name}: not read (OutFlags 0x{err:X})");
