@@ -269,13 +269,13 @@ namespace SolverenConfig.Support
             SOLVERENDataClass local_DataClass;
             // The native call reports the data class in the local SOLVERENDataClass numbering; it is
             // translated below before being handed back.
-            int local_EXOnameObjNameToVarAddr = EXOnameObjNameToVarAddrWL(hClient,ObjName, out  PLA,out ELA,out Ln,out Addr,
+            int retValue = EXOnameObjNameToVarAddrWL(hClient,ObjName, out  PLA,out ELA,out Ln,out Addr,
                                 out DataType, out local_DataClass, InFlags, out OutFlags);
             // The returned class is used as an array index, so its value must lie within the
             // bounds of ToEXOcomDataClass.
             DataClass = ToEXOcomDataClass[(int)local_DataClass];
 
-            return local_EXOnameObjNameToVarAddr;
+            return retValue;
         }
 
         #endregion
