@@ -43,7 +43,7 @@ namespace ReadSaveSettingsVPac
             fileLoader.Dispose();
             uint error = 0;
             Ln = 0;
-            SOLVEREN.EXOcom.GetFileAttrH(PLA, ELA, (byte)activePartition, (int)fileno, 6102, ref Ln, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
+            SOLVEREN.EXOcom.GetFileAttrH(PLA, ELA, (byte)activePartition, (int)fileno, RenriRix.RIFSBuilder.AttrEXOLLn, ref Ln, SOLVEREN.EXOcom.NoMsg, ref error, "", port);
             // Values above 255 or equal to 0 are rejected.
             if (Ln > 255 || Ln == 0)
                 return false;
