@@ -54,7 +54,7 @@ namespace AlleNix
         }
 
         /// <summary>
-        /// Reads an image file as RIFSBuilder.StoreImageFile writes it (format: RenriRix/RIFSBuilder.2.cs):
+        /// Reads an image file as RIFSBuilder.StoreImageFile writes it (format: RenriRix/RIFSBuilder.Image.cs):
         /// the metadata, then the image through InitializeFromBLOB.
         /// </summary>
         public virtual void InitializeFromFile(string FileName)

@@ -5,7 +5,7 @@ using System.Text;
 namespace GaltaRa
 {
     /// <summary>
-    /// An upgrade file is an image file (RenriRix/RIFSBuilder.2.cs) whose extra header holds its
+    /// An upgrade file is an image file (RenriRix/RIFSBuilder.Image.cs) whose extra header holds its
     /// version: bytes 0-3 major, minor, branch, revision; 4-7 EXOreal model (Int32, little-endian);
     /// 8 hardware variant; 9-12 compatibility flags (Int32, little-endian); from 13 the model name
     /// (ASCII, up to a 0 byte or the end).
