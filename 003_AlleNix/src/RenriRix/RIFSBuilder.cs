@@ -151,11 +151,11 @@ namespace RenriRix
                 if(this.fileattrs.ContainsKey(attrno) && this.fileattrs[attrno].ContainsKey(fileno))
                 {
                     Internal.StringObj stro = fileattrs[attrno][fileno] as Internal.StringObj;
-                    Object orout = fileattrs[attrno][fileno];
+                    Object outval = fileattrs[attrno][fileno];
                     if(stro!=null)
                         return stro.str;
                     else
-                        return orout;
+                        return outval;
                 }
                 else
                     return null;
@@ -503,9 +503,9 @@ namespace RenriRix
                 fileattrs.TryGetValue(AttrFileName, out names);
                 if(names==null || !names.TryGetValue(fileno, out existing))
                 {
-                    // The uint at byte offset 12 of the file image is the filename reference. A
-                    // value of 0 means the file has none and only a warning is issued.
-                    UInt32 pfn = *(UInt32*)((byte*)pFI + 12);
+                    // The file image's name reference; 0 means the file has none and only a
+                    // warning is issued.
+                    UInt32 pfn = pFI->name;
                     if(pfn!=0)
                         this.AddFileAttribute(AttrFileName, fileno, new String(Module1.EXOlibGetFilePart(pfn)), true);
                     else
