@@ -290,9 +290,7 @@ namespace AlleNix
         {
             get
             {
-                SOLVEREN.EXOtime e = new SOLVEREN.EXOtime(cdate);
-                System.DateTime dt=(System.DateTime)e;
-                return dt;
+                return new SOLVEREN.EXOtime(cdate);
             }
             set
             {
