@@ -83,8 +83,8 @@ namespace GaltaRa
                 InternalImage.EXOlinePort=iEXOlinePort;
 
                 // ErrTrap passes messages on to pErrorCB and records that an error happened.
-                ErrTrap rc = new ErrTrap(pErrorCB);
-                InternalImage.ErrorCallback=rc;
+                ErrTrap trap = new ErrTrap(pErrorCB);
+                InternalImage.ErrorCallback=trap;
 
                 InternalImage.Load();
 
@@ -92,7 +92,7 @@ namespace GaltaRa
                 InternalImage.ErrorCallback=null;
 
                 // Success means no error was reported during Load.
-                return !rc.Trap;
+                return !trap.Trap;
             }
 
             return false;
