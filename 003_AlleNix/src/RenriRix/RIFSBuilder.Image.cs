@@ -192,7 +192,7 @@ namespace RenriRix
 
         /// <summary>
         /// Adds the generated attributes, then writes the image. Each file's maximum size
-        /// (attribute 66, kept if set) is its length plus the file margins; the attributes' size
+        /// (AttrFileMaxSize, kept if set) is its length plus the file margins; the attributes' size
         /// (texts, or their maximum sizes when larger) gets the attribute margins; their sum gets
         /// the partition margins.
         /// </summary>
