@@ -54,7 +54,7 @@ namespace AlleNix
         }
 
         /// <summary>
-        /// Reads an image file as RIFSBuilder.StoreImageFile writes it (format: RenriRix/RIFSBuilder.2.cs):
+        /// Reads an image file as RIFSBuilder.StoreImageFile writes it (format: RenriRix/RIFSBuilder.Image.cs):
         /// the metadata, then the image through InitializeFromBLOB.
         /// </summary>
         public virtual void InitializeFromFile(string FileName)
@@ -290,9 +290,7 @@ namespace AlleNix
         {
             get
             {
-                SOLVEREN.EXOtime e = new SOLVEREN.EXOtime(cdate);
-                System.DateTime dt=(System.DateTime)e;
-                return dt;
+                return new SOLVEREN.EXOtime(cdate);
             }
             set
             {
