@@ -46,7 +46,7 @@ namespace SettingsBPacHandler
 		{
 			if(MaxSize >= 0)
 			{
-				// The given Ln and Cell are ignored: strings are always stored at load number 127
+				// The given Cell is ignored: strings are always stored at load number 127
 				// with cell Ln*3, so Ln 5 gives cell 15.
 				return EXOrealC_BPac.AddNewVariableString(keyName, 127, (Int16)(Ln*3), Value, (UInt16)MaxSize, init, noPack);
 			}

@@ -883,8 +883,8 @@ namespace SettingsBPacHandler
                                         }
                                         else
                                         {
-                                            // The row name has a different spelling from the other
-                                            // rows. It affects only the annotation.
+                                            // Only this annotation spells the name "StringVale"; the
+                                            // row itself is named like the other rows.
                                             tableRow.Comment = "StringVale" + cntr + " '" + "'" + " (" + strValue + ")";
                                         }
                                     }
@@ -1107,8 +1107,8 @@ namespace SettingsBPacHandler
                             case Bpac_DataType.Object:
                             case Bpac_DataType.Ref:
                             case Bpac_DataType.Proc:
-                            // Unknown types produce no rows, yet they are still counted in Size
-                            // (through getDataSize) and in NrOfVars.
+                            // Unknown types produce no rows and add nothing to Size (their
+                            // getDataSize is 0), yet they are still counted in NrOfVars.
                             default:
                                 Trace.WriteLine("Skipping variable: " + varName + ", type: " + bd.getDataType().ToString());
                                 break;
