@@ -1118,11 +1118,11 @@ namespace SettingsBPacHandler
                     {
                         // Rows added before the failure stay in the body, so a partly written
                         // variable can remain in the package.
-                        string fffuu = "Error adding variable to BPac!\r\n" +
+                        string errorMsg = "Error adding variable to BPac!\r\n" +
                                        "Variable: " + varName + ", type: " + bd.getDataType().ToString() + "\r\n\r\n"+
                                        "Error: " + exc.Message;
-                        Trace.WriteLine(fffuu);
-                        SOLVEREN.EXOmessage.Put(fffuu, 0);
+                        Trace.WriteLine(errorMsg);
+                        SOLVEREN.EXOmessage.Put(errorMsg, 0);
                         retVal = false;
                     }
                 }
