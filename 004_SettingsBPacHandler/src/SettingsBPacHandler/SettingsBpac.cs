@@ -358,7 +358,7 @@ namespace SettingsBPacHandler
 
                 // numErrors is passed by reference to every interpreter call and is never checked
                 // here, so failures reported that way do not change the return value.
-                bpacFile = (SOLVEREN.EXOintp1.BPac)SOLVEREN.EXOintp1.Create.NewBPac(0x80000000u, ref numErrors, "newBPac", null);
+                bpacFile = SOLVEREN.EXOintp1.Create.NewBPac(0x80000000u, ref numErrors, "newBPac", null);
              
                 #region Header
                 // HEADER
