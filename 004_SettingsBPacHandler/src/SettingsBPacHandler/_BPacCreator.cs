@@ -21,7 +21,7 @@ namespace SettingsBPacHandler
         void SetLoadNumber(int LoadNumber);
 
         /// <summary>
-        /// MaxSize here is Int32, while the class method takes UInt16, so the implementation has to
+        /// MaxSize here is Int32, while SettingsBpac.AddNewVariableString takes UInt16, so the implementation has to
         /// narrow the value.
         /// </summary>
         [DispId(4)]
