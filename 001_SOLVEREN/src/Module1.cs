@@ -2428,7 +2428,7 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void aaf(WebDebugNativeHelper* p0);
+	public unsafe static extern void DestroyWebDebugHelper(WebDebugNativeHelper* p0);
 
 	[DllImport("EXOintp.dll", SetLastError = true, ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]

@@ -21,8 +21,8 @@ using System;
             WebDebugNativeHelper* du = native;
             if (du != null)
             {
-                // The helper goes to aaf before its memory is deleted, so this order must stay.
-                Module1.aaf(du);
+                // The helper is destroyed before its memory is deleted, so this order must stay.
+                Module1.DestroyWebDebugHelper(du);
                 Module1.delete(du);
                 native = null;
             }
