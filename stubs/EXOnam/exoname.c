@@ -1,6 +1,6 @@
 /* Stand-in for EXOnam.dll (EXOname: the names of a project's controllers, packages and variables
  * to their EXOline addresses). EXOnameSupport reaches it by ordinal (#126 ... #148); the dllentry
- * lines of ReadSaveSettingsVPac.exe.config (002's App.config) route them to the names below.
+ * lines of ReadSaveSettingsVPac.exe.config (the program's App.config) route them to the names below.
  *
  * A client (EXOnameRegClientW) is a 32-bit id for a project folder (backslashes read as '/'):
  *   <ProjectDir>/<controller>/controller.attrs    the controller's address: lines "PLA=<n>", "ELA=<n>"

@@ -6,7 +6,7 @@ namespace Tests.Interpreter
 {
     public class InterpreterTests
     {
-        /// <summary>What 002 gives the reader: the program's path, then its six options.</summary>
+        /// <summary>What ReadSaveSettingsVPac gives the reader: the program's path, then its six options.</summary>
         [Fact]
         public void CommandLineGivesEveryOptionWhole()
         {
@@ -20,7 +20,7 @@ namespace Tests.Interpreter
                 "CNAME=A", "DPAC=WriteSettInd(5,12),Setup.dpe,Alarm.dpe(Zone 1)" }, got);
         }
 
-        /// <summary>002 reads a VPac's variables: an array expands, only element (0) has the comment.</summary>
+        /// <summary>ReadSaveSettingsVPac reads a VPac's variables: an array expands, only element (0) has the comment.</summary>
         [Fact]
         public void VPacArraysExpandAndTextsReadAsVPac()
         {
@@ -43,7 +43,7 @@ namespace Tests.Interpreter
                 Assert.Equal("Greeting $ 0 20 Hello first text", v.Name + " " + v.Type + " " + v.CellNo + " " + v.StrLen + " " + v.Value + " " + v.Comment);
         }
 
-        /// <summary>004's steps: header Name, VLn, BlkSize; column C0 of type X; ClearBody; rows; write; read back.
+        /// <summary>SettingsBPacHandler's steps: header Name, VLn, BlkSize; column C0 of type X; ClearBody; rows; write; read back.
         /// Then a second column: a row made without ClearBody fits it and is found by its label; ClearBody drops the rows.</summary>
         [Fact]
         public void BPacBuiltAs004BuildsItReadsBackRowForRow()
